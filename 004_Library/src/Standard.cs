@@ -825,6 +825,9 @@ namespace Library
         /// <returns><c>targetMethod</c> が成功したとき <c>true</c></returns>
         public static bool Retry(System.Func<bool> targetMethod) => Retry(targetMethod, null, RETRY_MAX_TIMEOUT, RETRY_WAIT_TIME);
         /// <inheritdoc cref="Retry(Func{bool}, Func{bool}?, int, int)" />
+        /// <remarks>戻り値が既定値 (bool なら false) 以外で成功とします。</remarks>
+        public static bool Retry<T>(System.Func<T> targetMethod) => Retry(() => !EqualityComparer<T>.Default.Equals(targetMethod(), default));
+        /// <inheritdoc cref="Retry(Func{bool}, Func{bool}?, int, int)" />
         /// <remarks>
         /// 失敗によるキャンセル条件を指定せず、合計経過再試行待機時間 (引数 <paramref name="retryTimeoutMilliSeconds"/>) ミリ秒一定間隔
         /// (引数 <paramref name="retryWaitTimeMilliSeconds"/>) 再試行を繰り返します。

@@ -16,6 +16,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Linq;
 using Library.IO;
+using Library.Tasks;
 
 namespace Library.IO
 {

@@ -69,7 +69,7 @@ namespace BelvoRo.Excel
             // exists is used.
             foreach (var fileName in fileNames)
             {
-                if (File.Exists(fileName))
+                if (System.IO.File.Exists(fileName))
                 {
                     excelModuleFileName = fileName;
                     break;

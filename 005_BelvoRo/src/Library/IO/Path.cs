@@ -34,4 +34,23 @@ namespace Library.IO
         /// <summary>エラーとなるデータを無視する</summary>
         IgnoreErrors = 16,
     }
+
+    /// <summary>
+    /// db:クラス説明＝パス操作
+    /// </summary>
+    public static class Path
+    {
+        /// <summary>ワイルドカード文字</summary>
+        private static readonly char[] WildcardChars = new char[] { '*', '?' };
+
+        /// <summary>
+        /// パスを結合する。先頭の「.」は残す (「.」と「a.csv」は「./a.csv」になる)。
+        /// </summary>
+        public static string Combine(params string[] paths) => System.IO.Path.Combine(paths);
+
+        /// <summary>
+        /// パスにワイルドカード文字 (* ?) が含まれるか
+        /// </summary>
+        public static bool FileNameContainsWildcardChar(string path) => path != null && path.IndexOfAny(WildcardChars) >= 0;
+    }
 }

@@ -1,0 +1,23 @@
+using System;
+using System.Linq;
+
+namespace BelvoRo.Example
+{
+    /// <summary>
+    /// ライブラリごとの短い使用例: BelvoRo.Example.exe サブコマンド 引数…
+    /// </summary>
+    internal static partial class Program
+    {
+        private static int Main(string[] args)
+        {
+            var rest = args.Skip(1).ToArray();
+            switch (args.FirstOrDefault())
+            {
+                case "drawing": return Drawing(rest);
+                default:
+                    Console.Error.WriteLine("usage: BelvoRo.Example.exe drawing ...");
+                    return 2;
+            }
+        }
+    }
+}
