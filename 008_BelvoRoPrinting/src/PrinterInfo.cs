@@ -24,21 +24,26 @@ namespace BelvoRo.Printing
         /// </summary>
         public static PrinterMargins GetMinimumMargins(string printerName, string paperName)
         {
+            if (!GetAvailablePrinters().Contains(printerName))
+            {
+                return new PrinterMargins();
+            }
             var settings = new PrinterSettings { PrinterName = printerName };
-            var paper = settings.IsValid ? settings.PaperSizes.Cast<PaperSize>().FirstOrDefault(p => p.PaperName == paperName) : null;
+            var paper = settings.PaperSizes.Cast<PaperSize>().FirstOrDefault(p => p.PaperName == paperName);
             if (paper == null)
             {
                 return new PrinterMargins();
             }
             var page = new System.Drawing.Printing.PageSettings(settings) { PaperSize = paper, Landscape = false };
             var area = page.PrintableArea;
+            // 印刷可能領域が得られない場合（Mono/CUPS）は右・下を左・上と同じとみなす
             return new PrinterMargins
             {
                 IsValid = true,
                 Left = page.HardMarginX,
                 Top = page.HardMarginY,
-                Right = Math.Max(0, paper.Width - area.Right),
-                Bottom = Math.Max(0, paper.Height - area.Bottom)
+                Right = area.Width > 0 ? Math.Max(0, paper.Width - area.Right) : page.HardMarginX,
+                Bottom = area.Height > 0 ? Math.Max(0, paper.Height - area.Bottom) : page.HardMarginY
             };
         }
     }
