@@ -398,6 +398,8 @@ namespace BelvoRo.EDocQR.Detection
                     continue;
                 }
 
+                // decode() unmasks dr.Bits in place, so the mask is read before it.
+                int mask = QrFormatInfo.ExtractMask(dr.Bits);
                 DecoderResult res;
                 try
                 {
@@ -415,7 +417,7 @@ namespace BelvoRo.EDocQR.Detection
 
                 // Decoded points are still in preprocessed-tile coordinates. BuildSymbol rescales
                 // them and adds the tile offset.
-                QrSymbol symbol = BuildSymbol(dr, res, version, offsetX, offsetY, strategy, opt);
+                QrSymbol symbol = BuildSymbol(dr, res, version, mask, offsetX, offsetY, strategy, opt);
                 if (symbol != null)
                 {
                     bag.Add(symbol);
@@ -430,6 +432,7 @@ namespace BelvoRo.EDocQR.Detection
             DetectorResult dr,
             DecoderResult dec,
             int version,
+            int mask,
             int offsetX,
             int offsetY,
             Strategy strategy,
@@ -438,7 +441,7 @@ namespace BelvoRo.EDocQR.Detection
             QrSymbol s = new QrSymbol();
             s.Version = version;
             s.Text = dec.Text;
-            s.MaskPattern = QrFormatInfo.ExtractMask(dr.Bits);
+            s.MaskPattern = mask;
             s.Level = ParseEcLevel(dec.ECLevel);
             s.ErrorsCorrected = dec.ErrorsCorrected;
             s.DetectorStrategy = strategy.Name;
