@@ -91,7 +91,7 @@ namespace BelvoRo.Drawing.Dithering
 							try
 							{
 								//lock bitmap pixel data
-								bmpData2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, bmp.PixelFormat);
+								bmpData2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, bmp.PixelFormat);
 								// The source stride is used for the float buffer and for the 24
 								// bpp output, so their row layouts must match.
 								stride = bmpData2.Stride;
@@ -655,7 +655,9 @@ namespace BelvoRo.Drawing.Dithering
 					// quantised 24 bpp image.
 					Bitmap result = newImage.Clone(new Rectangle(0, 0, bmp.Width, bmp.Height), pixelFormat);
 					// Keeps the source DPI so the printed size does not change.
-					result.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+					// libgdiplus reports 0 dpi for some images; SetResolution(0, 0) would throw.
+					if (bmp.HorizontalResolution > 0 && bmp.VerticalResolution > 0)
+						result.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
 					return result;
 				}
 			}
@@ -683,7 +685,7 @@ namespace BelvoRo.Drawing.Dithering
 							try
 							{
 								//lock bitmap pixel data
-								bmpData2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, bmp.PixelFormat);
+								bmpData2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, bmp.PixelFormat);
 								stride = bmpData2.Stride;
 
 								pixels2 = new byte[bmpData2.Stride * bmpData2.Height];
@@ -1058,7 +1060,9 @@ namespace BelvoRo.Drawing.Dithering
 					// The packed 1 bpp image is already final, so a plain clone is returned.
 					var result = (Bitmap)newImage.Clone();
 					// Keeps the source resolution on the returned bitmap.
-					result.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+					// libgdiplus reports 0 dpi for some images; SetResolution(0, 0) would throw.
+					if (bmp.HorizontalResolution > 0 && bmp.VerticalResolution > 0)
+						result.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
 					return result;
 				}
 			}

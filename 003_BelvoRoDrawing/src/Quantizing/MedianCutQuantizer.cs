@@ -239,7 +239,9 @@ namespace BelvoRo.Drawing.Quantizing
             // included.
             System.Runtime.InteropServices.Marshal.Copy(dstData, 0, dstBits.Scan0, dstLen);
             result.UnlockBits(dstBits);
-            result.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+            // libgdiplus reports 0 dpi for some images; SetResolution(0, 0) would throw.
+            if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
+                result.SetResolution(source.HorizontalResolution, source.VerticalResolution);
 
             return result;
         }

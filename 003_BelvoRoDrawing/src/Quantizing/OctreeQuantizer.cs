@@ -54,7 +54,9 @@ namespace BelvoRo.Drawing.Quantizing
             }
 
             WriteQuantizedPixels(sourceBitmap, result, quantizer, palette, pixelFormat);
-            result.SetResolution(sourceBitmap.HorizontalResolution, sourceBitmap.VerticalResolution);
+            // libgdiplus reports 0 dpi for some images; SetResolution(0, 0) would throw.
+            if (sourceBitmap.HorizontalResolution > 0 && sourceBitmap.VerticalResolution > 0)
+                result.SetResolution(sourceBitmap.HorizontalResolution, sourceBitmap.VerticalResolution);
 
             return result;
         }

@@ -665,7 +665,9 @@ namespace BelvoRo.Drawing.Quantizing
                 resultImage.UnlockBits(data2);
             }
             // Copies the DPI so that the output keeps the physical size of the original.
-            resultImage.SetResolution(originalImage.HorizontalResolution, originalImage.VerticalResolution);
+            // libgdiplus reports 0 dpi for some images; SetResolution(0, 0) would throw.
+            if (originalImage.HorizontalResolution > 0 && originalImage.VerticalResolution > 0)
+                resultImage.SetResolution(originalImage.HorizontalResolution, originalImage.VerticalResolution);
             return resultImage;
         } /* GenerateIndexedImage() */
 
