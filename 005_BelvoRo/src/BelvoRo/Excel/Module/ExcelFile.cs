@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using BelvoRo.Library.IO;
+using Library.IO;
 
 namespace BelvoRo.Excel.Module {
     /// <summary>
@@ -143,7 +143,7 @@ namespace BelvoRo.Excel.Module {
                 }
                 mSafeFileOperation.Dispose();
 
-                File.Delete(mTemporaryFileName);
+                Library.IO.File.Delete(mTemporaryFileName);
                 return;
             } catch {
                 return;

@@ -291,7 +291,7 @@ namespace BelvoRo.Excel.Module
                 return index;
             }
             index = mSharedStringTable.Count();
-            mSharedStringTable.AppendChild(new SharedStringItem(new Text(value)));
+            mSharedStringTable.AppendChild(new SharedStringItem(new DocumentFormat.OpenXml.Spreadsheet.Text(value)));
             mSharedStringToIndex[value] = index;
             if (UpdateSharedString == false)
             {
