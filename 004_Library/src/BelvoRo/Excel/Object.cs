@@ -151,10 +151,20 @@ namespace BelvoRo.Excel
             // CreateOrOpen lets either side create the map first, so it does not matter whether
             // the module has already started. Both maps are 64 bytes. Progress uses bytes 0 to 7
             // and cancel uses byte 0.
-            mSharedMemoryProgress = MemoryMappedFile.CreateOrOpen(mSharedMemoryNameProgress, SharedMemoryBufferSize);
-            mSharedMemoryCancel = MemoryMappedFile.CreateOrOpen(mSharedMemoryNameCancel, SharedMemoryBufferSize);
+            mSharedMemoryProgress = CreateOrOpenSharedMemory(mSharedMemoryNameProgress, SharedMemoryBufferSize);
+            mSharedMemoryCancel = CreateOrOpenSharedMemory(mSharedMemoryNameCancel, SharedMemoryBufferSize);
             mAccessorProgress = mSharedMemoryProgress.CreateViewAccessor();
             mAccessorCancel = mSharedMemoryCancel.CreateViewAccessor();
+        }
+
+        /// <summary>
+        /// Under Mono a named map is private to one process, so on a non-Windows system both sides
+        /// back the map with a file of the same name in the temp folder.
+        /// </summary>
+        static MemoryMappedFile CreateOrOpenSharedMemory(string name, int size)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) return MemoryMappedFile.CreateOrOpen(name, size);
+            return MemoryMappedFile.CreateFromFile(System.IO.Path.Combine(System.IO.Path.GetTempPath(), name), FileMode.OpenOrCreate, null, size);
         }
 
         /// <summary>
@@ -189,6 +199,11 @@ namespace BelvoRo.Excel
                 try { mAccessorProgress?.Dispose(); } catch { }
                 try { mSharedMemoryCancel?.Dispose(); } catch { }
                 try { mSharedMemoryProgress?.Dispose(); } catch { }
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    try { System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetTempPath(), mSharedMemoryNameCancel)); } catch { }
+                    try { System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetTempPath(), mSharedMemoryNameProgress)); } catch { }
+                }
                 return;
             }
         }
@@ -226,6 +241,8 @@ namespace BelvoRo.Excel
         /// </summary>
         static void PerfLog(string message)
         {
+            // The log folder is a Windows path; elsewhere it would become a folder named "D:\..." in the working folder.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             try
             {
                 System.IO.Directory.CreateDirectory(@"D:\Home\temp\claude\Claude_Work");
@@ -1000,7 +1017,7 @@ namespace BelvoRo.Excel
             , string inputCsvFileName
             , string cellRangeInfos
             , DataClass cellFormats = null
-            , int startLine = 0
+            , int startLine = 1
             , string inputCsvFileEncoding = null
             )
         {
@@ -1009,9 +1026,9 @@ namespace BelvoRo.Excel
 
             DataClass parameterData = new DataClass();
             parameterData.AddData(nameof(ReadCsvFile), "command");
-            parameterData.AddData(outputExcelFileName, "inputExcelFileName");
-            parameterData.AddData(targetSheetName, "targetSheetName");
-            parameterData.AddData(inputCsvFileName, "outputCsvFileName");
+            parameterData.AddData(outputExcelFileName, "outputExcelFileName");
+            parameterData.AddData(targetSheetName, "sheetName");
+            parameterData.AddData(inputCsvFileName, "inputCsvFileName");
             parameterData.AddData(cellRangeInfos, "cellRangeInfos");
             parameterData.AddData(startLine.ToString(), "startLine");
             parameterData.AddData(inputCsvFileEncoding, "inputCsvFileEncoding");

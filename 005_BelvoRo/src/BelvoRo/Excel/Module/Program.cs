@@ -85,11 +85,12 @@ namespace BelvoRo.Excel.Module
 				}
 
 				// CreateOrOpen lets either side, this worker or the host, create the blocks first.
-				mSharedMemoryProgress	= MemoryMappedFile.CreateOrOpen(mSharedMemoryNameProgress,	SharedMemoryBufferSize);
-				mSharedMemoryCancel		= MemoryMappedFile.CreateOrOpen(mSharedMemoryNameCancel,	SharedMemoryBufferSize);
+				mSharedMemoryProgress	= CreateOrOpenSharedMemory(mSharedMemoryNameProgress,	SharedMemoryBufferSize);
+				mSharedMemoryCancel		= CreateOrOpenSharedMemory(mSharedMemoryNameCancel,	SharedMemoryBufferSize);
 
 				mAccessorProgress		= mSharedMemoryProgress.CreateViewAccessor();
 				mAccessorCancel			= mSharedMemoryCancel.CreateViewAccessor();
+				InitializeCancel();
 
 
 				var dataSaveLoad	= new BelvoRo.Data.DataSaveLoadClass();
@@ -288,6 +289,24 @@ namespace BelvoRo.Excel.Module
 
 
 		/// <summary>
+		/// 名前付きの共有メモリを作成または開きます。Windows 以外 (Mono) では名前付きの共有メモリは
+		/// 他のプロセスから見えないため、一時フォルダーの同名のファイルで裏付けます。
+		/// </summary>
+		private static MemoryMappedFile CreateOrOpenSharedMemory(string name, int size)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT) return MemoryMappedFile.CreateOrOpen(name, size);
+			return MemoryMappedFile.CreateFromFile(Path.Combine(Path.GetTempPath(), name), FileMode.OpenOrCreate, null, size);
+		}
+
+		/// <summary>
+		/// キャンセルされていれば OperationCanceledException を投げます。
+		/// </summary>
+		private static void ThrowIfCanceled()
+		{
+			if (IsCanceled) throw new OperationCanceledException("キャンセルされました。");
+		}
+
+		/// <summary>
 		/// Sleeps a random interval between 7 and 26 milliseconds before another try at the shared
 		/// mutex.
 		/// </summary>
@@ -384,7 +403,7 @@ namespace BelvoRo.Excel.Module
 
 			try
 			{
-				if (!paramData.Exists("inputExcelFileName") && paramData.DataType("inputExcelFileName") == BelvoRo.Data.DataClass.eDataType.DATA)
+				if (!paramData.Exists("inputExcelFileName") || paramData.DataType("inputExcelFileName") != BelvoRo.Data.DataClass.eDataType.DATA)
 				{
 					resultData.AddData("1", "resultCode");
 					resultData.AddData("入力Excelファイル名を指定してください。パラメーター: inputExcelFileName", "message");
@@ -392,7 +411,7 @@ namespace BelvoRo.Excel.Module
 				}
 				var inputExcelFileName = paramData.DataValue("inputExcelFileName");
 
-				if (!paramData.Exists("targetSheetName") && paramData.DataType("targetSheetName") == BelvoRo.Data.DataClass.eDataType.DATA)
+				if (!paramData.Exists("targetSheetName") || paramData.DataType("targetSheetName") != BelvoRo.Data.DataClass.eDataType.DATA)
 				{
 					resultData.AddData("2", "resultCode");
 					resultData.AddData("出力対象シート名を指定してください。パラメーター: targetSheetName", "message");
@@ -400,7 +419,7 @@ namespace BelvoRo.Excel.Module
 				}
 				var targetSheetName = paramData.DataValue("targetSheetName");
 
-				if (!paramData.Exists("outputCsvFileName") && paramData.DataType("outputCsvFileName") == BelvoRo.Data.DataClass.eDataType.DATA)
+				if (!paramData.Exists("outputCsvFileName") || paramData.DataType("outputCsvFileName") != BelvoRo.Data.DataClass.eDataType.DATA)
 				{
 					resultData.AddData("3", "resultCode");
 					resultData.AddData("出力csvファイル名を指定してください。パラメーター: outputCsvFileName", "message");
@@ -675,6 +694,7 @@ namespace BelvoRo.Excel.Module
 
 										foreach (var cellRangeInfoSeq in cellRangeInfos.ActualCellInfos(sheet))
 										{
+											ThrowIfCanceled();
 											var nonEmptyCellCount	 = 0;
 											var csvLineStringList	 = new List<string>();
 
@@ -1478,11 +1498,9 @@ namespace BelvoRo.Excel.Module
 				var formatter		= new NPOI.SS.UserModel.DataFormatter();
 
 
-				foreach (var sheetIndex in targetSheetIndexList)
+				foreach (var (nameIndex, sheetIndex) in Library.Standard.Enumerate(targetSheetIndexList, 0))
 				{
-					// The sheet index is used as a position in the name list. This matches
-					// positions only while the names are listed in full workbook order.
-					var cellAlignmentsThread = addParamIndex ? cellAlignments.CreateThread(targetSheetNameList[sheetIndex]) : cellAlignments;
+					var cellAlignmentsThread = addParamIndex ? cellAlignments.CreateThread(targetSheetNameList[nameIndex]) : cellAlignments;
 
 					// Reads go through a clone of the sheet that is removed afterwards, the same
 					// pattern as the CSV export.
@@ -1501,6 +1519,8 @@ namespace BelvoRo.Excel.Module
 								foreach (var cellInfo in cellInfoSeq)
 								{
 									var cell			 = npoiFile.GetCellForGetValue(sheet, cellInfo.RowIndex, cellInfo.ColumnIndex);
+									// Read before the value, which may reset the style of numeric and formula cells.
+									var ownStyle		 = cell?.CellStyle;
 									var convertedString	 = (npoiFile.GetValueByPerformingVariousOperations(cell, formatter) ?? string.Empty).ToString();
 
 									// leftJustified drops cells whose value is empty and closes
@@ -1518,7 +1538,7 @@ namespace BelvoRo.Excel.Module
 
 									// A cell's own style takes priority over the column style.
 									// When there is neither, an empty entry is written.
-									var cellStyle	= cell?.CellStyle?? columnStyle;
+									var cellStyle	= ownStyle ?? columnStyle;
 
 									if (cellStyle == null)
 									{
@@ -1707,9 +1727,9 @@ namespace BelvoRo.Excel.Module
 				var formatter		= new NPOI.SS.UserModel.DataFormatter();
 
 
-				foreach (var sheetIndex in targetSheetIndexList)
+				foreach (var (nameIndex, sheetIndex) in Library.Standard.Enumerate(targetSheetIndexList, 0))
 				{
-					var cellFormulasThread = addParamIndex ? cellFormulas.CreateThread(targetSheetNameList[sheetIndex]) : cellFormulas;
+					var cellFormulasThread = addParamIndex ? cellFormulas.CreateThread(targetSheetNameList[nameIndex]) : cellFormulas;
 
 					ISheet sheet		 = npoiFile.Workbook.CloneSheet(sheetIndex);
 					var    updatedBook	 = false;
@@ -2128,6 +2148,8 @@ namespace BelvoRo.Excel.Module
 							}
 						}
 					}
+
+					npoiFile.RemoveSheet(sheet.SheetName);
 				}
 
 				resultData.AddData("0", "resultCode");
@@ -2277,9 +2299,9 @@ namespace BelvoRo.Excel.Module
 				var formatter		= new NPOI.SS.UserModel.DataFormatter();
 
 
-				foreach (var sheetIndex in targetSheetIndexList)
+				foreach (var (nameIndex, sheetIndex) in Library.Standard.Enumerate(targetSheetIndexList, 0))
 				{
-					var cellValuesThread = addParamIndex ? cellValues.CreateThread(targetSheetNameList[sheetIndex]) : cellValues;
+					var cellValuesThread = addParamIndex ? cellValues.CreateThread(targetSheetNameList[nameIndex]) : cellValues;
 
 					ISheet sheet		 = npoiFile.Workbook.CloneSheet(sheetIndex);
 					var    updatedBook	 = false;
@@ -4491,6 +4513,7 @@ namespace BelvoRo.Excel.Module
 										// written to both slots and the host sees how many cells
 										// are done, not a percentage.
 										WriteProgress(totalSetCount, totalSetCount);
+										ThrowIfCanceled();
 										sw.Restart();
 									}
 								}
@@ -4535,6 +4558,7 @@ namespace BelvoRo.Excel.Module
 										if (progressCount < sw.ElapsedMilliseconds)
 										{
 											WriteProgress(totalSetCount, totalSetCount);
+											ThrowIfCanceled();
 											sw.Restart();
 										}
 									}
@@ -4570,6 +4594,7 @@ namespace BelvoRo.Excel.Module
 											if (progressCount < sw.ElapsedMilliseconds)
 											{
 												WriteProgress(totalSetCount, totalSetCount);
+												ThrowIfCanceled();
 												sw.Restart();
 											}
 										}
@@ -4929,7 +4954,7 @@ namespace BelvoRo.Excel.Module
 
 			try
 			{
-				if (!paramData.Exists("outputExcelFileName") && paramData.DataType("outputExcelFileName") == BelvoRo.Data.DataClass.eDataType.DATA)
+				if (!paramData.Exists("outputExcelFileName") || paramData.DataType("outputExcelFileName") != BelvoRo.Data.DataClass.eDataType.DATA)
 				{
 					resultData.AddData("1", "resultCode");
 					resultData.AddData("出力Excelファイル名を指定してください。パラメーター: outputExcelFileName", "message");
@@ -4995,7 +5020,7 @@ namespace BelvoRo.Excel.Module
 					}
 
 
-					if (!paramData.Exists("inputCsvFileName") && paramData.DataType("inputCsvFileName") == BelvoRo.Data.DataClass.eDataType.DATA)
+					if (!paramData.Exists("inputCsvFileName") || paramData.DataType("inputCsvFileName") != BelvoRo.Data.DataClass.eDataType.DATA)
 					{
 						resultData.AddData("7", "resultCode");
 						resultData.AddData("入力csvファイル名を指定してください。パラメーター: inputCsvFileName", "message");
@@ -5103,6 +5128,7 @@ namespace BelvoRo.Excel.Module
 						while (!csvReader.EndOfStream)
 						{
 							var line = csvReader.ReadLine();
+							if (0 < startLine--) continue;
 							sheetDataCache.Add(line.ToList());
 						}
 					}
@@ -5120,6 +5146,7 @@ namespace BelvoRo.Excel.Module
 						// grid match CSV line and field positions.
 						foreach (var (rowIndex, cellInfos) in Library.Standard.Enumerate(cellRangeInfoList.ActualCellInfos(sheetDataCache), 0))
 						{
+							ThrowIfCanceled();
 							foreach (var (colIndex, cellInfo) in Library.Standard.Enumerate(cellInfos, 0))
 							{
 								if (cellInfo != null)
