@@ -59,7 +59,8 @@ namespace BelvoRo.Excel
         {
             string excelModuleFileName = null;
 
-            string applicationPath = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            // A host with no entry assembly (a test runner's domain) looks in its domain's base folder.
+            string applicationPath = Assembly.GetEntryAssembly() is Assembly entryAssembly ? System.IO.Path.GetDirectoryName(entryAssembly.Location) : AppDomain.CurrentDomain.BaseDirectory;
             var fileNames = new string[]
             {
                 Library.IO.Path.Combine(applicationPath, $"{ModuleFileName}"),
