@@ -153,7 +153,7 @@ namespace BelvoRo.Tests
         }
 
         [Fact]
-        public void CancelStopsSetCellValuesAndProgressCrosses()
+        public async Task CancelStopsSetCellValuesAndProgressCrosses()
         {
             Ok(mExcel.Open("b", Book, "Create"));
             var rows = new string[50000][];
@@ -162,9 +162,9 @@ namespace BelvoRo.Tests
             var task = Task.Run(() => mExcel.SetCellValues("b", "Sheet1", "A1", grid));
             // busy once the command has cleared the cancel flag; the module looks at it with its first progress (after 1 s)
             var busy = typeof(Excel.Object).GetField("mExcelModuleIsBusy", BindingFlags.NonPublic | BindingFlags.Instance);
-            while (!(bool)busy.GetValue(mExcel)) Task.Delay(10).Wait();
+            while (!(bool)busy.GetValue(mExcel)) await Task.Delay(10);
             mExcel.Cancel();
-            Assert.Equal("キャンセルされました。", task.Result.DataValue("message"));
+            Assert.Equal("キャンセルされました。", (await task).DataValue("message"));
             int count = 0, max = 0;
             mExcel.GetProgress(ref count, ref max);
             Assert.True(0 < count && count < 500000, $"progress {count}");
