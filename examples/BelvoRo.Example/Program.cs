@@ -14,6 +14,7 @@ namespace BelvoRo.Example
             switch (args.FirstOrDefault())
             {
                 case "drawing": return Drawing(rest);
+                case "excel": return Excel(rest);
                 case "qr": return Qr(rest);
                 case "print": return Print(rest);
                 default:
