@@ -154,11 +154,24 @@ namespace BelvoRo.Pdf
 
             // This must run after CreateProcess, because CreateProcess appends the per-instance
             // key to both names. Opening earlier would map the shared unsuffixed areas instead.
-            mSharedMemoryProgress = MemoryMappedFile.CreateOrOpen(mSharedMemoryNameProgress, SharedMemoryBufferSize);
-            mSharedMemoryCancel = MemoryMappedFile.CreateOrOpen(mSharedMemoryNameCancel, SharedMemoryBufferSize);
+            mSharedMemoryProgress = OpenSharedMemory(mSharedMemoryNameProgress);
+            mSharedMemoryCancel = OpenSharedMemory(mSharedMemoryNameCancel);
             
             mAccessorProgress = mSharedMemoryProgress.CreateViewAccessor();
             mAccessorCancel = mSharedMemoryCancel.CreateViewAccessor();
+        }
+
+        /// <summary>
+        /// 共有メモリを開く。Mono の名前付き共有メモリは 1 プロセス内だけなので、Windows 以外では
+        /// 一時フォルダーの同名ファイルで裏付けし、モジュールも同じファイルを開く。
+        /// </summary>
+        private static MemoryMappedFile OpenSharedMemory(string name)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                return MemoryMappedFile.CreateOrOpen(name, SharedMemoryBufferSize);
+            }
+            return MemoryMappedFile.CreateFromFile(Path.Combine(Path.GetTempPath(), name), FileMode.OpenOrCreate, null, SharedMemoryBufferSize);
         }
 
         /// <summary>
@@ -304,6 +317,11 @@ namespace BelvoRo.Pdf
                 try { mAccessorProgress?.Dispose(); } catch { }
                 try { mSharedMemoryCancel?.Dispose(); } catch { }
                 try { mSharedMemoryProgress?.Dispose(); } catch { }
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    try { File.Delete(Path.Combine(Path.GetTempPath(), mSharedMemoryNameCancel)); } catch { }
+                    try { File.Delete(Path.Combine(Path.GetTempPath(), mSharedMemoryNameProgress)); } catch { }
+                }
             }
             return;
         }

@@ -14,7 +14,7 @@ namespace BelvoRo.Pdf.Module
     /// <summary>
     /// PDFium実装
     /// </summary>
-    internal class PdfiumFile : BasePdfModule, IDisposable
+    internal partial class PdfiumFile : BasePdfModule, IDisposable
     {
         #region PDFium
 
@@ -641,11 +641,12 @@ namespace BelvoRo.Pdf.Module
 
             try
             {
-                if (this.Update)
+                if (this.Update && this.AutoSave)
                 {
                     // 編集している場合上書き保存
                     if (!saved)
                     {
+                        SaveDocument(mPdfFileName);
                         saved = true;
                     }
                 }
