@@ -179,7 +179,8 @@ namespace BelvoRo.Pdf
         /// </summary>
         private void CreateProcess()
         {
-            var appDir = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            // A host with no entry assembly (a test runner's domain) looks in its domain's base folder.
+            var appDir = Assembly.GetEntryAssembly() is Assembly entryAssembly ? Path.GetDirectoryName(entryAssembly.Location) : AppDomain.CurrentDomain.BaseDirectory;
 
             // The executable is looked for next to the entry assembly first, then in the
             // BelvoRo.Pdf subfolder. The first existing path wins.
