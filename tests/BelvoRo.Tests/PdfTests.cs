@@ -259,7 +259,7 @@ namespace BelvoRo.Tests
         }
 
         [Fact]
-        public void ProgressAndCancelReachTheOtherProcess()
+        public async Task ProgressAndCancelReachTheOtherProcess()
         {
             var big = MakePdf("big.pdf", Enumerable.Range(1, 40).Select(i => new[] { "Page " + i }).ToArray());
             var job = Task.Run(() => mPdf.ConvertToImage(big, F("img"), 150));
@@ -270,7 +270,7 @@ namespace BelvoRo.Tests
             }
             mPdf.Cancel();
             Assert.NotEqual(0, count);
-            Assert.Equal("7", job.Result.DataValue("resultCode"));
+            Assert.Equal("7", (await job).DataValue("resultCode"));
         }
     }
 }
