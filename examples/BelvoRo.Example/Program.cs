@@ -15,6 +15,7 @@ namespace BelvoRo.Example
             {
                 case "drawing": return Drawing(rest);
                 case "excel": return Excel(rest);
+                case "pdf": return Pdf(rest);
                 case "qr": return Qr(rest);
                 case "print": return Print(rest);
                 default:
