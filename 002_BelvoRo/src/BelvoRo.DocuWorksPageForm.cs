@@ -1,5 +1,4 @@
 using System;
-using BelvoRo.Win32.x64;
 
 namespace BelvoRo
 {

@@ -1,48 +1,4 @@
-using ScrollPosition = BelvoRo.DocuWorksPage.ScrollPosition;
-using ABS_HORI_POS_TYPE = BelvoRo.DocuWorksAnnotation.ABS_HORI_POS_TYPE;
-using ABS_HORI_SIZE_TYPE = BelvoRo.DocuWorksAnnotation.ABS_HORI_SIZE_TYPE;
-using ABS_VER_POS_TYPE = BelvoRo.DocuWorksAnnotation.ABS_VER_POS_TYPE;
-using ABS_VER_SIZE_TYPE = BelvoRo.DocuWorksAnnotation.ABS_VER_SIZE_TYPE;
-using ANNOTATION_DISPOP_TYPE = BelvoRo.DocuWorksAnnotation.ANNOTATION_DISPOP_TYPE;
-using ANNOTATION_GROUP_TYPE = BelvoRo.DocuWorksAnnotation.ANNOTATION_GROUP_TYPE;
-using ANNOTATION_ICON_TYPE = BelvoRo.DocuWorksAnnotation.ANNOTATION_ICON_TYPE;
-using ANNOTATION_ICON_TYPE_V2 = BelvoRo.DocuWorksAnnotation.ANNOTATION_ICON_TYPE_V2;
-using ANNOTATION_SAVE_TYPE = BelvoRo.DocuWorksAnnotation.ANNOTATION_SAVE_TYPE;
-using ANNO_TYPE = BelvoRo.DocuWorksAnnotation.ANNO_TYPE;
-using DEFAULT_SIZE_FORM_TYPE = BelvoRo.DocuWorksAnnotation.DEFAULT_SIZE_FORM_TYPE;
-using LINE_END_POINT_TYPE = BelvoRo.DocuWorksAnnotation.LINE_END_POINT_TYPE;
-using LINE_TYPE = BelvoRo.DocuWorksAnnotation.LINE_TYPE;
 using ORIGIN_TYPE = BelvoRo.DocuWorksAnnotation.ORIGIN_TYPE;
-using REASON_TYPE = BelvoRo.DocuWorksAnnotation.REASON_TYPE;
-using REF_POINT_TYPE = BelvoRo.DocuWorksAnnotation.REF_POINT_TYPE;
-using REF_POINT_TYPE_V2 = BelvoRo.DocuWorksAnnotation.REF_POINT_TYPE_V2;
-using RELATIVE_HORI_POS_TYPE = BelvoRo.DocuWorksAnnotation.RELATIVE_HORI_POS_TYPE;
-using RELATIVE_HORI_SIZE_TYPE = BelvoRo.DocuWorksAnnotation.RELATIVE_HORI_SIZE_TYPE;
-using RELATIVE_VER_POS_TYPE = BelvoRo.DocuWorksAnnotation.RELATIVE_VER_POS_TYPE;
-using RELATIVE_VER_SIZE_TYPE = BelvoRo.DocuWorksAnnotation.RELATIVE_VER_SIZE_TYPE;
-using STAMP_MODE_TYPE = BelvoRo.DocuWorksAnnotation.STAMP_MODE_TYPE;
-using STAMP_MODE_TYPE_V2 = BelvoRo.DocuWorksAnnotation.STAMP_MODE_TYPE_V2;
-using LINE_EDGE_TYPE = BelvoRo.DocuWorksAnnotation.LINE_EDGE_TYPE;
-using STAMP_SIZE_TYPE = BelvoRo.DocuWorksAnnotation.STAMP_SIZE_TYPE;
-using BELVORO_GETONLY_VERPOS_PAGEBOUND_ANNOSIZE = BelvoRo.DocuWorksAnnotation.BELVORO_GETONLY_VERPOS_PAGEBOUND_ANNOSIZE;
-using BELVORO_GETONLY_VERPOS_PAGEBOUND_ABS = BelvoRo.DocuWorksAnnotation.BELVORO_GETONLY_VERPOS_PAGEBOUND_ABS;
-using BELVORO_GETONLY_HORIPOS_PAGEBOUND_ANNOSIZE = BelvoRo.DocuWorksAnnotation.BELVORO_GETONLY_HORIPOS_PAGEBOUND_ANNOSIZE;
-using BELVORO_GETONLY_HORIPOS_PAGEBOUND_ABS = BelvoRo.DocuWorksAnnotation.BELVORO_GETONLY_HORIPOS_PAGEBOUND_ABS;
-using DST_COLOR_TYPE = BelvoRo.DocuWorksAnnotation.DST_COLOR_TYPE;
-using FLAG_TYPE = BelvoRo.DocuWorksAnnotation.FLAG_TYPE;
-using IMAGE_APPLY_RANGE_TYPE = BelvoRo.DocuWorksAnnotation.IMAGE_APPLY_RANGE_TYPE;
-using LEADER_TYPE = BelvoRo.DocuWorksAnnotation.LEADER_TYPE;
-using RECT_BACK_STYLE_TYPE = BelvoRo.DocuWorksAnnotation.RECT_BACK_STYLE_TYPE;
-using FONT_CODESET_TYPE = BelvoRo.DocuWorksFonts.CODESET_TYPE;
-using FONT_PITCH_TYPE = BelvoRo.DocuWorksFonts.PITCH_TYPE;
-using ATTRIBUTE_TYPE = BelvoRo.DocuWorksPageAttributes.ATTRIBUTE_TYPE;
-using ABS_HORI_POS_TYPE_V2 = BelvoRo.DocuWorksAnnotation.ABS_HORI_POS_TYPE_V2;
-using REL_HORI_POS_TYPE_V2 = BelvoRo.DocuWorksAnnotation.REL_HORI_POS_TYPE_V2;
-using ABS_VER_POS_TYPE_V2 = BelvoRo.DocuWorksAnnotation.ABS_VER_POS_TYPE_V2;
-using REL_VER_POS_TYPE_V2 = BelvoRo.DocuWorksAnnotation.REL_VER_POS_TYPE_V2;
-using ABS_HORI_POS_TYPE_V3 = BelvoRo.DocuWorksAnnotation.ABS_HORI_POS_TYPE_V3;
-using ABS_VER_POS_TYPE_V3 = BelvoRo.DocuWorksAnnotation.ABS_VER_POS_TYPE_V3;
-using URI_MODE_TYPE = BelvoRo.DocuWorksAnnotation.URI_MODE_TYPE;
 
 
 namespace BelvoRo
@@ -90,12 +46,12 @@ namespace BelvoRo
                         // Only three origin pairings convert. A top parent origin with a top own
                         // origin, and any origin that is neither top nor bottom, fall through to
                         // the raw stored value.
-                        if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_TOP_LEFT
-                        || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_TOP_RIGHT )
+                        if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.LeftTop
+                        || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.RightTop )
                         {                               
                             //親から見た時にページ上端が参照原点
-                            if(mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_LEFT
-                            || mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_RIGHT)
+                            if(mParentAnnotation.Origin == ORIGIN_TYPE.LeftBottom
+                            || mParentAnnotation.Origin == ORIGIN_TYPE.RightBottom)
                             {
                                 //親の原点から見て同方向 下端
                                 if(DocuWorks.Debug)
@@ -110,12 +66,12 @@ namespace BelvoRo
                             }
                         }    
                         else
-                        if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_BOTTOM_LEFT
-                        || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_BOTTOM_RIGHT)
+                        if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.LeftBottom
+                        || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.RightBottom)
                         {
                             //親から見た時にページ下端が参照原点
-                            if(mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_TOP_LEFT
-                            || mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_TOP_RIGHT)
+                            if(mParentAnnotation.Origin == ORIGIN_TYPE.LeftTop
+                            || mParentAnnotation.Origin == ORIGIN_TYPE.RightTop)
                             {
                                 //親の原点から見て同方向 上端
                                 if(DocuWorks.Debug)
@@ -128,8 +84,8 @@ namespace BelvoRo
                                 return  pageHeight - mVerPosPageBased.Value;
                             }
                             else
-                            if(mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_LEFT
-                            || mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_RIGHT)
+                            if(mParentAnnotation.Origin == ORIGIN_TYPE.LeftBottom
+                            || mParentAnnotation.Origin == ORIGIN_TYPE.RightBottom)
                             {
                                 //親の原点から見て反対方向 下端
                                 if(DocuWorks.Debug)
@@ -186,12 +142,12 @@ namespace BelvoRo
                                 DocuWorks.DebugWriteLine("");
                             }
 
-                            if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_TOP_LEFT
-                            || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_TOP_RIGHT)
+                            if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.LeftTop
+                            || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.RightTop)
                             {
                                 //親から見た時にページ上端が参照原点
-                                if(mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_LEFT
-                                || mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_RIGHT)
+                                if(mParentAnnotation.Origin == ORIGIN_TYPE.LeftBottom
+                                || mParentAnnotation.Origin == ORIGIN_TYPE.RightBottom)
                                 {
                                     //親の原点から見て同方向 下端
                                     mVerPosPageBased.Value = value - mHeight.Value;
@@ -206,12 +162,12 @@ namespace BelvoRo
                                 }
                             }    
                             else
-                            if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_BOTTOM_LEFT
-                            || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.ORIGIN_BOTTOM_RIGHT)
+                            if(mParentAnnotation.ParentOrigin == ORIGIN_TYPE.LeftBottom
+                            || mParentAnnotation.ParentOrigin == ORIGIN_TYPE.RightBottom)
                             {
                                 //親から見た時にページ下端が参照原点
-                                if(mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_TOP_LEFT
-                                || mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_TOP_RIGHT)
+                                if(mParentAnnotation.Origin == ORIGIN_TYPE.LeftTop
+                                || mParentAnnotation.Origin == ORIGIN_TYPE.RightTop)
                                 {
                                     //親の原点から見て同方向 上端
                                     mVerPosPageBased.Value = pageHeight - value;
@@ -226,8 +182,8 @@ namespace BelvoRo
                                     return;
                                 }
                                 else
-                                if(mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_LEFT
-                                || mParentAnnotation.Origin == ORIGIN_TYPE.ORIGIN_BOTTOM_RIGHT)
+                                if(mParentAnnotation.Origin == ORIGIN_TYPE.LeftBottom
+                                || mParentAnnotation.Origin == ORIGIN_TYPE.RightBottom)
                                 {
                                     //親の原点から見て反対方向 下端
                                     mVerPosPageBased.Value = pageHeight - value - mHeight.Value;

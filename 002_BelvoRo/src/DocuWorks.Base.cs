@@ -5,19 +5,6 @@ using DWORD = System.UInt32;
 using int32_t = System.Int32;
 using uint32_t = System.UInt32;
 using uint8_t = System.Byte;
-using HResult = BelvoRo.DocuWorksHResult.ResultStatus;
-using ANNOTATION_ICON_TYPE = BelvoRo.DocuWorksAnnotation.ANNOTATION_ICON_TYPE;
-using ANNOTATION_ICON_TYPE_V2 = BelvoRo.DocuWorksAnnotation.ANNOTATION_ICON_TYPE_V2;
-using TOOLBAR_TYPE = BelvoRo.DocuWorksViewer.TOOLBAR_TYPE;
-using Accessory = BelvoRo.DocuWorksDocument.Accessory;
-using STAMP_SRC_TYPE = BelvoRo.DocuWorksStampAnnotation.STAMP_SRC_TYPE;
-using ATTRIBUTE_TYPE = BelvoRo.DocuWorksPageAttributes.ATTRIBUTE_TYPE;
-using LAPTOP_TYPE = BelvoRo.DocuWorksPageBook.LAPTOP_TYPE;
-using CREATE_TYPE = BelvoRo.DocuWorksPageBook.CREATE_TYPE;
-using BACKUP_TYPE = BelvoRo.DocuWorksPageBook.BACKUP_TYPE;
-using STATUS_TYPE = BelvoRo.DocuWorksPageBook.STATUS_TYPE;
-using ARROW_SIZE_TYPE = BelvoRo.DocuWorksAnnotation.ARROW_SIZE_TYPE;
-using LINE_TYPE = BelvoRo.DocuWorksAnnotation.LINE_TYPE;
 
 namespace BelvoRo
 {
@@ -31,6 +18,10 @@ namespace BelvoRo
         /// リトライ時 間隔
         /// </summary>
         protected static readonly int RETRY_API_WAIT_TIME = 200;
+        /// <summary>
+        /// API の正常終了
+        /// </summary>
+        protected const int RESULT_API_NORMAL_END = 0;
         /// <summary>
         /// インチ・ミリメートル 変換用
         /// </summary>

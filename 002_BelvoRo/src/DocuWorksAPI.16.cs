@@ -390,7 +390,7 @@ namespace BelvoRo
 
       public PropertyOcrEngineLevel()
       {
-        this.mValue = XDW_OCR_ENGINE_LEVEL.STD;
+        this.mValue = XDW_OCR_ENGINE_LEVEL.STANDARD;
       }
       public PropertyOcrEngineLevel(XDW_OCR_ENGINE_LEVEL value)
       {
@@ -562,7 +562,7 @@ namespace BelvoRo
       #endregion IsDefined,HasFlag
     }
     /// <summary>
-    /// This wraps XDW_OCR_MIXED_RATE. It defaults to OCR_MLRATE_AUTO when built with no argument.
+    /// This wraps XDW_OCR_MIXED_RATE. It defaults to BALANCED when built with no argument.
     /// </summary>
     public class PropertyOcrMixedRate
     {
@@ -570,14 +570,14 @@ namespace BelvoRo
 
       public PropertyOcrMixedRate()
       {
-        this.mValue = XDW_OCR_MIXED_RATE.OCR_MLRATE_AUTO;
+        this.mValue = XDW_OCR_MIXED_RATE.BALANCED;
       }
       public PropertyOcrMixedRate(XDW_OCR_MIXED_RATE value)
       {
         this.mValue = value;
       }
       /// <summary>
-      /// A null string leaves the enum's zero value instead of OCR_MLRATE_AUTO.
+      /// A null string leaves the enum's zero value instead of BALANCED.
       /// </summary>
       public PropertyOcrMixedRate(string value)
       {

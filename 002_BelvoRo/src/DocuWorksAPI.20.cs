@@ -536,7 +536,7 @@ namespace BelvoRo
 			public XDW_OCR_OPTION_V9()
 			{
 				NoiseReduction = new PropertyReduceNoise(XDW_REDUCE_NOISE.NONE);
-				Language = new PropertyOcrMultipleLanguagesV9(XDW_OCR_MULTIPLE_LANGUAGES_V9.JAPANESE_ENGLISH_V9);
+				Language = new PropertyOcrMultipleLanguagesV9(XDW_OCR_MULTIPLE_LANGUAGES_V9.JAPANESE | XDW_OCR_MULTIPLE_LANGUAGES_V9.ENGLISH);
 				InsertSpaceCharacter = new PropertyToggle(XDW_TOGGLE.OFF);
 				Form = new PropertyOcrForm(XDW_OCR_FORM.AUTO);
 				Column = new PropertyOcrColumn(XDW_OCR_COLUMN.AUTO);

@@ -26,7 +26,7 @@ namespace BelvoRo
                 // nSize is set to the marshaled size of the structure, so the native side can read
                 // which layout it was given.
                 convertData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
-                convertData.nOption = (int)openMode.Option;
+                convertData.nOption = (int)openMode.Option.Value;
 
                 // The final argument, false, means no old contents at the target are freed. The
                 // block is freshly allocated and holds nothing that needs releasing.
@@ -50,8 +50,8 @@ namespace BelvoRo
                 mAllocInfo.Add(this.mPointer);
 
                 convertData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
-                convertData.nOption = (int)openMode.Option;
-                convertData.nAuthMode = (int)openMode.AuthMode;
+                convertData.nOption = (int)openMode.Option.Value;
+                convertData.nAuthMode = (int)openMode.AuthMode.Value;
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(convertData, this.mPointer, false);
             }
@@ -116,8 +116,8 @@ namespace BelvoRo
                 convertData.common.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.common.nAnnotationType = 32794;
                 // Width and height are cast to int before they are stored in the native fields.
-                convertData.nWidth = (int)initialData.Width;
-                convertData.nHeight = (int)initialData.Height;
+                convertData.nWidth = (int)initialData.Width.Value;
+                convertData.nHeight = (int)initialData.Height.Value;
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(convertData, this.mPointer, false);
             }
@@ -138,8 +138,8 @@ namespace BelvoRo
 
                 convertData.common.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.common.nAnnotationType = 32828;
-                convertData.nHorVec = (int)initialData.HorVec;
-                convertData.nVerVec = (int)initialData.VerVec;
+                convertData.nHorVec = (int)initialData.HorVec.Value;
+                convertData.nVerVec = (int)initialData.VerVec.Value;
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(convertData, this.mPointer, false);
             }
@@ -160,8 +160,8 @@ namespace BelvoRo
 
                 convertData.common.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.common.nAnnotationType = 32829;
-                convertData.nWidth = (int)initialData.Width;
-                convertData.nHeight = (int)initialData.Height;
+                convertData.nWidth = (int)initialData.Width.Value;
+                convertData.nHeight = (int)initialData.Height.Value;
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(convertData, this.mPointer, false);
             }
@@ -182,8 +182,8 @@ namespace BelvoRo
 
                 convertData.common.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.common.nAnnotationType = 32830;
-                convertData.nWidth = (int)initialData.Width;
-                convertData.nHeight = (int)initialData.Height;
+                convertData.nWidth = (int)initialData.Width.Value;
+                convertData.nHeight = (int)initialData.Height.Value;
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(convertData, this.mPointer, false);
             }
@@ -250,8 +250,8 @@ namespace BelvoRo
                     {
                         // The coordinates are cast to int, so any fractional part is dropped
                         // rather than rounded.
-                        convertPoint.x = (int)initialData.Points[i].X;
-                        convertPoint.y = (int)initialData.Points[i].Y;
+                        convertPoint.x = (int)initialData.Points[i].X.Value;
+                        convertPoint.y = (int)initialData.Points[i].Y.Value;
                         // Each point is written at its index times the point size, so the native
                         // side can read the points as a plain array of nCounts entries.
                         System.Runtime.InteropServices.Marshal.StructureToPtr(convertPoint, IntPtr.Add(convertData.pPoints, System.Runtime.InteropServices.Marshal.SizeOf(convertPoint) * i), false);
@@ -296,8 +296,8 @@ namespace BelvoRo
 
                     for (int i = 0; i < convertData.nCounts; i++)
                     {
-                        convertPoint.x = (int)initialData.Points[i].X;
-                        convertPoint.y = (int)initialData.Points[i].Y;
+                        convertPoint.x = (int)initialData.Points[i].X.Value;
+                        convertPoint.y = (int)initialData.Points[i].Y.Value;
                         System.Runtime.InteropServices.Marshal.StructureToPtr(convertPoint, IntPtr.Add(convertData.pPoints, System.Runtime.InteropServices.Marshal.SizeOf(convertPoint) * i), false);
                     }
                 }
@@ -412,8 +412,8 @@ namespace BelvoRo
 
                 convertData.common.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.common.nAnnotationType = 32837;
-                convertData.nWidth = (int)initialData.Width;
-                convertData.nHeight = (int)initialData.Height;
+                convertData.nWidth = (int)initialData.Width.Value;
+                convertData.nHeight = (int)initialData.Height.Value;
                 // Guid and CustomData are copied in as they are. nCustomDataSize is taken from the
                 // array length, so a null CustomData throws here.
                 convertData.lpszGuid = initialData.Guid.Value;
@@ -480,7 +480,7 @@ namespace BelvoRo
                 convertData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 // Dpi is nullable and read with .Value, so it has to be set before this call.
                 convertData.nDpi = imageOption.Dpi.Value;
-                convertData.nColor = (int)imageOption.Color;
+                convertData.nColor = (int)imageOption.Color.Value;
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(convertData, this.mPointer, false);
             }
@@ -502,7 +502,7 @@ namespace BelvoRo
 
                 convertData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.nDpi = imageOption.Dpi.Value;
-                convertData.nColor = (int)imageOption.Color;
+                convertData.nColor = (int)imageOption.Color.Value;
                 // For this overload the image type is 0 and no detail block is attached, whatever
                 // detail object is passed in.
                 convertData.nImageType = 0;
@@ -530,7 +530,7 @@ namespace BelvoRo
 
                 convertData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.nDpi = imageOption.Dpi.Value;
-                convertData.nColor = (int)imageOption.Color;
+                convertData.nColor = (int)imageOption.Color.Value;
                 // Image type 1 goes with a TIFF detail block.
                 convertData.nImageType = 1;
                 convertData.pDetailOption = System.IntPtr.Zero;
@@ -545,7 +545,7 @@ namespace BelvoRo
                     mAllocInfo.Add(convertData.pDetailOption);
 
                     convertTiffData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertTiffData);
-                    convertTiffData.nCompress = (int)imageOptionDetail.Compress;
+                    convertTiffData.nCompress = (int)imageOptionDetail.Compress.Value;
                     // EndOfMultiPages is nullable and read with .Value, so it has to be set
                     // whenever TIFF details are passed.
                     convertTiffData.nEndOfMultiPages = imageOptionDetail.EndOfMultiPages.Value;
@@ -576,7 +576,7 @@ namespace BelvoRo
 
                 convertData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertData);
                 convertData.nDpi = imageOption.Dpi.Value;
-                convertData.nColor = (int)imageOption.Color;
+                convertData.nColor = (int)imageOption.Color.Value;
                 // Image type 2 goes with a JPEG detail block.
                 convertData.nImageType = 2;
                 convertData.pDetailOption = System.IntPtr.Zero;
@@ -589,7 +589,7 @@ namespace BelvoRo
                     mAllocInfo.Add(convertData.pDetailOption);
 
                     convertJpegData.nSize = System.Runtime.InteropServices.Marshal.SizeOf(convertJpegData);
-                    convertJpegData.nCompress = (int)imageOptionDetail.Compress;
+                    convertJpegData.nCompress = (int)imageOptionDetail.Compress.Value;
                     System.Runtime.InteropServices.Marshal.StructureToPtr(convertJpegData, convertData.pDetailOption, false);
                 }
 

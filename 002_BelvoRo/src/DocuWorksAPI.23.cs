@@ -15,6 +15,10 @@ namespace BelvoRo
         public enum XDW_ATN
         {
             /// <summary>
+            /// アトリビュートなし (範囲チェック対象外を示す)
+            /// </summary>
+            NO = -1,
+            /// <summary>
             /// Explicit values at Text, Caption, AutoResize and FontStyleItalic anchor the
             /// numbering. Members between anchors count up by one, so inserting a member shifts
             /// every later code up to the next anchor. For example, Close resolves to 71 and HorPos
@@ -202,6 +206,10 @@ namespace BelvoRo
         /// </summary>
         public enum XDW_AID
         {
+            /// <summary>
+            /// アノテーションなし (アノテーション情報が空)
+            /// </summary>
+            NONE = 0,
             /// <summary>
             /// These values are written in hex and are not sequential. LINK alone has the 0xc000
             /// high bits.

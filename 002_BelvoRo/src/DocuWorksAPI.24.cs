@@ -784,6 +784,7 @@ namespace BelvoRo
         /// </summary>
         public enum XDW_ERROR
         {
+            OK = 0,
             NOT_INSTALLED = -2147221503,
             INFO_NOT_FOUND = -2147221502,
             INSUFFICIENT_BUFFER = -2147024774,
@@ -1117,7 +1118,8 @@ namespace BelvoRo
             DIB = 0,
             TIFF = 1,
             JPEG = 2,
-            PDF = 3
+            PDF = 3,
+            GIF = 4
         };
 
         public enum XDW_IMAGE_TYPE_JA
@@ -1125,7 +1127,8 @@ namespace BelvoRo
             BMP = 0,
             TIFF = 1,
             JPEG = 2,
-            PDF = 3
+            PDF = 3,
+            GIF = 4
         };
 
         public enum XDW_LINE_AH_STYLE

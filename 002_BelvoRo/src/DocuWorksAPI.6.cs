@@ -107,14 +107,6 @@ namespace BelvoRo
         }
 
         /// <summary>
-        /// The type parameter is named like a handle but receives an XDW_AID value cast to int.
-        /// CharSet.Ansi affects only string marshalling on this signature; the initial data goes
-        /// through as a raw pointer.
-        /// </summary>
-        [DllImport("xdwapi.dll", EntryPoint = "XDW_AddAnnotation", CharSet=CharSet.Ansi)]
-        private static extern int _XDW_AddAnnotation(_XDW_DOCUMENT_HANDLE hDocument, int hAnnotationType,  int nPage, int nHorPos, int nVerPos, IntPtr pInitialData, ref _XDW_ANNOTATION_HANDLE phNewAnnotation, IntPtr reserved);
-
-        /// <summary>
         /// The wide-character entry point reuses the dispatcher and passes a non-null unicode
         /// marker. Only the bitmap path reads that marker; every other type ignores it.
         /// </summary>
@@ -543,12 +535,6 @@ namespace BelvoRo
             }
         }
 
-        /// <summary>
-        /// The argument order differs from the page-level import: the parent handle comes second
-        /// and there is no page argument. Keep the two signatures apart when editing.
-        /// </summary>
-        [DllImport("xdwapi.dll", EntryPoint = "XDW_AddAnnotationOnParentAnnotation", CharSet=CharSet.Ansi)]
-        private static extern int _XDW_AddAnnotationOnParentAnnotation(_XDW_DOCUMENT_HANDLE hDocument, _XDW_ANNOTATION_HANDLE hAnnotation,  int hAnnotationType,  int nHorPos, int nVerPos, IntPtr pInitialData, ref _XDW_ANNOTATION_HANDLE phNewAnnotation, IntPtr reserved);
     }
 
 }

@@ -88,9 +88,9 @@ namespace BelvoRo
         {
             _XDW_DOCUMENT_HANDLE handle = conv(documentHandle);
             string name = convPROP(attributeName);
-            // This Unicode-named overload builds its buffer with the Ansi string option and passes
-            // the same fixed type argument 1 as the Ansi overload.
-            using (ConvAlloc alloc = new ConvAlloc(attributeValue, ConvAlloc.OPTION_STRING.Ansi))
+            // The value goes as a Unicode buffer, matching text type 3, with the same fixed type
+            // argument 1 as the Ansi overload.
+            using (ConvAlloc alloc = new ConvAlloc(attributeValue, ConvAlloc.OPTION_STRING.Unicode))
             {
                 return _XDW_SetDocumentAttributeW(handle, name, 1, alloc.Pointer, 3, 0, IntPtr.Zero);
             }

@@ -13,6 +13,12 @@ namespace BelvoRo
         /// </summary>
         public const int XDW_MAXPATH = 255;
         /// <summary>
+        /// API の正常終了 (0)
+        /// </summary>
+        public const int XDW_OK = 0;
+        public enum XDWAPI_RESULT { SUCCEEDED = 0 }
+        public enum XDW_ERROR_CODE { SUCCESS = 0 }
+        /// <summary>
         /// The limit counts encoded bytes, not characters. A key made of multibyte ANSI characters
         /// reaches it with fewer characters than 255.
         /// </summary>

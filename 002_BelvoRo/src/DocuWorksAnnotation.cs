@@ -517,7 +517,7 @@ namespace BelvoRo
                 {
                     case XDW_BITMAP_ANNOTATION_IMAGE_DPI_HANDLING.MATCH_PAGE_DPI:
                         var pageInfoEx = mParentAnnotations.ParentPage.Info;
-                        if (pageInfoEx.PageType.Value == XDW_PAGE_INFO_PAGE_TYPE.INFORMATION)
+                        if (pageInfoEx.PageType.Value == XDW_PGT.NULL)
                         {
                             // Information pages use a fixed 96 DPI instead of the page resolution.
                             imageDpi = 96f;  //【DPI関連　初期値】

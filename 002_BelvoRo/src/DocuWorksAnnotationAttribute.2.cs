@@ -1,4 +1,4 @@
-using DocuWorksAPI;
+using static BelvoRo.DocuWorksAPI;
 using System.Drawing;
 
 

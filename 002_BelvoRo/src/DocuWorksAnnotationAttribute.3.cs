@@ -258,8 +258,8 @@ namespace BelvoRo
 			{
 				switch (mAttributeName)
 				{
-					case DocuWorksAPI.XDW_ATN.Field_Top:
-					case DocuWorksAPI.XDW_ATN.Field_Bottom:
+					case DocuWorksAPI.XDW_ATN.TopField:
+					case DocuWorksAPI.XDW_ATN.BottomField:
 						if (DocuWorks.CheckVersion(9, 1, 7)) return true;
 						if (DocuWorks.CheckVersion(9, 0, 0)) return false;
 						break;

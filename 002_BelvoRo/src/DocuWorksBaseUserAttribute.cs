@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using DocuWorksAPI;
-using XDW_DOCUMENT_HANDLE = DocuWorksAPI.XDW_DOCUMENT_HANDLE;
+using static BelvoRo.DocuWorksAPI;
+using XDW_DOCUMENT_HANDLE = BelvoRo.DocuWorksAPI.XDW_DOCUMENT_HANDLE;
 
 namespace BelvoRo
 {

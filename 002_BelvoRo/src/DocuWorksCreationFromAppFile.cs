@@ -101,10 +101,10 @@ namespace BelvoRo
                             var status = Status.Phase.Value;
                             switch (status)
                             {
-                            case DocuWorksAPI.XDW_CRTP.XDW_CRTP_ENDING:
-                            case DocuWorksAPI.XDW_CRTP.XDW_CRTP_CANCELING:
-                            case DocuWorksAPI.XDW_CRTP.XDW_CRTP_FINISHED:
-                            case DocuWorksAPI.XDW_CRTP.XDW_CRTP_CANCELED:
+                            case DocuWorksAPI.XDW_CRTP.ENDING:
+                            case DocuWorksAPI.XDW_CRTP.CANCELING:
+                            case DocuWorksAPI.XDW_CRTP.FINISHED:
+                            case DocuWorksAPI.XDW_CRTP.CANCELED:
                                 break;
                             default:
                                 Cancel();
@@ -124,8 +124,8 @@ namespace BelvoRo
                             var status = Status.Phase.Value;
                             switch (status)
                             {
-                            case DocuWorksAPI.XDW_CRTP.XDW_CRTP_FINISHED:
-                            case DocuWorksAPI.XDW_CRTP.XDW_CRTP_CANCELED:
+                            case DocuWorksAPI.XDW_CRTP.FINISHED:
+                            case DocuWorksAPI.XDW_CRTP.CANCELED:
                                 return true;
                             default:
                                 return false;
