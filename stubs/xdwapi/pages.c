@@ -1,0 +1,38 @@
+/*
+ * pages.c: page operations, page images, page text, OCR and text search of the DocuWorks
+ * stand-in (see xdwstub.h). Not made yet: each entry point answers XDW_E_INVALID_OPERATION.
+ */
+#include "xdwstub.h"
+
+NOT_YET(XDW_GetFullText)
+NOT_YET(XDW_GetFullTextW)
+NOT_YET(XDW_DeletePage)
+NOT_YET(XDW_ReducePageNoise)
+NOT_YET(XDW_RotatePage)
+NOT_YET(XDW_RotatePageAuto)
+NOT_YET(XDW_InsertDocument)
+NOT_YET(XDW_InsertDocumentW)
+NOT_YET(XDW_GetPageText)
+NOT_YET(XDW_GetPageTextToMemory)
+NOT_YET(XDW_GetPageTextToMemoryW)
+NOT_YET(XDW_GetPage)
+NOT_YET(XDW_GetPageW)
+NOT_YET(XDW_GetPageImage)
+NOT_YET(XDW_GetPageImageW)
+NOT_YET(XDW_GetCompressedPageImage)
+NOT_YET(XDW_GetCompressedPageImageW)
+NOT_YET(XDW_ConvertPageToImageFile)
+NOT_YET(XDW_ConvertPageToImageFileW)
+NOT_YET(XDW_ConvertPageToImageHandle)
+NOT_YET(XDW_GetThumbnailImageHandle)
+NOT_YET(XDW_CreateXdwFromImageFileAndInsertDocument)
+NOT_YET(XDW_CreateXdwFromImageFileAndInsertDocumentW)
+NOT_YET(XDW_ApplyOcr)
+NOT_YET(XDW_GetOcrImage)
+NOT_YET(XDW_GetOcrImageW)
+NOT_YET(XDW_SetOcrData)
+NOT_YET(XDW_FindTextInPage)
+NOT_YET(XDW_FindNext)
+NOT_YET(XDW_GetNumberOfRectsInFoundObject)
+NOT_YET(XDW_GetRectInFoundObject)
+NOT_YET(XDW_CloseFoundHandle)
