@@ -172,6 +172,7 @@ namespace BelvoRo
             var atype = 0;
             // The name buffer is preset to 256 characters because the library writes the attribute
             // name into it; a longer name would not fit.
+            name.Capacity = 0x100; // Mono marshals a builder back whole only when it is one chunk
             name.Length = 0x100;
             var size = _XDW_GetDocumentAttributeByOrderInBinder(hdoc, position, order, name, ref atype, IntPtr.Zero, 0, IntPtr.Zero);
             if (size < 0) return size;
@@ -208,6 +209,7 @@ namespace BelvoRo
             var atype = 0;
             var textType = 0;
             // Same 256-character name buffer as the ANSI by-order call.
+            name.Capacity = 0x100; // Mono marshals a builder back whole only when it is one chunk
             name.Length = 0x100;
             var size = _XDW_GetDocumentAttributeByOrderInBinderW(hdoc, position, order, name, ref atype, IntPtr.Zero, 0, ref textType, 0, IntPtr.Zero);
             if (size < 0) return size;

@@ -216,6 +216,7 @@ namespace BelvoRo
             int atyp = 0;
             // The name buffer is sized to 256 characters, smaller than the 512 used for annotation
             // attributes.
+            atrbuteName.Capacity = 256; // Mono marshals a builder back whole only when it is one chunk
             atrbuteName.Length = 256;
             // Get length of output data.
             int len = _XDW_GetDocumentAttributeByOrder(documentHandle2, order, atrbuteName, ref atyp, IntPtr.Zero, 0, IntPtr.Zero);
@@ -263,6 +264,7 @@ namespace BelvoRo
             int atyp = 0;
             int actualByte = 0;
             // The name buffer holds 256 characters for the wide entry point.
+            atrbuteName.Capacity = 256; // Mono marshals a builder back whole only when it is one chunk
             atrbuteName.Length = 256;
             // Get length of output data.
             int len = _XDW_GetDocumentAttributeByOrderW(documentHandle2, order, atrbuteName, ref atyp, IntPtr.Zero, 0, ref actualByte, 0, IntPtr.Zero);

@@ -452,6 +452,7 @@ using System.Text;
             if (length < 0) return length;
             // Setting Length pads the builder to the reported size, so the second call has room to
             // write the full value.
+            dest.Capacity = length; // Mono marshals a builder back whole only when it is one chunk
             dest.Length = length;
             length = _XDW_GetInformation((int)id, dest, dest.Length, IntPtr.Zero);
             // On any failure, value is left exactly as the caller passed it. It is only assigned
@@ -470,6 +471,7 @@ using System.Text;
             // point.
             int length = _XDW_GetInformationW((int)id, null, 0, IntPtr.Zero);
             if (length < 0) return length;
+            dest.Capacity = length; // Mono marshals a builder back whole only when it is one chunk
             dest.Length = length;
             length = _XDW_GetInformationW((int)id, dest, dest.Length, IntPtr.Zero);
             if (length < 0) return length;

@@ -135,6 +135,7 @@ namespace BelvoRo
 
 			// The builder is sized from the first call so the second call fills it; if the page
 			// text changed between the calls the length could differ.
+			sb.Capacity = res; // Mono marshals a builder back whole only when it is one chunk
 			sb.Length = res;
 			res = _XDW_GetPageTextToMemory(dh, pageNo, sb, sb.Length, IntPtr.Zero);
 			if (res < 0)
@@ -165,6 +166,7 @@ namespace BelvoRo
 			if (res < 0)
 				return res;
 
+			sb.Capacity = res; // Mono marshals a builder back whole only when it is one chunk
 			sb.Length = res;
 			res = _XDW_GetPageTextToMemoryW(dh, pageNo, sb, sb.Length, IntPtr.Zero);
 			if (res < 0)

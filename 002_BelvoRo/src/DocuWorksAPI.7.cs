@@ -478,6 +478,7 @@ namespace BelvoRo
             int atyp = 0;
             // The name buffer is pre-sized to 512 characters, which is the most the native side
             // can write. Longer names would not fit.
+            atrbuteName.Capacity = 512; // Mono marshals a builder back whole only when it is one chunk
             atrbuteName.Length = 512;
             // Get length of output data.
             int len = _XDW_GetAnnotationCustomAttributeByOrderW(annotationHandle2, order, atrbuteName, ref atyp, IntPtr.Zero, 0, IntPtr.Zero);
@@ -567,6 +568,7 @@ namespace BelvoRo
 
             // Setting Length fills the builder with null characters so the native side has room
             // for len characters.
+            atrbuteValue.Capacity = len; // Mono marshals a builder back whole only when it is one chunk
             atrbuteValue.Length = len;
             len = _XDW_GetAnnotationUserAttribute(annotationHandle2, attributeName, atrbuteValue, atrbuteValue.Length, IntPtr.Zero);
             if (len < 0) return len;

@@ -118,6 +118,7 @@ namespace BelvoRo
             // The builder is sized to the length the first call reported, and that same length is
             // passed as the buffer size on the second call, so the native side fills exactly this
             // many characters.
+            sb.Capacity = iRc; // Mono marshals a builder back whole only when it is one chunk
             sb.Length = iRc;
             iRc = _XDW_GetUserAttribute(handle, attributeName, sb, sb.Length, IntPtr.Zero);
             if (iRc < 0)
@@ -179,6 +180,7 @@ namespace BelvoRo
             }
             // The buffer length comes from the first call; resizing or trimming it between the two
             // calls would change the size passed to the second call.
+            sb.Capacity = iRc; // Mono marshals a builder back whole only when it is one chunk
             sb.Length = iRc;
             iRc = _XDW_GetPageUserAttribute(handle, pageNo, attributeName, sb, sb.Length, IntPtr.Zero);
             if (iRc < 0)

@@ -1611,6 +1611,7 @@ namespace BelvoRo
             }
             // The StringBuilder is grown to the reported length so the native side has that much
             // room when the builder is marshalled as an output buffer.
+            documentNameBuf.Capacity = ret; // Mono marshals a builder back whole only when it is one chunk
             documentNameBuf.Length = ret;
 
             // The buffer length passed is the length set just above, so the native side receives
@@ -1659,6 +1660,7 @@ namespace BelvoRo
                 return ret;
             }
             // The builder is sized from the low-word length alone.
+            documentNameBuf.Capacity = ret; // Mono marshals a builder back whole only when it is one chunk
             documentNameBuf.Length = ret;
 
             ret = _XDW_GetDocumentNameInBinderW(_documentHandle, position, documentNameBuf, documentNameBuf.Length, ref dataSizeHighWord, 0, IntPtr.Zero);
