@@ -546,12 +546,13 @@ namespace BelvoRo
             set
             {
                 string keys = string.Join("\t", value);
-                // Writing an empty key list clears every attribute rather than storing an empty
-                // string. Remove normally assigns the live Keys collection here, so the caller's
-                // set must not change during the join.
+                // Writing an empty key list clears every attribute and deletes the stored list
+                // rather than storing an empty string. Remove normally assigns the live Keys
+                // collection here, so the caller's set must not change during the join.
                 if (string.IsNullOrEmpty(keys))
                 {
                     Clear();
+                    SetUserAttribute(mUserAttributeKey, null);
                 }
                 else
                 {
