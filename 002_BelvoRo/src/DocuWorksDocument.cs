@@ -7,7 +7,7 @@ namespace BelvoRo
     /// DocuWorks.Documents (DocuWorksDocumentDictionary)、バインダー内ドキュメント (DocuWorksDocumentCollection)、
     /// 入れ物のオリジナルデータ (DocuWorksOriginalData) から生成される。
     /// </summary>
-    public class DocuWorksDocument : DocuWorksBase, IDisposable
+    public class DocuWorksDocument : DocuWorksBase
     {
         /// <summary>
         /// ファイルの追加位置
@@ -18,7 +18,6 @@ namespace BelvoRo
             Tail,
         }
 
-        private object mParent; //親 (DocuWorksDocumentDictionary / DocuWorksDocumentCollection / DocuWorksOriginalData)
         private DocuWorksAPI.XDW_DOCUMENT_INFO_V10 mInfo; //ドキュメント情報キャッシュ
         private DocuWorksPageCollection mPages;
         private DocuWorksPageFormDictionary mPageForms;
@@ -41,7 +40,6 @@ namespace BelvoRo
         /// <param name="binderInitialData">バインダー新規作成時の初期値 (既存ファイルの場合は使用しない)</param>
         public DocuWorksDocument(DocuWorksDocumentDictionary documents, string documentFileName, DocuWorksAPI.XDW_OPEN_MODE_EX openMode, DocuWorksAPI.XDW_BINDER_INITIAL_DATA_V10 binderInitialData)
         {
-            mParent = documents;
             if (!System.IO.File.Exists(documentFileName))
             {
                 ValidateFileForWrite(documentFileName, "バインダー");
@@ -57,7 +55,6 @@ namespace BelvoRo
         /// </summary>
         public DocuWorksDocument(DocuWorksDocumentCollection binderDocuments, string documentFileName, DocuWorksAPI.XDW_OPEN_MODE_EX openMode)
         {
-            mParent = binderDocuments;
             Open(documentFileName, openMode);
         }
 
@@ -66,7 +63,6 @@ namespace BelvoRo
         /// </summary>
         public DocuWorksDocument(DocuWorksOriginalData originalData, string documentFileName)
         {
-            mParent = originalData;
             Open(documentFileName, null);
         }
 
@@ -88,14 +84,6 @@ namespace BelvoRo
         }
 
         /// <summary>
-        /// IDisposable: ドキュメントを閉じる。
-        /// </summary>
-        public void Dispose()
-        {
-            Close();
-        }
-
-        /// <summary>
         /// ドキュメントハンドル (閉じた後は Value が IntPtr.Zero)
         /// </summary>
         public DocuWorksAPI.XDW_DOCUMENT_HANDLE Handle { get; private set; }
@@ -114,14 +102,6 @@ namespace BelvoRo
         /// バインダー内ドキュメント番号・オリジナルデータ番号 (1 オリジン、単独のドキュメントは 0)
         /// </summary>
         public int No { get; set; }
-
-        /// <summary>
-        /// 親 (DocuWorksDocumentDictionary / DocuWorksDocumentCollection / DocuWorksOriginalData)
-        /// </summary>
-        public object Parent
-        {
-            get { return mParent; }
-        }
 
         /// <summary>
         /// 取り出したドキュメント用の作業フォルダー (Close で破棄する)

@@ -413,8 +413,11 @@ int image_info(const char *path, int *w, int *h, int *hres, int *vres, int *dept
 {
     FILE *f = fopen(path, "rb");
     if (!f) return XDW_E_FILE_NOT_FOUND;
-    static unsigned char b[1 << 20];
-    long size = (long)fread(b, 1, sizeof(b), f);
+    fseek(f, 0, SEEK_END);
+    long size = ftell(f);
+    rewind(f);
+    unsigned char *b = malloc(size > 0 ? size : 1);
+    size = (long)fread(b, 1, size > 0 ? size : 0, f);
     fclose(f);
     *w = *h = *hres = *vres = 0;
     *depth = 24;
@@ -455,8 +458,9 @@ int image_info(const char *path, int *w, int *h, int *hres, int *vres, int *dept
         *h = (int)le16(b + 8);
         *depth = 8;
     } else if (size >= 8 && (memcmp(b, "II*\0", 4) == 0 || memcmp(b, "MM\0*", 4) == 0)) {
-        if (tiff_info(b, size, w, h, hres, vres, depth) != 0) return XDW_E_BAD_FORMAT;
+        tiff_info(b, size, w, h, hres, vres, depth);
     }
+    free(b);
     if (*w <= 0 || *h <= 0) return XDW_E_BAD_FORMAT;
     if (*hres <= 0) *hres = 96;
     if (*vres <= 0) *vres = *hres;
