@@ -15,6 +15,8 @@ namespace BelvoRo.Example
             {
                 case "drawing": return Drawing(rest);
                 case "docuworks": return DocuWorks(rest);
+                case "qr": return Qr(rest);
+                case "print": return Print(rest);
                 default:
                     Console.Error.WriteLine("usage: BelvoRo.Example.exe drawing ...");
                     return 2;
