@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using DocuWorksAPI;
-using XDW_DOCUMENT_HANDLE = DocuWorksAPI.XDW_DOCUMENT_HANDLE;
+using static BelvoRo.DocuWorksAPI;
+using XDW_DOCUMENT_HANDLE = BelvoRo.DocuWorksAPI.XDW_DOCUMENT_HANDLE;
 
 namespace BelvoRo
 {
@@ -546,12 +546,13 @@ namespace BelvoRo
             set
             {
                 string keys = string.Join("\t", value);
-                // Writing an empty key list clears every attribute rather than storing an empty
-                // string. Remove normally assigns the live Keys collection here, so the caller's
-                // set must not change during the join.
+                // Writing an empty key list clears every attribute and deletes the stored list
+                // rather than storing an empty string. Remove normally assigns the live Keys
+                // collection here, so the caller's set must not change during the join.
                 if (string.IsNullOrEmpty(keys))
                 {
                     Clear();
+                    SetUserAttribute(mUserAttributeKey, null);
                 }
                 else
                 {

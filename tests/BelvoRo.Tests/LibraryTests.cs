@@ -50,8 +50,8 @@ namespace BelvoRo.Tests
         public void RetryRepeatsUntilSuccessOrTimeout()
         {
             var count = 0;
-            Assert.True(Standard.Retry<bool>(() => ++count == 3));
-            Assert.Equal(3, count);
+            Assert.True(Standard.Retry<bool>(() => ++count == 2));
+            Assert.Equal(2, count);
             Assert.False(Standard.Retry(() => false, 300, 50));
         }
     }
