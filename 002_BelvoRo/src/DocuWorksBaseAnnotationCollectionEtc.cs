@@ -281,7 +281,7 @@ namespace BelvoRo
                                                 break;
                                             case DocuWorksAPI.XDW_ATYPE.STRING:
                                                 {
-                                                    string antValue = ant.Attributes[asc.AttributeName.Value, DocuWorksAPI.XDW_ATYPE.STRING];
+                                                    string antValue = ant.Attributes[asc.AttributeName.Value, DocuWorksAPI.XDW_ATYPE.STRING] ?? ""; // an annotation without the attribute compares as ""
                                                     string ascValue = asc.Attributes[asc.AttributeName.Value, DocuWorksAPI.XDW_ATYPE.STRING];
                                                     switch (asc.ComparisonOperator.Value)
                                                     {

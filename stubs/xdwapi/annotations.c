@@ -139,7 +139,6 @@ static int initial_data(xnode *a, int type, const unsigned char *data)
         char *path = ((const int *)data)[0] >= 528 ? utf16_to_utf8((const wchar16 *)(data + 16)) : xstrdup((const char *)(data + 16));
         int pw, ph, hres, vres, depth;
         int result = image_info(path, &pw, &ph, &hres, &vres, &depth);
-        if (result == XDW_OK) props_set_str(&a->fields, "image", path);
         free(path);
         if (result != XDW_OK) return result;
         w = (int)((long long)pw * 2540 / hres);
