@@ -7,6 +7,7 @@ using Xunit;
 namespace BelvoRo.Tests
 {
     /// <summary>DocuWorks wrapper jobs through its object layer, on the stand-in stubs/xdwapi.</summary>
+    [Collection("DocuWorks stand-in")] // the stand-in keeps one model for the process: no two DocuWorks test classes at once
     public class DocuWorksTests : IDisposable
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "dwtest-" + Guid.NewGuid().ToString("N"));
