@@ -7,7 +7,8 @@
  * (1/100 mm; a child's position counts from its parent's), starch, and one field
  * "custom:<name>" per custom attribute; attrs: the annotation attributes by name ("%Text", ...)
  * with the type they were set with; uattrs: user attributes. A group reports the extent of its
- * children as its size.
+ * children as its size. A straight line keeps %Points = start, vector; its box lies 5 mm around it
+ * (the wrapper's own rule in PropertyAttributeStartPositionOfStraightLine).
  * Page forms (header, footer, top/bottom image, page number) are nodes of kind KIND_PAGEFORM
  * under the document, field "form" (XDW_PAGE_FORM) and "applied" (set by XDW_UpdatePageForm),
  * attrs by name.
@@ -21,6 +22,7 @@
 #define KIND_PAGEFORM 8                    /* page-form nodes under a document */
 #define ATYPE_OTHER   999                  /* %Points: packed XDW_POINT {x, y} */
 #define CUSTOM_PREFIX "custom:"
+#define LINE_MARGIN   500                  /* a straight line's box: 5 mm around the line */
 
 #define AID_FUSEN         0x801A
 #define AID_STAMP         0x8033
@@ -114,11 +116,13 @@ static int initial_data(xnode *a, int type, const unsigned char *data)
     case AID_STAMP: case AID_RECEIVEDSTAMP:
         w = h = v[0];
         break;
-    case AID_STRAIGHTLINE:
-        field_set(a, "horvec", v[0]);
-        field_set(a, "vervec", v[1]);
-        w = abs(v[0]); h = abs(v[1]);
+    case AID_STRAIGHTLINE: {
+        int x = field_int(a, "x", 0), y = field_int(a, "y", 0);
+        int pt[4] = { x + LINE_MARGIN - (v[0] < 0 ? v[0] : 0), y + LINE_MARGIN - (v[1] < 0 ? v[1] : 0), v[0], v[1] };
+        props_set(&a->attrs, "%Points", ATYPE_OTHER, pt, sizeof(pt));
+        w = abs(v[0]) + 2 * LINE_MARGIN; h = abs(v[1]) + 2 * LINE_MARGIN;
         break;
+    }
     case AID_MARKER: case AID_POLYGON: {
         int count = v[0];
         const int *pt = *(const int *const *)(data + 24);
@@ -214,6 +218,11 @@ int XDW_SetAnnotationPosition(int hDocument, int hAnnotation, int nHorPos, int n
 {
     xnode *a = annotation_in(hDocument, hAnnotation);
     if (!a) return XDW_E_INVALIDARG;
+    xprop *p = field_int(a, "type", 0) == AID_STRAIGHTLINE ? props_find(&a->attrs, "%Points") : NULL;
+    if (p && p->len >= 16) {
+        ((int *)p->data)[0] += nHorPos - field_int(a, "x", 0);
+        ((int *)p->data)[1] += nVerPos - field_int(a, "y", 0);
+    }
     field_set(a, "x", nHorPos);
     field_set(a, "y", nVerPos);
     return XDW_OK;
@@ -279,11 +288,24 @@ int XDW_GetAnnotationAttributeW(int hAnnotation, const char *lpszAttributeName, 
     return value_out(p, pAttribute, nDataSize, 1);
 }
 
+/* a straight line's box follows its points: start (x, y) and vector (dx, dy) */
+static int line_box(xnode *a, int result)
+{
+    xprop *p = field_int(a, "type", 0) == AID_STRAIGHTLINE ? props_find(&a->attrs, "%Points") : NULL;
+    if (result != XDW_OK || !p || p->len < 16) return result;
+    const int *pt = (const int *)p->data;
+    field_set(a, "x", pt[0] - LINE_MARGIN + (pt[2] < 0 ? pt[2] : 0));
+    field_set(a, "y", pt[1] - LINE_MARGIN + (pt[3] < 0 ? pt[3] : 0));
+    field_set(a, "width", abs(pt[2]) + 2 * LINE_MARGIN);
+    field_set(a, "height", abs(pt[3]) + 2 * LINE_MARGIN);
+    return result;
+}
+
 int XDW_SetAnnotationAttribute(int hDocument, int hAnnotation, const char *lpszAttributeName, int nAttributeType, const void *pAttributeValue, int nReserved, void *reserved)
 {
     xnode *a = annotation_in(hDocument, hAnnotation);
     if (!a || !pAttributeValue) return XDW_E_INVALIDARG;
-    return value_in(&a->attrs, lpszAttributeName, nAttributeType, pAttributeValue, 0);
+    return line_box(a, value_in(&a->attrs, lpszAttributeName, nAttributeType, pAttributeValue, 0));
 }
 
 /* nTextType 1: the value is multibyte text (UTF-8 here); 2 or 3: UTF-16 */
@@ -291,7 +313,7 @@ int XDW_SetAnnotationAttributeW(int hDocument, int hAnnotation, const char *lpsz
 {
     xnode *a = annotation_in(hDocument, hAnnotation);
     if (!a || !pAttributeValue) return XDW_E_INVALIDARG;
-    return value_in(&a->attrs, lpszAttributeName, nAttributeType, pAttributeValue, nTextType != 1);
+    return line_box(a, value_in(&a->attrs, lpszAttributeName, nAttributeType, pAttributeValue, nTextType != 1));
 }
 
 /* ---- remove, show, starch, group ---- */

@@ -60,7 +60,7 @@ namespace BelvoRo.Tests
                 annotations.Select(a => a.Info.AnnotationType.Value).ToArray());
             Assert.Equal("請求書", annotations[1].Attributes.Text.Value);
             Assert.Equal(2000, annotations[1].Info.VerPos.Value);
-            Assert.Equal(new[] { 3000, 1000 }, new[] { annotations[3].Info.Width.Value, annotations[3].Info.Height.Value });
+            Assert.Equal(new[] { -3000, 1000, 4000 }, new[] { annotations[3].Attributes.HorVec.Value, annotations[3].Attributes.VerVec.Value, annotations[3].Info.Width.Value });
             Assert.Equal(new[] { 4000, 3000 }, new[] { annotations[4].Info.Width.Value, annotations[4].Info.Height.Value });
             Assert.Equal("0 0 20 30 40 0", annotations[4].Attributes.Points.En);
             Assert.Equal(new[] { 25400, 12700 }, new[] { annotations[6].Info.Width.Value, annotations[6].Info.Height.Value });
