@@ -55,7 +55,9 @@ namespace BelvoRo.Tests
             Annotations.AddBitmap(500, 500, mImage);
             var group = Annotations.AddGroup(3000, 3000);
             group.Annotations.AddRect(1000, 0, 2000, 1000);
+            Assert.Equal(0, XDW_ShowOrHideAnnotations(mDocument.Handle, XDW_SA.HIDE));
             var annotations = SaveAndReopen();
+            Assert.Equal(XDW_SA.HIDE, mDocument.Info.ShowAnnotations.Value);
             Assert.Equal(new[] { XDW_AID.TEXT, XDW_AID.FUSEN, XDW_AID.STRAIGHTLINE, XDW_AID.POLYGON, XDW_AID.STAMP, XDW_AID.BITMAP, XDW_AID.GROUP },
                 annotations.Select(a => a.Info.AnnotationType.Value).ToArray());
             Assert.Equal("請求書", annotations[1].Attributes.Text.Value);
