@@ -14,6 +14,7 @@ namespace BelvoRo.Example
             switch (args.FirstOrDefault())
             {
                 case "drawing": return Drawing(rest);
+                case "folder": return Folder(rest);
                 default:
                     Console.Error.WriteLine("usage: BelvoRo.Example.exe drawing ...");
                     return 2;
