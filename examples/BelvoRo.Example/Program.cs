@@ -15,6 +15,9 @@ namespace BelvoRo.Example
             {
                 case "drawing": return Drawing(rest);
                 case "folder": return Folder(rest);
+                case "excel": return Excel(rest);
+                case "qr": return Qr(rest);
+                case "print": return Print(rest);
                 default:
                     Console.Error.WriteLine("usage: BelvoRo.Example.exe drawing ...");
                     return 2;
