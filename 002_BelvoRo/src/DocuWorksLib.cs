@@ -220,9 +220,8 @@ namespace BelvoRo
                 int rgbQuadHeaderSize = rgbQuadCount * sizeRGBQuad;
                 int dibHeaderSize = Marshal.SizeOf(typeof(BITMAPINFOHEADER));
 
-                // The pixel pointer skips the header and the colour table. The address math
-                // assumes a 32-bit process.
-                Bitmap dibBitmap = new Bitmap(dibHeader.biWidth, Math.Abs(dibHeader.biHeight), biSizePerline, pixormat, (IntPtr)(pDib.ToInt32() + dibHeaderSize + rgbQuadHeaderSize));
+                // The pixel pointer skips the header and the colour table.
+                Bitmap dibBitmap = new Bitmap(dibHeader.biWidth, Math.Abs(dibHeader.biHeight), biSizePerline, pixormat, (IntPtr)(pDib.ToInt64() + dibHeaderSize + rgbQuadHeaderSize));
 
                 //解像度取得
                 float dibds = dibHeader.biXPelsPerMeter * DPM_TO_DPI;
@@ -245,7 +244,7 @@ namespace BelvoRo
                     for (int i = 0; i < rgbQuadCount && i < palette.Entries.Length; i++)
                     {
                         //フレームデータ
-                        RGBQUAD item = (RGBQUAD)Marshal.PtrToStructure((IntPtr)(pDib.ToInt32() + dibHeaderSize + i * sizeRGBQuad), typeof(RGBQUAD));
+                        RGBQUAD item = (RGBQUAD)Marshal.PtrToStructure((IntPtr)(pDib.ToInt64() + dibHeaderSize + i * sizeRGBQuad), typeof(RGBQUAD));
                         // Alpha is not read, so Color.FromArgb gives fully opaque entries.
                         palette.Entries[i] = Color.FromArgb(item.rgbRed, item.rgbGreen, item.rgbBlue);
                     }
@@ -258,8 +257,8 @@ namespace BelvoRo
                     dibBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);//垂直反転
                 }
 
-                //生成したDIBを返す
-                return dibBitmap;
+                //生成したDIBを返す（DIBのメモリは呼び出し側が解放するため、画素を複製する）
+                using (dibBitmap) { return dibBitmap.Clone(new Rectangle(0, 0, dibBitmap.Width, dibBitmap.Height), dibBitmap.PixelFormat); }
             }
         }
 

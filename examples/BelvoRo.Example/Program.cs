@@ -17,6 +17,7 @@ namespace BelvoRo.Example
                 case "excel": return Excel(rest);
                 case "pdf": return Pdf(rest);
                 case "docuworks": return DocuWorks(rest);
+                case "docuworks-pages": return DocuWorksPages(rest);
                 case "qr": return Qr(rest);
                 case "print": return Print(rest);
                 default:
