@@ -223,6 +223,16 @@ namespace BelvoRo.Tests
             Assert.Equal(0, DocuWorksAPI.XDW_OptimizeDocumentW(PathOf("unpacked.xdw"), PathOf("optimized.xdw")));
             Assert.Equal(2, mDocuWorks.Documents.Open(PathOf("optimized.xdw")).Pages.Count);
             Assert.Equal(0, DocuWorksAPI.XDW_GetLinkRootFolderNumberW());
+            File.WriteAllText(PathOf("scan.pdf"), "%PDF-1.4\n3 0 obj << /Type /Page /MediaBox [0 0 720 360] >> endobj\n");
+            Assert.Equal(0, DocuWorksAPI.XDW_CreateXdwFromImagePdfFile(PathOf("scan.pdf"), PathOf("scan.xdw")));
+            var scan = mDocuWorks.Documents.Open(PathOf("scan.xdw"));
+            Assert.Equal(25400, scan.Pages[1].Info.Width.Value);
+            var titled = mDocuWorks.Documents.Open(first);
+            titled.Attributes[DocuWorksAPI.XDW_PROP.TITLE] = "題";
+            titled.Attributes["memo"] = new DocuWorksDocumentAttribute.Element("x");
+            titled.Save();
+            Assert.Equal(0, DocuWorksAPI.XDW_SucceedAttributeW(scan.Handle, first, 1, DocuWorksAPI.XDW_SUCCESSION.SUMMARY_INFO));
+            Assert.Equal(new[] { "%Title" }, scan.Attributes.Select(a => a.Key).ToArray());
         }
     }
 }
