@@ -14,6 +14,7 @@ namespace BelvoRo.Example
             switch (args.FirstOrDefault())
             {
                 case "drawing": return Drawing(rest);
+                case "folder": return Folder(rest);
                 case "excel": return Excel(rest);
                 case "pdf": return Pdf(rest);
                 case "docuworks": return DocuWorks(rest);
