@@ -69,15 +69,15 @@ static int merge(char **paths, int n, const char *output)
         result = model_load(paths[i], &from);
         if (result != XDW_OK) break;
         if (i == 0) {
-            xnode *copy = node_copy(from, NULL);
+            xnode *copy = pg_copy(from, NULL);
             for (int k = 0; k < copy->attrs.count; k++)
                 props_set(&doc->attrs, copy->attrs.items[k].name, copy->attrs.items[k].type, copy->attrs.items[k].data, copy->attrs.items[k].len);
             node_free(copy);
         }
-        for (int p = 1; p <= doc_pages(from); p++) node_add(doc, node_copy(doc_page(from, p), doc), -1);
+        for (int p = 1; p <= doc_pages(from); p++) node_add(doc, pg_copy(doc_page(from, p), doc), -1);
         node_free(from);
     }
-    if (result == XDW_OK) result = save_new(doc, output);
+    if (result == XDW_OK) result = pg_save(doc, output);
     node_free(doc);
     return result;
 }
@@ -90,8 +90,8 @@ int XDW_MergeXdwFiles(char **lpszInputPaths, int nFiles, const char *lpszOutputP
 int XDW_MergeXdwFilesW(wchar16 **lpwszInputPaths, int nFiles, const wchar16 *lpwszOutputPath, void *reserved)
 {
     if (!lpwszInputPaths || nFiles < 1) return XDW_E_INVALIDARG;
-    char **paths = calloc(nFiles, sizeof(char *)), *output = path8(lpwszOutputPath);
-    for (int i = 0; i < nFiles; i++) paths[i] = path8(lpwszInputPaths[i]);
+    char **paths = calloc(nFiles, sizeof(char *)), *output = pg_path8(lpwszOutputPath);
+    for (int i = 0; i < nFiles; i++) paths[i] = pg_path8(lpwszInputPaths[i]);
     int result = merge(paths, nFiles, output);
     for (int i = 0; i < nFiles; i++) free(paths[i]);
     free(paths);
@@ -105,7 +105,7 @@ static int optimize(const char *input, const char *output)
     xnode *doc;
     int result = input ? model_load(input, &doc) : XDW_E_INVALIDARG;
     if (result != XDW_OK) return result;
-    result = save_new(doc, output);
+    result = pg_save(doc, output);
     node_free(doc);
     return result;
 }
@@ -117,7 +117,7 @@ int XDW_OptimizeDocument(const char *lpszInputPath, const char *lpszOutputPath, 
 
 int XDW_OptimizeDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = optimize(input, output);
     free(input);
     free(output);
@@ -161,7 +161,7 @@ int XDW_CreateSfxDocument(const char *lpszInputPath, const char *lpszOutputPath,
 
 int XDW_CreateSfxDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = create_sfx(input, output);
     free(input);
     free(output);
@@ -175,7 +175,7 @@ int XDW_ExtractFromSfxDocument(const char *lpszInputPath, const char *lpszOutput
 
 int XDW_ExtractFromSfxDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = extract_sfx(input, output);
     free(input);
     free(output);
@@ -193,8 +193,8 @@ static xnode *new_page(xnode *doc, int width, int height, int dpi, int pagetype)
     field_set(page, "vres", dpi);
     field_set(page, "orghres", dpi);
     field_set(page, "orgvres", dpi);
-    field_set(page, "imagewidth", to_pixels(width, dpi));
-    field_set(page, "imageheight", to_pixels(height, dpi));
+    field_set(page, "imagewidth", pg_pixels(width, dpi));
+    field_set(page, "imageheight", pg_pixels(height, dpi));
     field_set(page, "color", 1);
     field_set(page, "depth", 24);
     return page;
@@ -223,7 +223,7 @@ static int from_image_pdf(const char *input, const char *output)
         new_page(doc, (int)((box[2] - box[0]) * 2540 / 72 + 0.5), (int)((box[3] - box[1]) * 2540 / 72 + 0.5), 200, 1);
     }
     free(text);
-    int result = node_count(doc, KIND_PAGE) ? save_new(doc, output) : XDW_E_BAD_FORMAT;
+    int result = node_count(doc, KIND_PAGE) ? pg_save(doc, output) : XDW_E_BAD_FORMAT;
     node_free(doc);
     return result;
 }
@@ -252,7 +252,7 @@ int XDW_GetLinkRootFolderInformationW(int nOrder, void *pInfo, void *reserved) {
    the document in the file (document nDocument of a binder) go to the open document */
 static int succeed(int hDocument, const char *path, int nDocument, int nSuccession)
 {
-    xnode *doc = doc_root(hDocument), *from;
+    xnode *doc = pg_doc(hDocument), *from;
     if (!doc || !path) return XDW_E_INVALIDARG;
     int result = model_load(path, &from);
     if (result != XDW_OK) return result;
@@ -266,7 +266,7 @@ static int succeed(int hDocument, const char *path, int nDocument, int nSuccessi
     for (int n = 1; (nSuccession & XDW_SUCCESSION_ANNOTATION) && n <= doc_pages(src) && n <= doc_pages(doc); n++) {
         xnode *sp = doc_page(src, n), *dp = doc_page(doc, n);
         for (int k = 0; k < sp->nkids; k++)
-            if (sp->kids[k]->kind == KIND_ANNOT) node_add(dp, node_copy(sp->kids[k], dp), -1);
+            if (sp->kids[k]->kind == KIND_ANNOT) node_add(dp, pg_copy(sp->kids[k], dp), -1);
     }
     node_free(from);
     return XDW_OK;
@@ -279,7 +279,7 @@ int XDW_SucceedAttribute(int hDocument, const char *lpszFilePath, int nDocument,
 
 int XDW_SucceedAttributeW(int hDocument, const wchar16 *lpwszFilePath, int nDocument, int nSuccession, void *reserved)
 {
-    char *path = path8(lpwszFilePath);
+    char *path = pg_path8(lpwszFilePath);
     int result = succeed(hDocument, path, nDocument, nSuccession);
     free(path);
     return result;
@@ -289,14 +289,14 @@ int XDW_SucceedAttributeW(int hDocument, const wchar16 *lpwszFilePath, int nDocu
 
 static xnode *binder_doc(int hDocument, int nPosition)
 {
-    xnode *binder = doc_root(hDocument);
+    xnode *binder = pg_doc(hDocument);
     return binder && is_binder(binder) ? node_kid(binder, KIND_DOC, nPosition) : NULL;
 }
 
 /* a document file goes in before position nPosition (count + 1: at the end), named after the file */
 static int insert_to_binder(int hDocument, int nPosition, const char *path)
 {
-    xnode *binder = doc_root(hDocument), *doc;
+    xnode *binder = pg_doc(hDocument), *doc;
     if (!binder || !path) return XDW_E_INVALIDARG;
     if (!is_binder(binder)) return XDW_E_INVALID_OPERATION;
     if (nPosition < 1 || nPosition > node_count(binder, KIND_DOC) + 1) return XDW_E_INVALIDARG;
@@ -307,7 +307,7 @@ static int insert_to_binder(int hDocument, int nPosition, const char *path)
     if (strrchr(name, '.')) *strrchr(name, '.') = 0;
     props_set_str(&doc->fields, "name", name);
     free(name);
-    node_add(binder, doc, node_slot(binder, KIND_DOC, nPosition));
+    node_add(binder, doc, pg_slot(binder, KIND_DOC, nPosition));
     return XDW_OK;
 }
 
@@ -318,7 +318,7 @@ int XDW_InsertDocumentToBinder(int hDocument, int nPosition, const char *lpszInp
 
 int XDW_InsertDocumentToBinderW(int hDocument, int nPosition, const wchar16 *lpwszInputPath, void *reserved)
 {
-    char *path = path8(lpwszInputPath);
+    char *path = pg_path8(lpwszInputPath);
     int result = insert_to_binder(hDocument, nPosition, path);
     free(path);
     return result;
@@ -328,9 +328,9 @@ static int get_from_binder(int hDocument, int nPosition, const char *path)
 {
     xnode *doc = binder_doc(hDocument, nPosition);
     if (!doc || !path) return XDW_E_INVALIDARG;
-    xnode *copy = node_copy(doc, NULL);
+    xnode *copy = pg_copy(doc, NULL);
     props_remove(&copy->fields, "name");
-    int result = save_new(copy, path);
+    int result = pg_save(copy, path);
     node_free(copy);
     return result;
 }
@@ -342,7 +342,7 @@ int XDW_GetDocumentFromBinder(int hDocument, int nPosition, const char *lpszOutp
 
 int XDW_GetDocumentFromBinderW(int hDocument, int nPosition, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = get_from_binder(hDocument, nPosition, path);
     free(path);
     return result;
@@ -352,7 +352,7 @@ int XDW_DeleteDocumentInBinder(int hDocument, int nPosition, void *reserved)
 {
     xnode *doc = binder_doc(hDocument, nPosition);
     if (!doc) return XDW_E_INVALIDARG;
-    node_delete(doc);
+    pg_delete(doc);
     return XDW_OK;
 }
 
@@ -360,7 +360,7 @@ int XDW_GetDocumentNameInBinder(int hDocument, int nPosition, char *lpszDocName,
 {
     xnode *doc = binder_doc(hDocument, nPosition);
     if (!doc) return XDW_E_INVALIDARG;
-    const char *name = field_str(doc, "name");
+    const char *name = pg_str(doc, "name");
     return copy_out(lpszDocName, nDocNameSize, name, (int)strlen(name) + 1);
 }
 
@@ -368,7 +368,7 @@ int XDW_GetDocumentNameInBinderW(int hDocument, int nPosition, wchar16 *lpwszDoc
 {
     xnode *doc = binder_doc(hDocument, nPosition);
     if (!doc) return XDW_E_INVALIDARG;
-    const char *name = field_str(doc, "name");
+    const char *name = pg_str(doc, "name");
     int units = utf8_to_utf16(name, NULL, 0);
     if (pnTextType) *pnTextType = 2;   /* XDW_TEXT_UNICODE */
     if (lpwszDocName && nBufferLength > 0) {
@@ -394,7 +394,7 @@ int XDW_SetDocumentNameInBinder(int hDocument, int nPosition, const char *lpszDo
 /* nTextType 1: multibyte (UTF-8 here); otherwise UTF-16 */
 int XDW_SetDocumentNameInBinderW(int hDocument, int nPosition, const wchar16 *lpwszDocName, int nTextType, unsigned codepage, void *reserved)
 {
-    char *name = nTextType == 1 ? xstrdup(lpwszDocName ? (const char *)lpwszDocName : "") : path8(lpwszDocName);
+    char *name = nTextType == 1 ? xstrdup(lpwszDocName ? (const char *)lpwszDocName : "") : pg_path8(lpwszDocName);
     int result = set_name(hDocument, nPosition, name);
     free(name);
     return result;
@@ -443,7 +443,7 @@ int XDW_GetDocumentAttributeByNameInBinderW(int hDocument, int nPosition, const 
 {
     xnode *doc = binder_doc(hDocument, nPosition);
     if (!doc || !lpwszAttributeName) return XDW_E_INVALIDARG;
-    char *name = path8(lpwszAttributeName);
+    char *name = pg_path8(lpwszAttributeName);
     int result = attribute_value(props_find(&doc->attrs, name), pnAttributeType, pAttributeValue, nDataSize, pnTextType, 1);
     free(name);
     return result;
@@ -477,14 +477,14 @@ static void count_orgdata(xnode *doc)
 
 static xnode *orgdata(int hDocument, int n)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     return doc ? node_kid(doc, KIND_ORGDATA, n) : NULL;
 }
 
 /* the file's bytes, name and modification time go in before attachment nOriginalData */
 static int insert_orgdata(int hDocument, int nOriginalData, const char *path)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     if (!doc || !path) return XDW_E_INVALIDARG;
     if (is_binder(doc)) return XDW_E_INVALID_OPERATION;
     if (nOriginalData < 1 || nOriginalData > node_count(doc, KIND_ORGDATA) + 1) return XDW_E_INVALIDARG;
@@ -497,7 +497,7 @@ static int insert_orgdata(int hDocument, int nOriginalData, const char *path)
     field_set(org, "date", (int)st.st_mtime);
     props_set(&org->fields, "data", ATYPE_OCTS, data, (int)size);
     free(data);
-    node_add(doc, org, node_slot(doc, KIND_ORGDATA, nOriginalData));
+    node_add(doc, org, pg_slot(doc, KIND_ORGDATA, nOriginalData));
     count_orgdata(doc);
     return XDW_OK;
 }
@@ -509,7 +509,7 @@ int XDW_InsertOriginalData(int hDocument, int nOriginalData, const char *lpszInp
 
 int XDW_InsertOriginalDataW(int hDocument, int nOriginalData, const wchar16 *lpwszInputPath, void *reserved)
 {
-    char *path = path8(lpwszInputPath);
+    char *path = pg_path8(lpwszInputPath);
     int result = insert_orgdata(hDocument, nOriginalData, path);
     free(path);
     return result;
@@ -523,7 +523,7 @@ int XDW_GetOriginalDataInformation(int hDocument, int nOriginalData, int *pInfo,
     xprop *data = props_find(&org->fields, "data");
     pInfo[1] = data ? data->len : 0;
     pInfo[2] = field_int(org, "date", 0);
-    snprintf((char *)(pInfo + 3), 256, "%s", field_str(org, "name"));
+    snprintf((char *)(pInfo + 3), 256, "%s", pg_str(org, "name"));
     return XDW_OK;
 }
 
@@ -535,7 +535,7 @@ int XDW_GetOriginalDataInformationW(int hDocument, int nOriginalData, int *pInfo
     xprop *data = props_find(&org->fields, "data");
     pInfo[1] = data ? data->len : 0;
     pInfo[2] = field_int(org, "date", 0);
-    utf8_to_utf16(field_str(org, "name"), (uint16_t *)(pInfo + 3), 256);
+    utf8_to_utf16(pg_str(org, "name"), (uint16_t *)(pInfo + 3), 256);
     if (pnTextType) *pnTextType = 2;
     return XDW_OK;
 }
@@ -555,7 +555,7 @@ int XDW_GetOriginalData(int hDocument, int nOriginalData, const char *lpszOutput
 
 int XDW_GetOriginalDataW(int hDocument, int nOriginalData, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = get_orgdata(hDocument, nOriginalData, path);
     free(path);
     return result;
@@ -566,7 +566,7 @@ int XDW_DeleteOriginalData(int hDocument, int nOriginalData, void *reserved)
     xnode *org = orgdata(hDocument, nOriginalData);
     if (!org) return XDW_E_INVALIDARG;
     xnode *doc = org->parent;
-    node_delete(org);
+    pg_delete(org);
     count_orgdata(doc);
     return XDW_OK;
 }
@@ -593,7 +593,7 @@ int XDW_GetProtectionInformation(const char *lpszInputPath, int *pProtectionInfo
 
 int XDW_GetProtectionInformationW(const wchar16 *lpwszInputPath, int *pProtectionInfo, void *reserved)
 {
-    char *path = path8(lpwszInputPath);
+    char *path = pg_path8(lpwszInputPath);
     int result = protection_info(path, pProtectionInfo);
     free(path);
     return result;
@@ -614,7 +614,7 @@ static int protect(const char *input, const char *output, int nProtectType, cons
     else {
         field_set(doc, "protecttype", nProtectType);
         field_set(doc, "permission", pModuleOption[1]);
-        result = save_new(doc, output);
+        result = pg_save(doc, output);
     }
     node_free(doc);
     return result;
@@ -627,7 +627,7 @@ int XDW_ProtectDocument(const char *lpszInputPath, const char *lpszOutputPath, i
 
 int XDW_ProtectDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, int nProtectType, const int *pModuleOption, const void *pProtectOption)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = protect(input, output, nProtectType, pModuleOption);
     free(input);
     free(output);
@@ -643,7 +643,7 @@ static int release_protection(const char *input, const char *output)
     else {
         props_remove(&doc->fields, "protecttype");
         props_remove(&doc->fields, "permission");
-        result = save_new(doc, output);
+        result = pg_save(doc, output);
     }
     node_free(doc);
     return result;
@@ -656,7 +656,7 @@ int XDW_ReleaseProtectionOfDocument(const char *lpszInputPath, const char *lpszO
 
 int XDW_ReleaseProtectionOfDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, const void *pOption)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = release_protection(input, output);
     free(input);
     free(output);
@@ -687,7 +687,7 @@ static int sign(const char *input, const char *output, const int *pOption, const
     int values[] = { type, pOption[1], pOption[2], pOption[3], STAMP_SIZE, STAMP_SIZE, (int)time(NULL),
                      type != XDW_SIGNATURE_STAMP && pModuleOption ? pModuleOption[4] : 0 };
     for (int i = 0; i < 8; i++) field_set(s, names[i], values[i]);
-    result = save_new(doc, output);
+    result = pg_save(doc, output);
     node_free(doc);
     return result;
 }
@@ -699,7 +699,7 @@ int XDW_SignDocument(const char *lpszInputPath, const char *lpszOutputPath, cons
 
 int XDW_SignDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, const int *pOption, const int *pModuleOption, void *pReserved, void *pModuleStatus)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = sign(input, output, pOption, pModuleOption);
     free(input);
     free(output);
@@ -708,7 +708,7 @@ int XDW_SignDocumentW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputP
 
 int XDW_GetDocumentSignatureNumber(int hDocument, void *reserved)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     return doc ? node_count(doc, KIND_SIGNATURE) : XDW_E_INVALIDARG;
 }
 
@@ -717,7 +717,7 @@ int XDW_GetDocumentSignatureNumber(int hDocument, void *reserved)
    the stand-in fills the verification statuses, the PKI signing time and certificate size */
 int XDW_GetSignatureInformation(int hDocument, int nSignature, int *pInfo, unsigned char *pModuleInfo, void *pReserved, int *pModuleStatus)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     xnode *s = doc ? node_kid(doc, KIND_SIGNATURE, nSignature) : NULL;
     if (!s || !pInfo) return XDW_E_INVALIDARG;
     static const char *names[] = { "type", "page", "x", "y", "width", "height", "time" };
@@ -739,7 +739,7 @@ int XDW_GetSignatureInformation(int hDocument, int nSignature, int *pInfo, unsig
    stamp is not registered (2) */
 int XDW_UpdateSignatureStatus(int hDocument, int nSignature, void *pModuleOption, void *pReserved, int *pModuleStatus)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     xnode *s = doc ? node_kid(doc, KIND_SIGNATURE, nSignature) : NULL;
     if (!s) return XDW_E_INVALIDARG;
     field_set(s, "docstatus", 1);
@@ -782,7 +782,7 @@ static int create_from_app(creation *c)
         field_set(doc, "originaldata", 1);
         free(data);
     }
-    int result = save_new(doc, c->output);
+    int result = pg_save(doc, c->output);
     node_free(doc);
     return result;
 }
@@ -811,7 +811,7 @@ int XDW_BeginCreationFromAppFile(const char *lpszInputPath, const char *lpszOutp
 
 int XDW_BeginCreationFromAppFileW(const wchar16 *lpwszInputPath, const wchar16 *lpwszOutputPath, int bWithOriginal, int *phCreate, const void *pOption)
 {
-    char *input = path8(lpwszInputPath), *output = path8(lpwszOutputPath);
+    char *input = pg_path8(lpwszInputPath), *output = pg_path8(lpwszOutputPath);
     int result = begin_creation(input, output, bWithOriginal, phCreate);
     free(input);
     free(output);

@@ -24,24 +24,24 @@ typedef uint16_t wchar16;
 
 /* ---- helpers shared with documents.c ---- */
 
-xnode *doc_root(int hDocument)
+xnode *pg_doc(int hDocument)
 {
     xdoc *d = doc_by_handle(hDocument);
     return d ? d->root : NULL;
 }
 
-xnode *node_copy(xnode *n, xnode *parent)
+xnode *pg_copy(xnode *n, xnode *parent)
 {
     xnode *c = node_new(n->kind, parent);
     xprops *from[] = { &n->fields, &n->attrs, &n->uattrs }, *to[] = { &c->fields, &c->attrs, &c->uattrs };
     for (int l = 0; l < 3; l++)
         for (int i = 0; i < from[l]->count; i++)
             props_set(to[l], from[l]->items[i].name, from[l]->items[i].type, from[l]->items[i].data, from[l]->items[i].len);
-    for (int i = 0; i < n->nkids; i++) node_add(c, node_copy(n->kids[i], c), -1);
+    for (int i = 0; i < n->nkids; i++) node_add(c, pg_copy(n->kids[i], c), -1);
     return c;
 }
 
-static void node_detach(xnode *n)
+static void pg_detach(xnode *n)
 {
     xnode *p = n->parent;
     if (!p) return;
@@ -54,38 +54,38 @@ static void node_detach(xnode *n)
     n->parent = NULL;
 }
 
-void node_delete(xnode *n)
+void pg_delete(xnode *n)
 {
-    node_detach(n);
+    pg_detach(n);
     node_free(n);
 }
 
-int node_slot(xnode *n, int kind, int index1)
+int pg_slot(xnode *n, int kind, int index1)
 {
     for (int i = 0, k = 0; i < n->nkids; i++)
         if (n->kids[i]->kind == kind && ++k == index1) return i;
     return n->nkids;
 }
 
-const char *field_str(xnode *n, const char *name)
+const char *pg_str(xnode *n, const char *name)
 {
     xprop *p = props_find(&n->fields, name);
     return p && p->type == ATYPE_STRING && p->len > 0 ? (const char *)p->data : "";
 }
 
-int save_new(xnode *root, const char *path)
+int pg_save(xnode *root, const char *path)
 {
     if (!path) return XDW_E_INVALIDARG;
     if (access(path, F_OK) == 0) return XDW_E_FILE_EXISTS;
     return model_save(root, path);
 }
 
-char *path8(const wchar16 *w)
+char *pg_path8(const wchar16 *w)
 {
     return w ? utf16_to_utf8(w) : NULL;
 }
 
-int to_pixels(int length, double dpi)
+int pg_pixels(int length, double dpi)
 {
     int px = (int)(length * dpi / 2540 + 0.5);
     return px > 0 ? px : 1;
@@ -93,7 +93,7 @@ int to_pixels(int length, double dpi)
 
 static xnode *page_of(int hDocument, int nPage)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     return doc ? doc_page(doc, nPage) : NULL;
 }
 
@@ -103,7 +103,7 @@ int XDW_DeletePage(int hDocument, int nPage, void *reserved)
 {
     xnode *page = page_of(hDocument, nPage);
     if (!page) return XDW_E_INVALIDARG;
-    node_delete(page);
+    pg_delete(page);
     return XDW_OK;
 }
 
@@ -142,16 +142,16 @@ int XDW_ReducePageNoise(int hDocument, int nPage, int nLevel, void *reserved)
 /* the pages of the document in lpszInputPath go in before page nPage (count + 1: at the end) */
 static int insert_document(int hDocument, int nPage, const char *path)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     if (!doc || !path) return XDW_E_INVALIDARG;
     if (field_int(doc, "doctype", 0) == 1) return XDW_E_INVALID_OPERATION;
     if (nPage < 1 || nPage > node_count(doc, KIND_PAGE) + 1) return XDW_E_INVALIDARG;
     xnode *from;
     int result = model_load(path, &from);
     if (result != XDW_OK) return result;
-    int slot = node_slot(doc, KIND_PAGE, nPage);
+    int slot = pg_slot(doc, KIND_PAGE, nPage);
     for (xnode *page; (page = doc_page(from, 1)) != NULL; slot++) {
-        node_detach(page);
+        pg_detach(page);
         node_add(doc, page, slot);
     }
     node_free(from);
@@ -165,7 +165,7 @@ int XDW_InsertDocument(int hDocument, int nPage, const char *lpszInputPath, void
 
 int XDW_InsertDocumentW(int hDocument, int nPage, const wchar16 *lpwszInputPath, void *reserved)
 {
-    char *path = path8(lpwszInputPath);
+    char *path = pg_path8(lpwszInputPath);
     int result = insert_document(hDocument, nPage, path);
     free(path);
     return result;
@@ -176,7 +176,7 @@ int XDW_CreateXdwFromImageFile(const char *lpszInputPath, const char *lpszOutput
 /* made as a one-page document in a temporary folder (XDW_CreateXdwFromImageFile), then inserted */
 static int insert_image(int hDocument, int nPage, const char *image, const int *pOption)
 {
-    if (!doc_root(hDocument) || !image) return XDW_E_INVALIDARG;
+    if (!pg_doc(hDocument) || !image) return XDW_E_INVALIDARG;
     char folder[] = "/tmp/xdwstubXXXXXX", file[64];
     if (!mkdtemp(folder)) return XDW_E_ACCESSDENIED;
     snprintf(file, sizeof(file), "%s/page.xdw", folder);
@@ -194,7 +194,7 @@ int XDW_CreateXdwFromImageFileAndInsertDocument(int hDocument, int nPage, const 
 
 int XDW_CreateXdwFromImageFileAndInsertDocumentW(int hDocument, int nPage, const wchar16 *lpwszInputPath, const int *pOption, void *reserved)
 {
-    char *path = path8(lpwszInputPath);
+    char *path = pg_path8(lpwszInputPath);
     int result = insert_image(hDocument, nPage, path, pOption);
     free(path);
     return result;
@@ -207,8 +207,8 @@ static int get_page(int hDocument, int nPage, const char *path)
     if (!page || !path) return XDW_E_INVALIDARG;
     xnode *doc = node_new(KIND_DOC, NULL);
     field_set(doc, "doctype", 0);
-    node_add(doc, node_copy(page, doc), -1);
-    int result = save_new(doc, path);
+    node_add(doc, pg_copy(page, doc), -1);
+    int result = pg_save(doc, path);
     node_free(doc);
     return result;
 }
@@ -220,7 +220,7 @@ int XDW_GetPage(int hDocument, int nPage, const char *lpszOutputPath, void *rese
 
 int XDW_GetPageW(int hDocument, int nPage, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = get_page(hDocument, nPage, path);
     free(path);
     return result;
@@ -243,7 +243,7 @@ static int page_image(int hDocument, int nPage, const char *path, int type, int 
     if (type == IMAGE_PDF) return pdf_blank(path, width, height);
     if (dpi <= 0) dpi = field_int(page, "hres", 96);
     if (bits <= 0) bits = field_int(page, "color", 1) ? 24 : 1;
-    return image_blank(path, type, to_pixels(width, dpi), to_pixels(height, dpi), dpi, bits);
+    return image_blank(path, type, pg_pixels(width, dpi), pg_pixels(height, dpi), dpi, bits);
 }
 
 int XDW_GetPageImage(int hDocument, int nPage, const char *lpszOutputPath, void *reserved)
@@ -253,7 +253,7 @@ int XDW_GetPageImage(int hDocument, int nPage, const char *lpszOutputPath, void 
 
 int XDW_GetPageImageW(int hDocument, int nPage, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = page_image(hDocument, nPage, path, IMAGE_DIB, 0, 0);
     free(path);
     return result;
@@ -270,7 +270,7 @@ int XDW_GetCompressedPageImage(int hDocument, int nPage, const char *lpszOutputP
 
 int XDW_GetCompressedPageImageW(int hDocument, int nPage, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = path ? XDW_GetCompressedPageImage(hDocument, nPage, path, NULL) : XDW_GetCompressedPageImage(hDocument, nPage, NULL, NULL);
     free(path);
     return result;
@@ -297,7 +297,7 @@ int XDW_ConvertPageToImageFile(int hDocument, int nPage, const char *lpszOutputP
 
 int XDW_ConvertPageToImageFileW(int hDocument, int nPage, const wchar16 *lpwszOutputPath, const int *pImageOption)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = convert_page(hDocument, nPage, path, pImageOption);
     free(path);
     return result;
@@ -307,7 +307,7 @@ static int page_dib(int hDocument, int nPage, void **phDIB, double dpi, int bits
 {
     xnode *page = page_of(hDocument, nPage);
     if (!page || !phDIB) return XDW_E_INVALIDARG;
-    *phDIB = dib_blank(to_pixels(field_int(page, "width", 0), dpi), to_pixels(field_int(page, "height", 0), dpi), (int)(dpi + 0.5), bits);
+    *phDIB = dib_blank(pg_pixels(field_int(page, "width", 0), dpi), pg_pixels(field_int(page, "height", 0), dpi), (int)(dpi + 0.5), bits);
     return *phDIB ? XDW_OK : XDW_E_OUTOFMEMORY;
 }
 
@@ -341,7 +341,7 @@ int XDW_GetOcrImage(int hDocument, int nPage, const char *lpszOutputPath, const 
 
 int XDW_GetOcrImageW(int hDocument, int nPage, const wchar16 *lpwszOutputPath, const int *pImageOption, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = ocr_image(hDocument, nPage, path, pImageOption);
     free(path);
     return result;
@@ -384,7 +384,7 @@ int XDW_GetPageTextToMemory(int hDocument, int nPage, char *lpszValue, int nData
 {
     xnode *page = page_of(hDocument, nPage);
     if (!page) return XDW_E_INVALIDARG;
-    const char *text = field_str(page, "text");
+    const char *text = pg_str(page, "text");
     return copy_out(lpszValue, nDataSize, text, (int)strlen(text) + 1);
 }
 
@@ -392,7 +392,7 @@ int XDW_GetPageTextToMemoryW(int hDocument, int nPage, wchar16 *lpwszValue, int 
 {
     xnode *page = page_of(hDocument, nPage);
     if (!page) return XDW_E_INVALIDARG;
-    const char *text = field_str(page, "text");
+    const char *text = pg_str(page, "text");
     int units = utf8_to_utf16(text, NULL, 0);
     if (lpwszValue && nBufferLength > 0) {
         if (nBufferLength < units) return XDW_E_INSUFFICIENT_BUFFER;
@@ -416,19 +416,19 @@ int XDW_GetPageText(int hDocument, int nPage, const char *lpszOutputPath, void *
 {
     xnode *page = page_of(hDocument, nPage);
     if (!page) return XDW_E_INVALIDARG;
-    const char *text = field_str(page, "text");
+    const char *text = pg_str(page, "text");
     return write_text(lpszOutputPath, text, strlen(text));
 }
 
 /* every page's text, one page after the other, each ended by a line break */
 static int full_text(int hDocument, const char *path)
 {
-    xnode *doc = doc_root(hDocument);
+    xnode *doc = pg_doc(hDocument);
     if (!doc) return XDW_E_INVALIDARG;
     size_t len = 0;
     char *all = malloc(1);
     for (int n = 1; n <= doc_pages(doc); n++) {
-        const char *text = field_str(doc_page(doc, n), "text");
+        const char *text = pg_str(doc_page(doc, n), "text");
         size_t l = strlen(text);
         all = realloc(all, len + l + 2);
         memcpy(all + len, text, l);
@@ -447,7 +447,7 @@ int XDW_GetFullText(int hDocument, const char *lpszOutputPath, void *reserved)
 
 int XDW_GetFullTextW(int hDocument, const wchar16 *lpwszOutputPath, void *reserved)
 {
-    char *path = path8(lpwszOutputPath);
+    char *path = pg_path8(lpwszOutputPath);
     int result = full_text(hDocument, path);
     free(path);
     return result;
@@ -546,7 +546,7 @@ int XDW_FindTextInPage(int hDocument, int nPage, const char *lpszText, const int
     found *f = calloc(1, sizeof(found));
     uint32_t *key;
     int nkey = decode(lpszText, &key);
-    f->ntext = decode(field_str(page, "text"), &f->text);
+    f->ntext = decode(pg_str(page, "text"), &f->text);
     for (int i = 0; i + nkey <= f->ntext; i++) {
         int k = 0;
         while (k < nkey && fold(f->text[i + k], mode) == fold(key[k], mode)) k++;

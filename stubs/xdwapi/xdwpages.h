@@ -23,28 +23,28 @@
 #define IMAGE_PDF  3
 
 /* the root of an open document, or NULL */
-xnode *doc_root(int hDocument);
+xnode *pg_doc(int hDocument);
 
 /* deep copy of a node and its children (new handles) */
-xnode *node_copy(xnode *n, xnode *parent);
+xnode *pg_copy(xnode *n, xnode *parent);
 
 /* takes a node out of its parent and frees it */
-void node_delete(xnode *n);
+void pg_delete(xnode *n);
 
 /* kids-array index of the n-th (1-based) kid of a kind; the index after the last one for count + 1 */
-int node_slot(xnode *n, int kind, int index1);
+int pg_slot(xnode *n, int kind, int index1);
 
 /* a string field (UTF-8), or "" */
-const char *field_str(xnode *n, const char *name);
+const char *pg_str(xnode *n, const char *name);
 
 /* writes root to path unless the file is there (XDW_E_FILE_EXISTS) */
-int save_new(xnode *root, const char *path);
+int pg_save(xnode *root, const char *path);
 
 /* UTF-16 path to UTF-8 (free it), NULL stays NULL */
-char *path8(const uint16_t *w);
+char *pg_path8(const uint16_t *w);
 
 /* pixels of a length in 1/100 mm at dpi (at least 1) */
-int to_pixels(int length, double dpi);
+int pg_pixels(int length, double dpi);
 
 /* blank (white) images: bits 1, 8 (gray) or 24; a DIB comes from GlobalAlloc */
 void *dib_blank(int width, int height, int dpi, int bits);
