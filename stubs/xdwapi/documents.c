@@ -671,7 +671,8 @@ int XDW_ReleaseProtectionOfDocumentW(const wchar16 *lpwszInputPath, const wchar1
 #define STAMP_SIZE 2000               /* a signature's mark on the page, 20 mm square */
 
 /* pOption: XDW_SIGNATURE_OPTION_V5 {nSize, nPage, nHorPos, nVerPos, nSignatureType};
-   pModuleOption (PKI): {nSize, pSignerCert, nSignerCertSize}; the signature is a record */
+   pModuleOption (PKI): {nSize, pSignerCert, nSignerCertSize}, of which the size is kept; the
+   signature is a record */
 static int sign(const char *input, const char *output, const int *pOption, const int *pModuleOption)
 {
     if (!input || !output || !pOption) return XDW_E_INVALIDARG;
@@ -714,7 +715,7 @@ int XDW_GetDocumentSignatureNumber(int hDocument, void *reserved)
 
 /* pInfo: XDW_SIGNATURE_INFO_V5 {nSize, nSignatureType, nPage, nHorPos, nVerPos, nWidth, nHeight, nSignedTime};
    pModuleInfo: XDW_SIGNATURE_STAMP_INFO_V5 (1360 bytes) or _PKI_INFO_V5 (1808 bytes on 64 bits):
-   the stand-in fills the verification statuses, the PKI signing time and certificate size */
+   the stand-in fills the verification statuses and the PKI signing time (it keeps no certificate) */
 int XDW_GetSignatureInformation(int hDocument, int nSignature, int *pInfo, unsigned char *pModuleInfo, void *pReserved, int *pModuleStatus)
 {
     xnode *doc = pg_doc(hDocument);
@@ -728,7 +729,6 @@ int XDW_GetSignatureInformation(int hDocument, int nSignature, int *pInfo, unsig
     } else if (pModuleInfo) {
         time_t t = field_int(s, "time", 0);
         strftime((char *)pModuleInfo + 1764, 32, "%Y/%m/%d %H:%M:%S", localtime(&t));
-        memcpy(pModuleInfo + 1696, (int[]){ field_int(s, "certsize", 0) }, 4);
         memcpy(pModuleInfo + 1796, (int[]){ field_int(s, "docstatus", 0), 0, 0 }, 12);
     }
     if (pModuleStatus) pModuleStatus[1] = type;
