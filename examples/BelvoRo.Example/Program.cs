@@ -14,10 +14,12 @@ namespace BelvoRo.Example
             switch (args.FirstOrDefault())
             {
                 case "drawing": return Drawing(rest);
+                case "folder": return Folder(rest);
                 case "excel": return Excel(rest);
                 case "pdf": return Pdf(rest);
                 case "docuworks": return DocuWorks(rest);
                 case "docuworks-annot": return DocuWorksAnnot(rest);
+                case "docuworks-pages": return DocuWorksPages(rest);
                 case "qr": return Qr(rest);
                 case "print": return Print(rest);
                 default:
