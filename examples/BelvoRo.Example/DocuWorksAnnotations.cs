@@ -60,7 +60,10 @@ namespace BelvoRo.Example
 
                     annotations.Remove(1);
                     document.Save();
-                    Console.WriteLine("  removed annotation 1: {0} annotation(s) left", annotations.Count);
+                    document.Close();
+                    document = docuWorks.Documents.Open(fileName);
+                    annotations = document.Pages[1].Annotations;
+                    Console.WriteLine("  removed annotation 1, saved and reopened: {0} annotation(s), the first is {1}", annotations.Count, annotations[1].Info.AnnotationType.Value);
 
                     try
                     {
