@@ -105,7 +105,7 @@ int XDW_GetAnnotationInformation(int hDocument, int nPage, int hAnnotation, int 
 /* size and attributes from the initial data (XDW_AA_INITIAL_DATA header of 16 bytes, then the type's data) */
 static int initial_data(xnode *a, int type, const unsigned char *data)
 {
-    const int *v = (const int *)(data + 16);
+    const int *v = data ? (const int *)(data + 16) : NULL;
     int w = 2000, h = 1000;                               /* text, link, title: 20 x 10 mm */
     if (type == AID_GROUP) w = h = 0;
     if (!data) goto done;
