@@ -23,7 +23,7 @@ namespace BelvoRo.Example
                 case "qr": return Qr(rest);
                 case "print": return Print(rest);
                 default:
-                    Console.Error.WriteLine("usage: BelvoRo.Example.exe drawing ...");
+                    Console.Error.WriteLine("usage: BelvoRo.Example.exe drawing|qr|print|folder|excel|pdf|docuworks|docuworks-annot|docuworks-pages ...");
                     return 2;
             }
         }
