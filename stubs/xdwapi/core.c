@@ -60,7 +60,8 @@ static char *w2u(const wchar16 *w)
 
 int XDW_GetInformation(int nIndex, char *lpszOutput, int nSize, void *reserved)
 {
-    const char *value = nIndex == XDW_GI_VERSION ? STUB_VERSION : nIndex == XDW_GI_OCRENABLER_STATE ? "1" : NULL;
+    /* the OCR licence is never enabled here: the wrapper's licence check stays in force */
+    const char *value = nIndex == XDW_GI_VERSION ? STUB_VERSION : nIndex == XDW_GI_OCRENABLER_STATE ? "0" : NULL;
     if (!value) return XDW_E_INFO_NOT_FOUND;
     return copy_out(lpszOutput, nSize, value, (int)strlen(value) + 1);
 }

@@ -1,9 +1,10 @@
 /*
  * pages.c: page operations, page images, page text, OCR and text search of the DocuWorks
  * stand-in (see xdwstub.h, xdwpages.h). Stand-in for xdwapi.dll: it is no renderer and no OCR
- * engine. Page images are blank (images.c); a page's text is what XDW_SetOcrData gave it (empty
- * until then), kept with the line rectangles it came with; a search finds that text and gives
- * the part of each line rectangle its characters take.
+ * engine; it reports the OCR licence as not enabled and refuses OCR. Page images are blank
+ * (images.c); a page's text is what XDW_SetOcrData gave it (empty until then), kept with the
+ * line rectangles it came with; a search finds that text and gives the part of each line
+ * rectangle its characters take.
  */
 #include "xdwpages.h"
 #include <stdio.h>
@@ -370,14 +371,10 @@ int XDW_SetOcrData(int hDocument, int nPage, const ocr_textinfo *pData, void *re
     return XDW_OK;
 }
 
-/* nOcrEngine 1 (standard), 2 (WRP) or 4 (FRE): the stand-in reads no image, the page keeps its text */
+/* the OCR licence is not enabled (XDW_GI_OCRENABLER_STATE "0"): OCR is refused as an unauthorised operation */
 int XDW_ApplyOcr(int hDocument, int nPage, int nOcrEngine, const int *pOption, void *reserved)
 {
-    xnode *page = page_of(hDocument, nPage);
-    if (!page || (nOcrEngine != 1 && nOcrEngine != 2 && nOcrEngine != 4)) return XDW_E_INVALIDARG;
-    if (field_int(page, "pagetype", 0) != XDW_PGT_FROMIMAGE) return XDW_E_INVALID_OPERATION;
-    field_set(page, "ocr", 1);
-    return XDW_OK;
+    return XDW_E_INVALID_ACCESS;
 }
 
 int XDW_GetPageTextToMemory(int hDocument, int nPage, char *lpszValue, int nDataSize, void *reserved)

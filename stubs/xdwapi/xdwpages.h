@@ -6,7 +6,7 @@
  * Kinds added (children of a document): original data (attachments) and signatures.
  *   original data fields: name (string), date (time_t), data (bytes)
  *   signature fields    : type, page, x, y, width, height, time, certsize, docstatus, stampstatus
- * Page fields added: text (string), linerects (bytes: XDW_RECT per line), ocr (1 once OCR ran).
+ * Page fields added: text (string), linerects (bytes: XDW_RECT per line).
  * Document fields added: name (string, a document inside a binder), protecttype, permission.
  */
 #ifndef XDWPAGES_H

@@ -125,12 +125,15 @@ namespace BelvoRo.Tests
         }
 
         [Fact]
-        public void OcrNeedsItsThreadAndKeepsThePage()
+        public void OcrEndsInTheLicenceError()
         {
             var page = mDocuWorks.Documents.Open(DocumentFile()).Pages[1];
             DocuWorks.InitializeResidentStaThread();
-            Assert.Equal("", page.ApplyOcr());
-            Assert.Equal(1, page.ParentPages.ParentDocument.Info.Pages.Value);
+            Assert.False(DocuWorks.IsEnabledForOcr);
+            foreach (Func<string> ocr in new Func<string>[] { () => page.ApplyOcr(), () => page.ApplyOcrV7(), () => page.ApplyOcrV9() })
+            {
+                Assert.StartsWith("OCRライセンスが無効の為", Assert.Throws<DocuWorksException>(ocr).Message);
+            }
         }
 
         [Fact]
