@@ -515,7 +515,16 @@ namespace BelvoRo.EDocQR.Detection
                     pos += seg.Length;
                 }
                 charset = GuessCharset(buf);
-                return buf;
+                // The raw bytes are used only when they hold the whole text, i.e. no numeric,
+                // alphanumeric or kanji segments were mixed in.
+                System.Text.Encoding forcedEnc = opt.ResolveForcedEncoding();
+                if (DecodesTo(buf, dec.Text, charset)
+                    || DecodesTo(buf, dec.Text, "ISO-8859-1")
+                    || (forcedEnc != null && DecodesTo(buf, dec.Text, forcedEnc.WebName)))
+                {
+                    return buf;
+                }
+                charset = null;
             }
 
             System.Text.Encoding enc = opt.ResolveForcedEncoding();
@@ -528,6 +537,22 @@ namespace BelvoRo.EDocQR.Detection
             }
             charset = enc.WebName;
             return enc.GetBytes(dec.Text ?? string.Empty);
+        }
+
+        /// <summary>
+        /// バイト列を指定の文字集合で復号した結果が文字列と一致するかを判定する。
+        /// </summary>
+        private static bool DecodesTo(byte[] bytes, string text, string charset)
+        {
+            try
+            {
+                string decoded = System.Text.Encoding.GetEncoding(charset).GetString(bytes);
+                return string.Equals(decoded, text ?? string.Empty, StringComparison.Ordinal);
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         /// <summary>
