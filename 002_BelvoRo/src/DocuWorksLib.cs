@@ -218,9 +218,11 @@ namespace BelvoRo
 
                 int sizeRGBQuad = Marshal.SizeOf(typeof(RGBQUAD));
                 int rgbQuadHeaderSize = rgbQuadCount * sizeRGBQuad;
+                // BI_BITFIELDS: three DWORD colour masks follow a 40-byte header.
+                if (dibHeader.biSize == 40 && dibHeader.biCompression == BI_BITFIELDS) rgbQuadHeaderSize += 12;
                 int dibHeaderSize = Marshal.SizeOf(typeof(BITMAPINFOHEADER));
 
-                // The pixel pointer skips the header and the colour table.
+                // The pixel pointer skips the header, the colour masks and the colour table.
                 Bitmap dibBitmap = new Bitmap(dibHeader.biWidth, Math.Abs(dibHeader.biHeight), biSizePerline, pixormat, (IntPtr)(pDib.ToInt64() + dibHeaderSize + rgbQuadHeaderSize));
 
                 //解像度取得

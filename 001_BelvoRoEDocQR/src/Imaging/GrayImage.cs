@@ -121,6 +121,11 @@ namespace BelvoRo.EDocQR.Imaging
                 paletteEntries = (colorsUsed != 0) ? colorsUsed : (1 << bitCount);
             }
             int paletteSize = paletteEntries * 4; // RGBQUAD are 4 bytes per entry
+            if (dibHeaderSize == 40 && BitConverter.ToInt32(dib, 16) == 3)
+            {
+                // BI_BITFIELDS: three DWORD colour masks follow a 40-byte header.
+                paletteSize += 12;
+            }
             // An 8 bpp DIB with a 40-byte header and biClrUsed 0 gives 14 + 40 + 1024 = 1078.
             int pixelOffset = 14 + dibHeaderSize + paletteSize;
             int bfSize = 14 + dib.Length;
