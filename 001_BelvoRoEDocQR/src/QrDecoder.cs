@@ -242,10 +242,13 @@ namespace BelvoRo.EDocQR
                         // test never applies.
                         if (opt.TimeBudgetMs > 0 && remaining <= 200)
                         {
+                            timedOut = true;
                             break;
                         }
                         int[] crop;
-                        this.RetryRegion(target, region, opt, symbols, remaining, out crop);
+                        bool retryTimedOut;
+                        this.RetryRegion(target, region, opt, symbols, remaining, out crop, out retryTimedOut);
+                        timedOut |= retryTimedOut;
                         if (crop != null)
                         {
                             retriedBoxes.Add(crop);
@@ -304,10 +307,11 @@ namespace BelvoRo.EDocQR
             return opt.TimeBudgetMs - sw.ElapsedMilliseconds;
         }
 
-        /// <summary>Decode a square window around a suspected region and add newly found symbols. crop receives the window (left, top, right, bottom) or null when it was too small.</summary>
-        private void RetryRegion(GrayImage target, SuspectedRegion region, DecodeOptions opt, List<QrSymbol> symbols, int budgetMs, out int[] crop)
+        /// <summary>Decode a square window around a suspected region and add newly found symbols. crop receives the window (left, top, right, bottom) or null when it was too small; timedOut tells whether the retry ran out of its budget.</summary>
+        private void RetryRegion(GrayImage target, SuspectedRegion region, DecodeOptions opt, List<QrSymbol> symbols, int budgetMs, out int[] crop, out bool timedOut)
         {
             crop = null;
+            timedOut = false;
             // The half side is at least 80 px or 25 modules. A 4 px module gives half 100 and a
             // 200 x 200 window, clipped at the image edges.
             int half = (int)Math.Max(80f, region.ModuleSize * 25f);
@@ -339,7 +343,6 @@ namespace BelvoRo.EDocQR
                 // Gets the remaining budget, but never less than 200 ms.
                 retryOpt.TimeBudgetMs = Math.Max(200, budgetMs);
             }
-            bool timedOut;
             foreach (QrSymbol symbol in this._locator.Locate(window, retryOpt, out timedOut))
             {
                 // Found positions are relative to the window and are shifted back to target
