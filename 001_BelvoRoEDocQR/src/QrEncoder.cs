@@ -89,8 +89,16 @@ namespace BelvoRo.EDocQR
             // The format comes from the extension only, and unknown or missing extensions write
             // PNG. The bitmap stays in the returned result, and the caller owns it.
             EncodeResult er = this.Encode(data, options);
-            ImageFormat fmt = FormatFromPath(path);
-            er.Bitmap.Save(path, fmt);
+            try
+            {
+                ImageFormat fmt = FormatFromPath(path);
+                er.Bitmap.Save(path, fmt);
+            }
+            catch
+            {
+                er.Bitmap.Dispose();
+                throw;
+            }
             return er;
         }
 
