@@ -138,10 +138,10 @@ namespace BelvoRo.EDocQR
         {
             QrPoint ca = a.Position.Center();
             QrPoint cb = b.Position.Center();
-            // Rows are judged by the first symbol's height. Centers within max(20, height / 4) px
+            // Rows are judged by the taller symbol's height. Centers within max(20, height / 4) px
             // vertically count as one row and compare by X, which is 50 px for a 200 px tall
             // symbol.
-            int rowHeight = Math.Max(20, EstimateHeight(a) / 4);
+            int rowHeight = Math.Max(20, Math.Max(EstimateHeight(a), EstimateHeight(b)) / 4);
             if (Math.Abs(ca.Y - cb.Y) > rowHeight)
             {
                 return ca.Y.CompareTo(cb.Y);
