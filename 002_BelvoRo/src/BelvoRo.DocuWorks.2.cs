@@ -347,7 +347,7 @@ namespace BelvoRo
 
 			public bool IsDefined( XDW_PAPER_ORIENTATION_JA value )
 			{
-				return Enum.IsDefined( typeof( XDW_PAPER_ORIENTATION ), value );
+				return Enum.IsDefined( typeof( XDW_PAPER_ORIENTATION ), (XDW_PAPER_ORIENTATION)value );
 			}
 
 			public bool IsDefined( int value )
@@ -565,7 +565,7 @@ namespace BelvoRo
 
 			public bool IsDefined( XDW_BITMAP_ANNOTATION_IMAGE_DPI_HANDLING_JA value )
 			{
-				return Enum.IsDefined( typeof( XDW_BITMAP_ANNOTATION_IMAGE_DPI_HANDLING ), value );
+				return Enum.IsDefined( typeof( XDW_BITMAP_ANNOTATION_IMAGE_DPI_HANDLING ), (XDW_BITMAP_ANNOTATION_IMAGE_DPI_HANDLING)value );
 			}
 
 			public bool IsDefined( int value )
