@@ -720,6 +720,9 @@ namespace BelvoRo
 				);
 				if (resultApi != 0)
 				{
+					mSignatureInfo = null;
+					mSignatureStampInfo = null;
+					mSignaturePkiInfo = null;
 					// On a signature module failure, the module status carries the signature type
 					// and message, and these are added to the error text.
 					if (resultApi == -2146566128) // 署名モジュールの処理に失敗 -2146566128 == (int)0x80043010
