@@ -431,8 +431,12 @@ namespace BelvoRo {
 			private void Parse(string value) {
 				if (String.IsNullOrWhiteSpace(value)) {
 					mValue = new DateTime();
-				} else if (!DateTime.TryParse(value, out mValue)) {
-					throw new DocuWorksException("日時として認識できない値が指定されています。指定された値 [" + value + "]");
+				} else {
+					DateTime parsed;
+					if (!DateTime.TryParse(value, out parsed)) {
+						throw new DocuWorksException("日時として認識できない値が指定されています。指定された値 [" + value + "]");
+					}
+					mValue = parsed;
 				}
 			}
 		}

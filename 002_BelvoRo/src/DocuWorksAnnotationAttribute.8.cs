@@ -1336,10 +1336,11 @@ namespace BelvoRo
 						return;
 					}
 
-					// Parse fills mValue, and the Value setter then pushes it to the parent's
-					// fields.
-					Parse(value);
-					Value = mValue;
+					// A value that is not a date is refused, and the Value setter pushes a parsed
+					// date to the parent's fields.
+					DateTime parsed;
+					if (!DateTime.TryParse(value, out parsed)) { ThrowExceptionCanNotUse(value); }
+					Value = parsed;
 				}
 			}
 
@@ -1357,8 +1358,9 @@ namespace BelvoRo
 						return;
 					}
 
-					Parse(value);
-					Value = mValue;
+					DateTime parsed;
+					if (!DateTime.TryParse(value, out parsed)) { ThrowExceptionCanNotUse(value); }
+					Value = parsed;
 				}
 			}
 		}
