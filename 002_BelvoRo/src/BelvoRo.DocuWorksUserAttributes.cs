@@ -480,6 +480,13 @@ namespace BelvoRo
 					// クリア時はユーザーアトリビュートの削除
 					Clear();
 
+					// With Unicode enabled, Remove deletes the key-list entry itself.
+					if (!USE_UNICODE) {
+						using (mManageUserAttributeKeys.StartManaging()) {
+							Remove(mUserAttributeKey);
+						}
+					}
+
 				} else {
 					// ユーザーアトリビュートキーの保存
 					using (mManageUserAttributeKeys.StartManaging()) {
