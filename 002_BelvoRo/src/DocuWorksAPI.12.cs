@@ -186,7 +186,7 @@ namespace BelvoRo
 				{
 					// A string that cannot be parsed makes the construction throw, and that is
 					// reported as false rather than an exception.
-					return Value.HasFlag(new PropertyBinderColor(value).Value);
+					return Value.HasFlag(new PropertyBinderColor(XDW_DT.BINDER, value).Value);
 				}
 				catch
 				{
@@ -499,7 +499,7 @@ namespace BelvoRo
 			{
 				try
 				{
-					return Value.HasFlag(new PropertyBinderSize(value).Value);
+					return Value.HasFlag(new PropertyBinderSize(XDW_DT.BINDER, value).Value);
 				}
 				catch
 				{
