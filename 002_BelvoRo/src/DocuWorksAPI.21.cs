@@ -335,7 +335,7 @@ namespace BelvoRo
             /// </summary>
             public ConvAlloc(XDW_AA_BITMAP_INITIAL_DATA initialData, object unicode)
             {
-                convAlloc(initialData);
+                convAlloc(initialData, unicode);
             }
 
             public void convAlloc(XDW_AA_BITMAP_INITIAL_DATA initialData)
