@@ -163,7 +163,7 @@ namespace BelvoRo
                         mAllocInfo.Add(_derCertificate.pCert);
                         // Element i is written at the array base plus the structure size times i.
                         // For example, with an 8-byte structure, certificate 1 goes at offset 8.
-                        Marshal.StructureToPtr(_derCertificate, (IntPtr)((int)_securityOption.lpxdcCerts + (Marshal.SizeOf(_derCertificate) * i)), false);
+                        Marshal.StructureToPtr(_derCertificate, (IntPtr)(_securityOption.lpxdcCerts + (Marshal.SizeOf(_derCertificate) * i)), false);
                     }
                 }
                 // These fields are copied whether or not any certificates were given.
@@ -625,7 +625,7 @@ namespace BelvoRo
                         _rect.bottom = ocrOption.AreaRects[i].Bottom.Value;
                         // Each rectangle goes at the array base plus its size times its index. For
                         // example, if _XDW_RECT is 16 bytes, rectangle 2 starts 32 bytes in.
-                        Marshal.StructureToPtr(_rect, (IntPtr)(pArray.ToInt32() + (Marshal.SizeOf(_rect) * i)), false);
+                        Marshal.StructureToPtr(_rect, (IntPtr)(pArray.ToInt64() + (Marshal.SizeOf(_rect) * i)), false);
                     }
                 }
                 // The outer structure is written last so that it carries the nAreaNum and

@@ -130,16 +130,14 @@ namespace BelvoRo
                         rgbQuad.rgbReserved = 0;
                         // Palette entries are written as RGBQUAD records right after the header.
                         // Alpha is dropped and the reserved byte is 0.
-                        Marshal.StructureToPtr(rgbQuad, (IntPtr)(pDib.ToInt32() + dibHeaderSize + li * sizeRGBQuad), false);
+                        Marshal.StructureToPtr(rgbQuad, (IntPtr)(pDib.ToInt64() + dibHeaderSize + li * sizeRGBQuad), false);
                     }
 
                     //BITMAPBITSへのデータコピー
                     byte[] lineBits = new byte[stride];
-                    // The pointers are cut to 32 bits through ToInt32, so this copy assumes a
-                    // 32-bit process. On 64-bit, an address above the 32-bit range throws
-                    // OverflowException.
-                    int bmpLine = bmData.Scan0.ToInt32();//画像データ
-                    int dibLine = pDib.ToInt32() + dibHeaderSize + rgbQuadHeaderSize;//DIB出力先
+                    // The pointers are kept as 64-bit numbers, so the copy works in a 64-bit process.
+                    long bmpLine = bmData.Scan0.ToInt64();//画像データ
+                    long dibLine = pDib.ToInt64() + dibHeaderSize + rgbQuadHeaderSize;//DIB出力先
                     // GDI+ rows start at the top while this DIB is written bottom-up, because
                     // biHeight is positive. Source row i goes to target row Height-1-i, so for a
                     // height of 3, rows 0,1,2 land in slots 2,1,0.
