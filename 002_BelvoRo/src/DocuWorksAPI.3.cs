@@ -488,6 +488,7 @@ namespace BelvoRo
             {
                 // nSignerCertSize bytes are copied from the native certificate buffer into
                 // SignerCert.
+                signaturePkiInfo.SignerCert = new byte[_signaturePkiInfo.nSignerCertSize];
                 Marshal.Copy(_signaturePkiInfo.pSignerCert, signaturePkiInfo.SignerCert, 0, _signaturePkiInfo.nSignerCertSize);
             }
             signaturePkiInfo.Remarks.Value = _signaturePkiInfo.lpszRemarks;
