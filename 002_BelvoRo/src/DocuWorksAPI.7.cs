@@ -236,7 +236,7 @@ namespace BelvoRo
                             // The Points value is a whitespace-separated list of integers read in
                             // pairs. For example "0 0 100 50" gives the points (0,0) and (100,50).
                             // With an odd count the last number has no partner and is dropped.
-                            var lstPointStr = Regex.Split(attributeValue, @"\s+");
+                            var lstPointStr = Regex.Split(attributeValue.Trim(), @"\s+");
                             foreach (string PointStr in lstPointStr)
                             {
                                 lstInt.Add(int.Parse(PointStr));
@@ -295,7 +295,7 @@ namespace BelvoRo
                             var lstInt = new List<int>();
                             // Leading or trailing whitespace gives empty items, and int.Parse
                             // throws on them, so the value must be trimmed.
-                            var lstPointStr = Regex.Split(attributeValue, @"\s+");
+                            var lstPointStr = Regex.Split(attributeValue.Trim(), @"\s+");
                             foreach (string PointStr in lstPointStr)
                             {
                                 lstInt.Add(int.Parse(PointStr));

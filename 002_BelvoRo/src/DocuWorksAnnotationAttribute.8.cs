@@ -305,9 +305,8 @@ namespace BelvoRo
 				var parameters = new List<int>();
 				try
 				{
-					// Any run of whitespace separates numbers. Leading whitespace produces an
-					// empty first word, and int.Parse rejects it.
-					string[] words = Regex.Split(value, @"\s+");
+					// Any run of whitespace separates numbers. Outer whitespace is trimmed first.
+					string[] words = Regex.Split(value.Trim(), @"\s+");
 					foreach (var word in words)
 					{
 						parameters.Add(int.Parse(word));
