@@ -166,10 +166,10 @@ namespace BelvoRo
                         else if (value is int)
                         {
                             int tmp = (int)value;
-                            // Any nonzero integer other than the OFF value counts as ON. This is
-                            // written straight to mValue, so it bypasses validation and the
-                            // attribute write done by the Value setter.
-                            mValue = tmp == (int)XDW_TOGGLE.OFF ? XDW_TOGGLE.OFF : XDW_TOGGLE.ON;
+                            // Any nonzero integer other than the OFF value counts as ON. This goes
+                            // through the Value setter, so it is validated and written like the
+                            // other branches.
+                            Value = tmp == (int)XDW_TOGGLE.OFF ? XDW_TOGGLE.OFF : XDW_TOGGLE.ON;
                         }
                         else if (value is XDW_TOGGLE)
                         {
@@ -230,7 +230,7 @@ namespace BelvoRo
 
             public virtual bool IsDefined(XDW_TOGGLE_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_TOGGLE), value);
+                return Enum.IsDefined(typeof(XDW_TOGGLE), (XDW_TOGGLE)value);
             }
 
             public virtual bool IsDefined(int value)
@@ -344,7 +344,7 @@ namespace BelvoRo
                     {
                         if (item == XDW_FS.NONE) continue;
 
-                        if (mValue.HasFlag(item))
+                        if (Value.HasFlag(item))
                         {
                             tmp.Add(item.ToString());
                         }
@@ -388,7 +388,7 @@ namespace BelvoRo
                     {
                         if (item == XDW_FS_JA.無し) continue;
 
-                        if (mValue.HasFlag((XDW_FS)item))
+                        if (Value.HasFlag((XDW_FS)item))
                         {
                             tmp.Add(item.ToString());
                         }
@@ -498,7 +498,7 @@ namespace BelvoRo
 
             public bool IsDefined(XDW_FS_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_FS), value);
+                return Enum.IsDefined(typeof(XDW_FS), (XDW_FS)value);
             }
 
             public bool IsDefined(int value)
@@ -830,9 +830,9 @@ namespace BelvoRo
         public class PropertyAttributeFontSize : PropertyAttributeInt
         {
             /// <summary>
-            /// This constructor passes 0 instead of the 1 used by the others.
+            /// This constructor passes the same unit of 1 as the others.
             /// </summary>
-            public PropertyAttributeFontSize() : base(0d)
+            public PropertyAttributeFontSize() : base(1d)
             {
             }
 
@@ -895,7 +895,7 @@ namespace BelvoRo
             {
                 if (mAttributeValue != null)
                 {
-                    mValue = (XDW_COLOR)mIntAttributeValue;
+                    mValue = (XDW_COLOR)ConvertColorCode_BGR_to_RGB(mIntAttributeValue);
                 }
             }
 
@@ -908,8 +908,8 @@ namespace BelvoRo
                         _GetAnnotationAttribute();
 
                         // The stored colour value is converted from BGR to RGB on read, so
-                        // XDW_COLOR is compared in RGB order here. The constructor above casts the
-                        // stored value without this conversion.
+                        // XDW_COLOR is compared in RGB order here. The constructor above applies
+                        // the same conversion.
                         mValue = (XDW_COLOR)ConvertColorCode_BGR_to_RGB(mIntAttributeValue);
                     }
 
@@ -1067,7 +1067,7 @@ namespace BelvoRo
 
             public bool IsDefined(XDW_COLOR_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_COLOR), value);
+                return Enum.IsDefined(typeof(XDW_COLOR), (XDW_COLOR)value);
             }
 
             public bool IsDefined(int value)
@@ -1143,7 +1143,7 @@ namespace BelvoRo
             {
                 if (mAttributeValue != null)
                 {
-                    mValue = (XDW_BACK_COLOR)mIntAttributeValue;
+                    mValue = (XDW_BACK_COLOR)ConvertColorCode_BGR_to_RGB(mIntAttributeValue);
                 }
             }
 
