@@ -275,9 +275,8 @@ namespace BelvoRo
 			/// <param name="value"> DocuWorksにより定義されたRGB値としての .NET Framework の色。カラーコードの上位詰めにより比較します (alpha値 は検査しません)。</param>
 			public bool IsDefined(Color value)
 			{
-				// This checks against XDW_COLOR, not XDW_BACK_COLOR, so it may disagree with the
-				// other IsDefined overloads.
-				return Enum.IsDefined(typeof(XDW_COLOR), ConvertColorCode_Color_to_RGB(value));
+				// This checks against XDW_BACK_COLOR, as the other IsDefined overloads do.
+				return Enum.IsDefined(typeof(XDW_BACK_COLOR), ConvertColorCode_Color_to_RGB(value));
 			}
 
 			/// <summary> 現在のインスタンスにある 1 つ以上のビット フィールドが設定されているかどうかを判断します。 　</summary>
@@ -386,9 +385,8 @@ namespace BelvoRo
 			{
 				if (mAttributeValue != null)
 				{
-					// This path casts the raw attribute value without the BGR to RGB conversion
-					// that the Value getter applies.
-					mValue = (XDW_FUSEN_COLOR)this.mIntAttributeValue;
+					// This path applies the same BGR to RGB conversion as the Value getter.
+					mValue = (XDW_FUSEN_COLOR)ConvertColorCode_BGR_to_RGB(this.mIntAttributeValue);
 				}
 			}
 
@@ -655,7 +653,7 @@ namespace BelvoRo
 			public bool IsDefined(Color value)
 			{
 				// System.Drawing.Colorの　A-RGB の値 から DocuWorksにより定義されたRGB値を求める
-				return Enum.IsDefined(typeof(XDW_COLOR), ConvertColorCode_Color_to_RGB(value));
+				return Enum.IsDefined(typeof(XDW_FUSEN_COLOR), ConvertColorCode_Color_to_RGB(value));
 			}
 
 			/// <summary> 現在のインスタンスにある 1 つ以上のビット フィールドが設定されているかどうかを判断します。 　</summary>
