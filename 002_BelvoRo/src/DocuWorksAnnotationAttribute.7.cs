@@ -165,7 +165,7 @@ namespace BelvoRo
             /// <returns>列挙型が指定の値を含んでいれば、<see langword="true"/>。それ以外の場合は、<see langword="false"/>。</returns>
             public bool IsDefined(DocuWorksAPI.XDW_PR value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PR), value); }
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_PR)"/>
-            public bool IsDefined(DocuWorksAPI.XDW_PR_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PR), value); }
+            public bool IsDefined(DocuWorksAPI.XDW_PR_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PR), (DocuWorksAPI.XDW_PR)value); }
             /// <summary>指定の値が 注釈属性.<see cref="DocuWorksAPI.XDW_PR"/>と 注釈属性.<see cref="DocuWorksAPI.XDW_PR_JA"/> 列挙型の中に存在するかを確認します。</summary>
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_PR)"/>
             public bool IsDefined(int value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PR), value); }
@@ -361,7 +361,7 @@ namespace BelvoRo
             /// <returns>列挙型が指定の値を含んでいれば、<see langword="true"/>。それ以外の場合は、<see langword="false"/>。</returns>
             public bool IsDefined(DocuWorksAPI.XDW_XL value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_XL), value); }
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_XL)"/>
-            public bool IsDefined(DocuWorksAPI.XDW_XL_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_XL), value); }
+            public bool IsDefined(DocuWorksAPI.XDW_XL_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_XL), (DocuWorksAPI.XDW_XL)value); }
             /// <summary>指定の値が 注釈属性.<see cref="DocuWorksAPI.XDW_XL"/>と 注釈属性.<see cref="DocuWorksAPI.XDW_XL_JA"/> 列挙型の中に存在するかを確認します。</summary>
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_XL)"/>
             public bool IsDefined(int value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_XL), value); }
@@ -560,7 +560,7 @@ namespace BelvoRo
             /// <returns>列挙型が指定の値を含んでいれば、<see langword="true"/>。それ以外の場合は、<see langword="false"/>。</returns>
             public bool IsDefined(DocuWorksAPI.XDW_PF value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PF), value); }
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_PF)"/>
-            public bool IsDefined(DocuWorksAPI.XDW_PF_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PF), value); }
+            public bool IsDefined(DocuWorksAPI.XDW_PF_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PF), (DocuWorksAPI.XDW_PF)value); }
             /// <summary>指定の値が 注釈属性.<see cref="DocuWorksAPI.XDW_PF"/>と 注釈属性.<see cref="DocuWorksAPI.XDW_PF_JA"/> 列挙型の中に存在するかを確認します。</summary>
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_PF)"/>
             public bool IsDefined(int value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_PF), value); }
@@ -864,7 +864,7 @@ namespace BelvoRo
             /// <returns>列挙型が指定の値を含んでいれば、<see langword="true"/>。それ以外の場合は、<see langword="false"/>。</returns>
             public bool IsDefined(DocuWorksAPI.XDW_LINE_AH_TYPE value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_TYPE), value); }
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_LINE_AH_TYPE)"/>
-            public bool IsDefined(DocuWorksAPI.XDW_LINE_AH_TYPE_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_TYPE), value); }
+            public bool IsDefined(DocuWorksAPI.XDW_LINE_AH_TYPE_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_TYPE), (DocuWorksAPI.XDW_LINE_AH_TYPE)value); }
             /// <summary>指定の値が 注釈属性.<see cref="DocuWorksAPI.XDW_LINE_AH_TYPE"/>と 注釈属性.<see cref="DocuWorksAPI.XDW_LINE_AH_TYPE_JA"/> 列挙型の中に存在するかを確認します。</summary>
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_LINE_AH_TYPE)"/>
             public bool IsDefined(int value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_TYPE), value); }
@@ -1054,7 +1054,7 @@ namespace BelvoRo
             /// <returns>列挙型が指定の値を含んでいれば、<see langword="true"/>。それ以外の場合は、<see langword="false"/>。</returns>
             public bool IsDefined(DocuWorksAPI.XDW_LINE_AH_STYLE value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_STYLE), value); }
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_LINE_AH_STYLE)"/>
-            public bool IsDefined(DocuWorksAPI.XDW_LINE_AH_STYLE_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_STYLE), value); }
+            public bool IsDefined(DocuWorksAPI.XDW_LINE_AH_STYLE_JA value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_STYLE), (DocuWorksAPI.XDW_LINE_AH_STYLE)value); }
             /// <summary>指定の値が 注釈属性.<see cref="DocuWorksAPI.XDW_LINE_AH_STYLE"/>と 注釈属性.<see cref="DocuWorksAPI.XDW_LINE_AH_STYLE_JA"/> 列挙型の中に存在するかを確認します。</summary>
             /// <inheritdoc cref="IsDefined(DocuWorksAPI.XDW_LINE_AH_STYLE)"/>
             public bool IsDefined(int value) { return Enum.IsDefined(typeof(DocuWorksAPI.XDW_LINE_AH_STYLE), value); }
