@@ -167,12 +167,15 @@ namespace BelvoRo
 						points.Add(string.Format("{0} {1}", vals[i].X.Value, vals[i].Y.Value));
 					}
 
-					mValue = vals;
-				
-					if (mEnableSetAccessor)
+					// Only a straight line is written, as only the first two points are kept.
+					if (mEnableSetAccessor || (mParentAnnotation != null && _AnnotationInfo.AnnotationType.Value != DocuWorksAPI.XDW_AID.STRAIGHTLINE))
 					{
 						throw new DocuWorksException(_AttributeNameAndParticle(AttributeNameParticleType.は) + "取得専用です。設定できません。");
 					}
+
+					mValue = vals;
+
+					_SetAnnotationAttribute(string.Join(" ", points.ToArray()));
 				}
 			}
 
@@ -596,7 +599,7 @@ namespace BelvoRo
 			{
 				// The _JA value is checked against the English enum, so this is true when its
 				// number matches a defined English member.
-				return Enum.IsDefined(typeof(DocuWorksAPI.XDW_BORDER_TYPE), value);
+				return Enum.IsDefined(typeof(DocuWorksAPI.XDW_BORDER_TYPE), (DocuWorksAPI.XDW_BORDER_TYPE)value);
 			}
 
 			public bool IsDefined(int value)
@@ -900,7 +903,7 @@ namespace BelvoRo
 
 			public bool IsDefined(DocuWorksAPI.XDW_STAMP_DATE_STYLE_JA value)
 			{
-				return Enum.IsDefined(typeof(DocuWorksAPI.XDW_STAMP_DATE_STYLE), value);
+				return Enum.IsDefined(typeof(DocuWorksAPI.XDW_STAMP_DATE_STYLE), (DocuWorksAPI.XDW_STAMP_DATE_STYLE)value);
 			}
 
 			public bool IsDefined(int value)
@@ -1196,7 +1199,7 @@ namespace BelvoRo
 
 			public bool IsDefined(DocuWorksAPI.XDW_STAMP_DATE_ORDER_JA value)
 			{
-				return Enum.IsDefined(typeof(DocuWorksAPI.XDW_STAMP_DATE_ORDER), value);
+				return Enum.IsDefined(typeof(DocuWorksAPI.XDW_STAMP_DATE_ORDER), (DocuWorksAPI.XDW_STAMP_DATE_ORDER)value);
 			}
 
 			public bool IsDefined(int value)
