@@ -60,6 +60,7 @@ namespace BelvoRo
                     }
                     catch (Exception e) when (!(e is DocuWorksException))
                     {
+                        ThrowExceptionCanNotUse(value);
                     }
                 }
             }
@@ -429,16 +430,16 @@ namespace BelvoRo
 
                     if (mParentAnnotation != null)
                     {
-                        DocuWorksAPI.XDW_POINT[] v = mParentAnnotation.Attributes.Points.Value;
+                        DocuWorksAPI.XDW_POINT[] v = Array.ConvertAll(mParentAnnotation.Attributes.Points.Value, p => new DocuWorksAPI.XDW_POINT(p));
                         if (v.Length < 2)
                             throw new DocuWorksException(String.Format("座標データの数が不足しています。指定された値 [{0}]", v.Length));
 
                         switch (mAttributeName)
                         {
                             case DocuWorksAPI.XDW_ATN.HorVec:
-                                // XDW_POINT is changed through the array element in place, and the
-                                // whole array is then assigned back to Points so that the change
-                                // is written to the annotation.
+                                // XDW_POINT is changed in a copy of the array, and the copy is then
+                                // assigned to Points, so that Points sees the change and writes it
+                                // to the annotation.
                                 v[1].X.Value = value;
                                 break;
                             case DocuWorksAPI.XDW_ATN.VerVec:
@@ -877,13 +878,13 @@ namespace BelvoRo
                     case DocuWorksAPI.XDW_ATN.Width:
                         double width;
                         // A bitmap's width is taken from the VisualWidth user attribute when it is
-                        // present and parses. It is scaled by 100 and truncated, so "12.34" gives
+                        // present and parses. It is scaled by 100 and rounded, so "12.34" gives
                         // 1234. Otherwise the width from the annotation info is used, and the same
                         // rule applies to the height.
                         if (_AnnotationInfo.AnnotationType.Value == DocuWorksAPI.XDW_AID.BITMAP
                           && mParentAnnotation.UserAttributes.ContainsKey("VisualWidth")
                           && double.TryParse(mParentAnnotation.UserAttributes["VisualWidth"], out width))
-                            mIntPropertyValue = (int)(width * 100.0);
+                            mIntPropertyValue = (int)Math.Round(width * 100.0);
                         else
                             mIntPropertyValue = _AnnotationInfo.Width.Value;
                         break;
@@ -892,7 +893,7 @@ namespace BelvoRo
                         if (_AnnotationInfo.AnnotationType.Value == DocuWorksAPI.XDW_AID.BITMAP
                           && mParentAnnotation.UserAttributes.ContainsKey("VisualHeight")
                           && double.TryParse(mParentAnnotation.UserAttributes["VisualHeight"], out height))
-                            mIntPropertyValue = (int)(height * 100.0);
+                            mIntPropertyValue = (int)Math.Round(height * 100.0);
                         else
                             mIntPropertyValue = _AnnotationInfo.Height.Value;
                         break;
