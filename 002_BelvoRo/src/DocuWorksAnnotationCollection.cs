@@ -1154,7 +1154,11 @@ namespace BelvoRo {
 
             // Unlike the other key-based methods, no document check is done here. UnGroup(int)
             // performs it.
-            this.UnGroup(this[annotationKey].No);
+            var aAnnotation = this[annotationKey];
+            if (this != aAnnotation?.ParentAnnotations) {
+                throw new DocuWorksException("アノテーションのグループ解除は、異なるページや異なる子アノテーションのアノテーションを指定する事はできません。指定された値 [" + annotationKey + "]");
+            }
+            this.UnGroup(aAnnotation.No);
         }
 
         #region 検索
