@@ -155,9 +155,6 @@ namespace BelvoRo
                     }
                 }
 
-                //最初の条件は常にOR条件として扱う
-                conditions[0].LogicalOperator.Value = DocuWorks.ANNOTATION_SEARCH_CONDITION_LOGICAL_OPERATOR.Or;
-
                 foreach (var ant in targets)
                 {
                     // These two lists receive entries only from regex conditions, so their indexes
@@ -183,9 +180,10 @@ namespace BelvoRo
                                     //属性が指定されていたら、属性で調査する
                                     if (asc.AttributeName.Value == DocuWorksAPI.XDW_ATN.StampDate)
                                     {
-                                        // Both sides read .Value directly. This throws if either
-                                        // the annotation or the condition has no StampDate.
-                                        var antValue = ant.Attributes.StampDate.Value;
+                                        // A missing annotation StampDate reads as default(DateTime)
+                                        // and fails the condition.
+                                        DateTime? antValue = ant.Attributes.StampDate.Value;
+                                        if (antValue == default(DateTime)) antValue = null;
                                         var ascValue = asc.Attributes.StampDate.Value;
                                         switch (asc.ComparisonOperator.Value)
                                         {
@@ -196,7 +194,7 @@ namespace BelvoRo
                                                 }
                                                 break;
                                             case DocuWorks.ANNOTATION_SEARCH_CONDITION_COMPARISON_OPERATOR.NotEqual:
-                                                if (antValue != ascValue)
+                                                if (antValue != null && antValue != ascValue)
                                                 {
                                                     eval = true;
                                                 }
@@ -233,10 +231,14 @@ namespace BelvoRo
                                         {
                                             case DocuWorksAPI.XDW_ATYPE.INT:
                                                 {
-                                                    // int.Parse throws on a missing or non-numeric
-                                                    // attribute value, which aborts the entire search
-                                                    // rather than failing only this condition.
-                                                    int antValue = int.Parse(ant.Attributes[asc.AttributeName.Value, DocuWorksAPI.XDW_ATYPE.INT]);
+                                                    // A missing or non-numeric annotation value fails
+                                                    // only this condition. int.Parse on the condition's
+                                                    // own value still throws.
+                                                    int antValue;
+                                                    if (!int.TryParse(ant.Attributes[asc.AttributeName.Value, DocuWorksAPI.XDW_ATYPE.INT], out antValue))
+                                                    {
+                                                        break;
+                                                    }
                                                     int ascValue = int.Parse(asc.Attributes[asc.AttributeName.Value, DocuWorksAPI.XDW_ATYPE.INT]);
                                                     switch (asc.ComparisonOperator.Value)
                                                     {
