@@ -40,7 +40,7 @@ namespace BelvoRo
 
 			// The requested name is kept whole below, extension included, since it becomes the
 			// file name of the copy.
-			string fileName = System.IO.Path.GetFileNameWithoutExtension(originalDataFileName);
+			string fileName = System.IO.Path.GetFileName(originalDataFileName);
 			if (originalDataName == null)
 			{
 				originalDataName = fileName;
