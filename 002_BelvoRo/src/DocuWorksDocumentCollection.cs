@@ -229,6 +229,7 @@ namespace BelvoRo
             if (returnData != 0) { throw new DocuWorksException(returnData, string.Format("ドキュメントの削除に失敗しました。指定された値 [{0}] [{1}]", mParentBinder.FileName, deleteNo)); }
             mSaveFlg = true;
             //要素の削除、本来はドキュメント数の変更が無いので、Nullを設定する
+            mDocuments[documentNo].Close();
             mDocuments[documentNo] = null;
         }
 
