@@ -62,7 +62,7 @@ namespace BelvoRo {
 			this.mOriginalException = ex;
 		}
 		public DocuWorksException(string errorMessageSituation, params object[] args)
-						: this(new StackInfo(), errorMessageSituation, args) { }
+						: this(new StackInfo(1), errorMessageSituation, args) { }
 
 		public class StackInfo {
 			public int Count { get; set; }
@@ -91,7 +91,7 @@ namespace BelvoRo {
 
 		}
 		public DocuWorksException(int errorNo, string errorMessageSituation, params object[] args)
-						: this(new StackInfo(), errorNo, errorMessageSituation, args) { }
+						: this(new StackInfo(1), errorNo, errorMessageSituation, args) { }
 
 		#endregion
 
