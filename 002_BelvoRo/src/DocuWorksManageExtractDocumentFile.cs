@@ -83,8 +83,9 @@ namespace BelvoRo {
 			this.mSafeWorkFolder = new DocuWorksIO.SafeWorkFolder(DocuWorks.WorkFolder, "documentsInBinder");
 
 			// バインダー内ファイルを全部取り出し、ファイル情報作成
+			try {
 			var lastNumber = binder.Info.Documents.Value;
-			var fileNameExistAlready = new Dictionary<string, bool> { };
+			var fileNameExistAlready = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase) { };
 			for (int i = 1; i <= lastNumber; i++) {
 
 				// バージョンにより使用する関数を切り替える
@@ -134,6 +135,10 @@ namespace BelvoRo {
 				// 取り出したファイルから、名前がどのファイルに対応するかのリスト作成しておく
 				this.mReverseLookupDocumentFileNames[System.IO.Path.GetFileName(extractFileName)] = (documentName + ".xdw");
 
+			}
+			} catch {
+				this.mSafeWorkFolder.Dispose();
+				throw;
 			}
 		}
 
