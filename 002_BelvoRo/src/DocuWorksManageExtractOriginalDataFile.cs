@@ -76,9 +76,10 @@ namespace BelvoRo {
 			// back as the new set of attachments.
 			this.mSafeWorkFolder = new DocuWorksIO.SafeWorkFolder(DocuWorks.WorkFolder, "originalData");
 
+			try {
 			// 本文ファイル内からオリジナルデータを全部取り出し、ファイル情報作成
 			var lastNumber = document.Info.OriginalData.Value;
-			var fileNameExistAlready = new Dictionary<string, bool> { };
+			var fileNameExistAlready = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase) { };
 			for (int i = 1; i <= lastNumber; i++) {
 
 				int retVal = 0;
@@ -127,6 +128,10 @@ namespace BelvoRo {
 
 				// 取り出したファイルから、名前がどのファイルに対応するかのリスト作成しておく
 				this.mReverseLookupOriginalDataFileNames[System.IO.Path.GetFileName(extractFileName)] = originalDataInfo.Name.Value;
+			}
+			} catch {
+				this.mSafeWorkFolder.Dispose();
+				throw;
 			}
 		}
 
