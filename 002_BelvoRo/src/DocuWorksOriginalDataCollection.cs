@@ -347,6 +347,7 @@ namespace BelvoRo
             mSaveFlg = true;
             // The cached entry is cleared so the next indexer read builds a new object for the
             // rebuilt data instead of returning the stale one.
+            mOriginalData[originalDataNo].Close();
             mOriginalData[originalDataNo] = null;
         }
 
@@ -370,6 +371,7 @@ namespace BelvoRo
                 throw new DocuWorksException(errOut, string.Format("オリジナルデータの削除に失敗しました。指定された値 [{0}] [{1}]", mParentDocument.FileName, originalDataNo));
             }
 
+            mOriginalData[originalDataNo]?.Close();
             mOriginalData.RemoveAt(originalDataNo);
             mParentDocument.Info.OriginalData.Value--;
 
