@@ -2190,11 +2190,11 @@ namespace BelvoRo
                         else
                         if (value is int)
                         {
-                            // Any non-zero int counts as 1; for example 5 gives ON. The field is
-                            // assigned directly, without going through Value.
+                            // Any non-zero int counts as 1; for example 5 gives ON. The value is
+                            // assigned through Value, like the other types.
                             int num = (int)value;
                             // バリューに渡すのは 0 or 1 なので
-                            this.mValue = (XDW_TOGGLE)(num == 0 ? 0 : 1);
+                            this.Value = (XDW_TOGGLE)(num == 0 ? 0 : 1);
                         }
                         else
                         if (value is XDW_TOGGLE)
@@ -2279,7 +2279,7 @@ namespace BelvoRo
             /// </summary>
             public virtual bool IsDefined(XDW_TOGGLE_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_TOGGLE), value);
+                return Enum.IsDefined(typeof(XDW_TOGGLE), (XDW_TOGGLE)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -2440,9 +2440,8 @@ namespace BelvoRo
                     // also match, if the enum defines any.
                     foreach (XDW_FS value in Enum.GetValues(typeof(XDW_FS)))
                     {
-                        // The flag list uses the cached mValue without fetching. It shows NONE
-                        // until Value has been read once.
-                        if ((int)value != 0 && this.mValue.HasFlag(value))
+                        // The flag list reads Value, so the stored style is fetched when needed.
+                        if ((int)value != 0 && this.Value.HasFlag(value))
                         {
                             list.Add(value.ToString());
                         }
@@ -2488,7 +2487,7 @@ namespace BelvoRo
 
                     foreach (XDW_FS_JA value in Enum.GetValues(typeof(XDW_FS_JA)))
                     {
-                        if ((int)value != 0 && this.mValue.HasFlag((XDW_FS)value))
+                        if ((int)value != 0 && this.Value.HasFlag((XDW_FS)value))
                         {
                             list.Add(value.ToString());
                         }
@@ -2619,7 +2618,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_FS_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_FS), value);
+                return Enum.IsDefined(typeof(XDW_FS), (XDW_FS)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -3070,7 +3069,7 @@ namespace BelvoRo
         {
             // コンストラクタ
             public PropertyAttributeFontSize()
-                : base()
+                : base(1.0)
             {
             }
 
@@ -3386,7 +3385,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_COLOR_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_COLOR), value);
+                return Enum.IsDefined(typeof(XDW_COLOR), (XDW_COLOR)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -3749,7 +3748,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_BACK_COLOR_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_BACK_COLOR), value);
+                return Enum.IsDefined(typeof(XDW_BACK_COLOR), (XDW_BACK_COLOR)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -4065,7 +4064,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_FPAF_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_FPAF), value);
+                return Enum.IsDefined(typeof(XDW_FPAF), (XDW_FPAF)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -4351,7 +4350,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_FONT_PITCH_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_FONT_PITCH), value);
+                return Enum.IsDefined(typeof(XDW_FONT_PITCH), (XDW_FONT_PITCH)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -4632,7 +4631,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_FONT_FAMILY_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_FONT_FAMILY), value);
+                return Enum.IsDefined(typeof(XDW_FONT_FAMILY), (XDW_FONT_FAMILY)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -4908,7 +4907,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_FCS_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_FCS), value);
+                return Enum.IsDefined(typeof(XDW_FCS), (XDW_FCS)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -5171,7 +5170,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_ALIGN_VER_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_ALIGN_VER), value);
+                return Enum.IsDefined(typeof(XDW_ALIGN_VER), (XDW_ALIGN_VER)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -5446,7 +5445,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_ALIGN_HOR_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_ALIGN_HOR), value);
+                return Enum.IsDefined(typeof(XDW_ALIGN_HOR), (XDW_ALIGN_HOR)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -5775,7 +5774,7 @@ namespace BelvoRo
             /// </summary>
             public bool IsDefined(XDW_PAGE_RANGE_JA value)
             {
-                return Enum.IsDefined(typeof(XDW_PAGE_RANGE), value);
+                return Enum.IsDefined(typeof(XDW_PAGE_RANGE), (XDW_PAGE_RANGE)value);
             }
             /// <summary>
             /// 指定した整数値がこの列挙体のメンバーに定義されているかどうかを示します。
@@ -5801,14 +5800,14 @@ namespace BelvoRo
             {
                 // Compares by the underlying numeric value through Enum.HasFlag. HasFlag requires
                 // both sides to be the same enum type at run time.
-                return this.Value.HasFlag(value);
+                return this.Value.HasFlag((XDW_PAGE_RANGE)value);
             }
             /// <summary>
             /// このインスタンス内で 1 つ以上のビット フィールドが設定されているかどうかを判断します。
             /// </summary>
             public bool HasFlag(XDW_FPAF_JA value)
             {
-                return this.Value.HasFlag((XDW_FPAF)value);
+                return this.Value.HasFlag((XDW_PAGE_RANGE)value);
             }
             /// <summary>
             /// このインスタンス内で 1 つ以上のビット フィールドが設定されているかどうかを判断します。
