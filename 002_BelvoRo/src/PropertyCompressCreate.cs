@@ -221,6 +221,7 @@ namespace BelvoRo
             }
             public bool HasFlag(string value)
             {
+                if (string.IsNullOrWhiteSpace(value)) return false;
                 try
                 {
                     // The string is parsed through the constructor, so Japanese, English, alias

@@ -207,6 +207,7 @@ namespace BelvoRo
             }
             public bool HasFlag(string value)
             {
+                if (string.IsNullOrWhiteSpace(value)) return false;
                 try
                 {
                     // Parse errors are swallowed, so an unknown string returns false.

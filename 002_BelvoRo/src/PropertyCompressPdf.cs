@@ -204,6 +204,7 @@ namespace BelvoRo
             }
             public bool HasFlag(string value)
             {
+                if (string.IsNullOrWhiteSpace(value)) return false;
                 try
                 {
                     // An unparseable string gives false instead of an exception.

@@ -206,6 +206,7 @@ namespace BelvoRo
             }
             public bool HasFlag(string value)
             {
+                if (string.IsNullOrWhiteSpace(value)) return false;
                 try
                 {
                     // The string goes through the full parsing path. An invalid string returns
