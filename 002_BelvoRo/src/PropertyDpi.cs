@@ -105,7 +105,7 @@ namespace BelvoRo
                         {
                             // Fractional numbers go through the string path, so 150.0 is accepted
                             // and 150.5 is rejected.
-                            this.Ja = de.ToString();
+                            this.Ja = de.ToString("G29");
                         }
                         else if (value is double d)
                         {
