@@ -51,6 +51,9 @@ namespace BelvoRo.Drawing.Quantizing
         /// <summary> The final tag array. </summary>
         private int[] tag;
 
+        /// <summary> The best split score found by the last Maximize call. </summary>
+        private float lastMax;
+
         /// <summary>
         /// A structure to hold the position of a specific color or voxel
         /// </summary>
@@ -313,18 +316,21 @@ namespace BelvoRo.Drawing.Quantizing
             float wholeWeight = Volume(set1, weights);
 
             int cutRed = Maximize(set1, Red, set1.R0 + 1, set1.R1, wholeRed, wholeGreen, wholeBlue, wholeWeight);
+            float maxRed = lastMax;
             int cutGreen = Maximize(set1, Green, set1.G0 + 1, set1.G1, wholeRed, wholeGreen, wholeBlue, wholeWeight);
+            float maxGreen = lastMax;
             int cutBlue = Maximize(set1, Blue, set1.B0 + 1, set1.B1, wholeRed, wholeGreen, wholeBlue, wholeWeight);
+            float maxBlue = lastMax;
 
             int direction;
 
-            if ((cutRed >= cutGreen) && (cutRed >= cutBlue))
+            if ((maxRed >= maxGreen) && (maxRed >= maxBlue))
             {
                 direction = 2;
             }
             else
             {
-                if ((cutGreen >= cutRed) && (cutGreen >= cutBlue))
+                if ((maxGreen >= maxRed) && (maxGreen >= maxBlue))
                 {
                     direction = 1;
                 }
@@ -450,6 +456,7 @@ namespace BelvoRo.Drawing.Quantizing
                 } /* if */
             } /* for */
 
+            lastMax = max;
             return cut;
         } /* Maximize() */
 
@@ -526,6 +533,8 @@ namespace BelvoRo.Drawing.Quantizing
         public Bitmap GenerateQuantizedImage(Bitmap originalImage, Color[] colormap)
         {
             Bitmap resultImage = new Bitmap(originalImage.Width, originalImage.Height);
+            try
+            {
 
             // Format24bppRgb
             BitmapData originalImageLockBits = originalImage.LockBits(
@@ -535,6 +544,8 @@ namespace BelvoRo.Drawing.Quantizing
                 new Rectangle(0, 0, resultImage.Width, resultImage.Height),
                 ImageLockMode.WriteOnly,
                 PixelFormat.Format24bppRgb);
+            try
+            {
 
             byte[] originalImageData = new byte[Math.Abs(originalImageLockBits.Stride) * originalImage.Height];
             byte[] resultImageData = new byte[Math.Abs(resultImageLockBits.Stride) * resultImage.Height];
@@ -570,10 +581,20 @@ namespace BelvoRo.Drawing.Quantizing
             // The result is written back in one block after all pixels have been converted, then
             // both bitmaps are unlocked.
             Marshal.Copy(resultImageData, 0, resultImageLockBits.Scan0, resultImageData.Length);
+            }
+            finally
+            {
             originalImage.UnlockBits(originalImageLockBits);
             resultImage.UnlockBits(resultImageLockBits);
+            }
 
             return resultImage;
+            }
+            catch
+            {
+                resultImage.Dispose();
+                throw;
+            }
         } /* GenerateQuantizedImage() */
 
         /// <summary>
@@ -599,6 +620,8 @@ namespace BelvoRo.Drawing.Quantizing
         {
             // Format8bppIndexed
             Bitmap resultImage = new Bitmap(originalImage.Width, originalImage.Height, PixelFormat.Format8bppIndexed);
+            try
+            {
 
             // Create the result bipmap's palette
 
@@ -669,6 +692,12 @@ namespace BelvoRo.Drawing.Quantizing
             if (originalImage.HorizontalResolution > 0 && originalImage.VerticalResolution > 0)
                 resultImage.SetResolution(originalImage.HorizontalResolution, originalImage.VerticalResolution);
             return resultImage;
+            }
+            catch
+            {
+                resultImage.Dispose();
+                throw;
+            }
         } /* GenerateIndexedImage() */
 
         /// <summary>
