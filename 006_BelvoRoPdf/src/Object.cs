@@ -106,6 +106,11 @@ namespace BelvoRo.Pdf
         private bool mPdfModuleIsBusy;
 
         /// <summary>
+        /// タイムアウトしたコマンドに対して後から届く応答の数
+        /// </summary>
+        private int mStaleResponseCount;
+
+        /// <summary>
         /// ロック用オブジェクト
         /// </summary>
         private object mLock;
@@ -449,6 +454,12 @@ namespace BelvoRo.Pdf
                 {
                     if (mPdfModuleResponses.TryDequeue(out result))
                     {
+                        // タイムアウトしたコマンドの応答は読み捨てる
+                        if (0 < mStaleResponseCount)
+                        {
+                            mStaleResponseCount--;
+                            continue;
+                        }
                         // 結果が来たとき
                         ret = true;
                         break;
@@ -481,6 +492,7 @@ namespace BelvoRo.Pdf
 
                 if (!ret)
                 {
+                    mStaleResponseCount++;
                     // 処理が指定時間以内に終わらないとき
                     throw new Exception("Pdfモジュールとの通信でタイムアウトが発生しました。");
                 }

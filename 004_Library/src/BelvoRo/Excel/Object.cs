@@ -34,6 +34,7 @@ namespace BelvoRo.Excel
         private ConcurrentQueue<DataClass> mExcelModuleResponses;
         private static System.Random mRandom = new System.Random();
         private bool mExcelModuleIsBusy;
+        private int mStaleResponseCount;
         private object mLock;
         private DataSaveLoadClass mDataSaveLoad;
 
@@ -307,8 +308,8 @@ namespace BelvoRo.Excel
         /// <summary>
         /// Sends one command and blocks until a response frame is queued. Throws if the module is
         /// not running, if another command is already in flight, or if progress stops changing for
-        /// 10 s. Responses carry no link to their request, so the first queued frame is taken as
-        /// this command's result.
+        /// 10 s. Responses carry no link to their request, so frames still owed to earlier timed-out
+        /// commands are skipped and the next queued frame is taken as this command's result.
         /// </summary>
         private DataClass SendCommandToExcelModuleAndReceiveResult(DataClass parameterData)
         {
@@ -347,6 +348,11 @@ namespace BelvoRo.Excel
                     {
                         if (mExcelModuleResponses.TryDequeue(out excelModuleResult))
                         {
+                            if (0 < mStaleResponseCount)
+                            {
+                                mStaleResponseCount--;
+                                continue;
+                            }
                             resultReceived = true;
                             break;
                         }
@@ -372,7 +378,10 @@ namespace BelvoRo.Excel
                         Task.Delay(WaitRetryReceiveResultMilliSecond).Wait(); //少し待つ
                     }
                     if (!resultReceived)
+                    {
+                        mStaleResponseCount++;
                         throw new Exception("Excelモジュールとの通信でタイムアウトが発生しました。");
+                    }
                     PerfLog($"[CLI] command={commandName} wait={waitSw.ElapsedMilliseconds}ms polls={patientPollCount} total={sw.ElapsedMilliseconds}ms");
                     return excelModuleResult;
                 }
