@@ -292,7 +292,7 @@ namespace Library.IO
                         // Account names are compared ignoring case. A rule whose identity cannot
                         // be treated as an NTAccount throws on the cast, is skipped by the empty
                         // catch, and does not stop the check.
-                        if (((NTAccount)rule.IdentityReference).Value.ToLower() == userOrGroup.ToLower())
+                        if (((NTAccount)rule.IdentityReference).Value.ToLower() == userOrGroup.ToLower() && rule.AccessControlType == AccessControlType.Allow)
                         {
                             hit = true;
                             // The rule counts as sufficient only if it contains every requested
@@ -889,11 +889,11 @@ namespace Library.IO
         {
             //NTFSでは大文字小文字が区別されていないので、フォルダ名やファイル名の大文字小文字を区別して、重複指定しても存在する実態が一つなので
             //重複と判断して除去の対象にする。combine形式で文字列の正規化と絶対パスへの変換を実施する。
-            System.Collections.Generic.Dictionary<string, bool> uniqueFolderFileNames = new Dictionary<string, bool>();
+            System.Collections.Generic.Dictionary<string, bool> uniqueFolderFileNames = new Dictionary<string, bool>(Environment.OSVersion.Platform == PlatformID.Win32NT ? StringComparer.OrdinalIgnoreCase : StringComparer.Ordinal);
             foreach (var fri in fileInfos)
             {
-                // Duplicates are judged on the full path after normalizing. The dictionary uses
-                // the default comparer, so two paths that differ only in case are both kept.
+                // Duplicates are judged on the full path after normalizing. On Windows the dictionary
+                // ignores case, so two paths that differ only in case count as one entry.
                 var fi = fri.NormalizeFolderName();
                 //重複判定
                 if (uniqueFolderFileNames.ContainsKey(fi.FolderFileName))
@@ -914,7 +914,7 @@ namespace Library.IO
         {
             //NTFSでは大文字小文字が区別されていないので、フォルダ名やファイル名の大文字小文字を区別して、重複指定しても存在する実態が一つなので
             //重複と判断して除去の対象にする。combine形式で文字列の正規化と絶対パスへの変換を実施する。
-            System.Collections.Generic.Dictionary<string, bool> uniquePaths = new Dictionary<string, bool>();
+            System.Collections.Generic.Dictionary<string, bool> uniquePaths = new Dictionary<string, bool>(Environment.OSVersion.Platform == PlatformID.Win32NT ? StringComparer.OrdinalIgnoreCase : StringComparer.Ordinal);
             foreach (var pri in paths)
             {
                 // GetFullPath resolves "." and ".." and relative parts, so "a\..\b" and "b" count
