@@ -52,7 +52,7 @@ namespace Library
                             // and that failure is what gives the exclusion.
                             mStream = new FileStream(mFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
                         }
-                        catch
+                        catch (IOException e) when (!(e is DirectoryNotFoundException || e is PathTooLongException))
                         {
                             return false;
                         }
