@@ -160,10 +160,10 @@ namespace Library
                 {
                     // stdout is wrapped only when it is redirected and a different encoding is
                     // asked for. A console window keeps its own encoding.
-                    if ((stdoutEncoding != null) && (Console.OutputEncoding != stdoutEncoding))
+                    if ((stdoutEncoding != null) && (Console.OutputEncoding.CodePage != stdoutEncoding.CodePage))
                     {
                         mStdoutOriginalTextWriter = Console.Out;
-                        mStdoutStreamWriter = new StreamWriter(Console.OpenStandardOutput(), stdoutEncoding);
+                        mStdoutStreamWriter = new StreamWriter(Console.OpenStandardOutput(), stdoutEncoding) { AutoFlush = true };
                         Console.SetOut(mStdoutStreamWriter);
                         mOutputEncoding = stdoutEncoding;
                     }
@@ -183,10 +183,10 @@ namespace Library
                 }
                 if (Console.IsErrorRedirected == true)
                 {
-                    if ((stderrEncoding != null) && (Console.Error.Encoding != stderrEncoding))
+                    if ((stderrEncoding != null) && (Console.Error.Encoding.CodePage != stderrEncoding.CodePage))
                     {
                         mStderrOriginalTextWriter = Console.Error;
-                        mStderrStreamWriter = new StreamWriter(Console.OpenStandardError(), stderrEncoding);
+                        mStderrStreamWriter = new StreamWriter(Console.OpenStandardError(), stderrEncoding) { AutoFlush = true };
                         Console.SetError(mStderrStreamWriter);
                         mErrorEncoding = stderrEncoding;
                     }
