@@ -533,9 +533,9 @@ namespace Library
         public static Dictionary<string, List<string>> ConvertSimpleArgumetsFormatToParameter(string simpleArgumets)
         {
             var result = new Dictionary<string, List<string>> { };
-            // Trim removes leading and trailing whitespace, and with it any outer empty key line
-            // or leading tabs on the first line.
-            var lines = simpleArgumets.Trim().Split('\n');
+            // The text is split as it is, so leading tabs on the first line and trailing
+            // whitespace of the last value are kept.
+            var lines = simpleArgumets.Split('\n');
             foreach (var line in lines)
             {
                 var parameters = line.Split('\t');
