@@ -176,9 +176,9 @@ namespace Library.Tasks
                                     // A fresh Cancel is made after the wait so a request aimed at
                                     // the previous method cannot leak into the next.
                                     cancel = new Cancel();
-                                    // The method runs on a thread-pool task, so it does not run on
-                                    // the resident thread or in its apartment state.
-                                    mTask = Task.Run(() =>
+                                    // The method runs on its own thread in the configured apartment
+                                    // state, so the resident thread stays free to take requests.
+                                    Task methodTask = new Task(() =>
                                     {
                                         MethodResult methodResult = new MethodResult();
                                         try
@@ -200,6 +200,11 @@ namespace Library.Tasks
 
                                         }
                                     });
+                                    Thread methodThread = new Thread(() => methodTask.RunSynchronously());
+                                    methodThread.SetApartmentState(mApartmentState);
+                                    methodThread.IsBackground = true;
+                                    methodThread.Start();
+                                    mTask = methodTask;
                                 }
                             }
                             catch (Exception ex)
