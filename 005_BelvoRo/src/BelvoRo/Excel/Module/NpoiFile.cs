@@ -72,6 +72,7 @@ namespace BelvoRo.Excel.Module {
 						mWorkbook.Write(fsout);
 					}
 				} catch {
+					try { System.IO.File.Delete(tempFile); } catch { }
 					throw new Exception($"Excelファイルの一時保存に失敗しました。 {tempFile}");
 				} finally {
 					// The workbook is closed even when writing fails.
@@ -325,10 +326,12 @@ namespace BelvoRo.Excel.Module {
 					formatString = Regex.Replace(formatString, @"mm(?=(?!.*?s{1,2}).*?d{1,2})", "MM");	// 月の２桁表示
 					formatString = Regex.Replace(formatString, @"(?<=y{1,4}.*?(?<!h{1,2}.*?))m", "M");	// 月の表示
 					formatString = Regex.Replace(formatString, @"m(?=(?!.*?s{1,2}).*?d{1,2})", "M");	// 月の表示
-					// An h or hh followed later by m or s becomes H or HH, so the hour renders on
-					// the 24-hour clock.
-					formatString = Regex.Replace(formatString, @"hh(?=.*?[ms]{1,2})", "HH");	// 時の２桁表示
-					formatString = Regex.Replace(formatString, @"h(?=.*?[ms]{1,2})", "H");	// 時の表示
+					// Without an AM/PM marker, an h or hh followed later by m or s becomes H or HH,
+					// so the hour renders on the 24-hour clock.
+					if (formatString.IndexOf("AM/PM", StringComparison.OrdinalIgnoreCase) < 0) {
+						formatString = Regex.Replace(formatString, @"hh(?=.*?[ms]{1,2})", "HH");	// 時の２桁表示
+						formatString = Regex.Replace(formatString, @"h(?=.*?[ms]{1,2})", "H");	// 時の表示
+					}
 
 					try {
 						// FromOADate throws for serials outside its valid range, and such cells
@@ -455,10 +458,10 @@ namespace BelvoRo.Excel.Module {
 
 			void setCellValue() {
 				if (
-					mReDateTimeJpFormat.IsMatch(formatString) || probablyNumeric
+					mReDateTimeJpFormat.IsMatch(formatString) || (probablyNumeric && !double.TryParse(stringValue, out _))
 				) {
-					// Date parsing is tried before number parsing, so text that parses as both is
-					// stored as a date. Text that parses as neither is stored as a string.
+					// Date parsing is tried before number parsing only for date formats, or for
+					// text that is not a number. Text that parses as neither is stored as a string.
 					if (DateTime.TryParse(stringValue, out DateTime dt)) {
 						cell.SetCellValue(dt);
 						return;
@@ -522,7 +525,7 @@ namespace BelvoRo.Excel.Module {
 						break;
 					}
 					// Sheet numbers are 1-based and separated by '/'. A number that is
-					// non-numeric, zero or beyond the sheet count clears the index list and ends
+					// non-numeric, zero or beyond the sheet count clears the index and name lists and ends
 					// parsing, so "[SheetNo(2/9)]" on three sheets leaves no indexes.
 					m = Regex.Match(param, @"^(?i:SheetNo)\(([\d/]+)\)$");
 					if (m.Success) {
@@ -536,6 +539,7 @@ namespace BelvoRo.Excel.Module {
 								}
 							}
 							targetSheetIndexes.Clear();
+							targetSheetNames.Clear();
 							break;
 						}
 					}
