@@ -125,6 +125,15 @@ namespace BelvoRo.Excel.Module
             }
             catch
             {
+                try
+                {
+                    mSpreadsheetDocument?.Dispose();
+                }
+                catch
+                {
+                }
+                mSharedStringTable = null;
+                mSpreadsheetDocument = null;
                 throw new Exception("Excelファイルの保存に失敗しました。 " + mExcelFileName);
             }
             return result;
@@ -188,7 +197,7 @@ namespace BelvoRo.Excel.Module
                     if (m.Success)
                     {
                         // "SheetNo(2/3)" selects positions 1 and 2. A number that is 0 or above
-                        // the sheet count empties targetSheetIndexes and stops, so a partly valid
+                        // the sheet count empties targetSheetIndexes and targetSheetNames and stops, so a partly valid
                         // list never selects anything.
                         foreach (var subSheet in m.Groups[1].Value.Split('/'))
                         {
@@ -203,6 +212,7 @@ namespace BelvoRo.Excel.Module
                                 }
                             }
                             targetSheetIndexes.Clear();
+                            targetSheetNames.Clear();
                             break;
                         }
                         return;
@@ -707,8 +717,8 @@ namespace BelvoRo.Excel.Module
             return wbsp.Stylesheet.CellFormats.Elements<CellFormat>().ElementAtOrDefault((int)styleIndex);
         }
         /// <summary>
-        /// Returns the position of the first existing format whose number format, alignment and
-        /// both apply flags are equal; otherwise appends cellFormat and returns its new position,
+        /// Returns the position of the first existing format whose number format, alignment,
+        /// both apply flags, font, fill and border are equal; otherwise appends cellFormat and returns its new position,
         /// count minus one.
         /// </summary>
         private uint SetCellFormat(CellFormat cellFormat)
@@ -727,6 +737,9 @@ namespace BelvoRo.Excel.Module
                     && t.CellFormat.Alignment?.Horizontal?.Value == cellFormat.Alignment?.Horizontal?.Value
                     && t.CellFormat.Alignment?.Vertical?.Value == cellFormat.Alignment?.Vertical?.Value
                     && t.CellFormat.ApplyAlignment?.Value == cellFormat.ApplyAlignment?.Value
+                    && t.CellFormat.FontId?.Value == cellFormat.FontId?.Value
+                    && t.CellFormat.FillId?.Value == cellFormat.FillId?.Value
+                    && t.CellFormat.BorderId?.Value == cellFormat.BorderId?.Value
                 select t
             ).FirstOrDefault();
             if (existFormat != null)
@@ -874,6 +887,11 @@ namespace BelvoRo.Excel.Module
             {
                 var dateTime1 = (DateTime)value;
                 SetDateTimeValue(dateTime1, ref cell);
+                return;
+            }
+            if (value is int || value is long || value is short || value is byte || value is sbyte || value is uint || value is ulong || value is ushort || value is float || value is decimal)
+            {
+                SetDoubleValue(Convert.ToDouble(value, CultureInfo.InvariantCulture), ref cell);
                 return;
             }
             if (value is bool)
