@@ -437,6 +437,13 @@ namespace BelvoRo.Excel.Module
             foreach (var (i, values) in Library.Standard.Enumerate(cellValues))
             {
                 var maxCount = values.Count();
+                if (maxCount == 0)
+                {
+                    // An empty value row still takes its row position while any range has rows left.
+                    if (!mCellRangeInfos.Any(r => r.From.RowIndex + i <= r.To.RowIndex)) break;
+                    cellInfoss.Add(new List<CellInfo>());
+                    continue;
+                }
                 var cellInfos = new List<CellInfo>();
                 int outCount = 0;
                 foreach (var range in mCellRangeInfos)
