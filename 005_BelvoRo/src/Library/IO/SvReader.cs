@@ -304,7 +304,7 @@ namespace Library.IO
                                 mFields.Add(mValue.ToString());
                                 mValue.Length = 0;
                             }
-                            else if (1 < mLengthDelimiter && mLengthDelimiter - 1 < i
+                            else if (1 < mLengthDelimiter && mLengthDelimiter - 1 < i && mLengthDelimiter - 1 <= mValue.Length
                                 && mStr.Substring(i - mLengthDelimiter, mLengthDelimiter) == mDelimiter)
                             {
                                 mValue.Remove(mValue.Length - (mLengthDelimiter - 1), mLengthDelimiter - 1);
@@ -404,8 +404,14 @@ namespace Library.IO
             // The temporary handler is attached only for this read; handlers already attached also
             // receive every record.
             SvEventHandler += callBack;
-            ReadEvent();
-            SvEventHandler -= callBack;
+            try
+            {
+                ReadEvent();
+            }
+            finally
+            {
+                SvEventHandler -= callBack;
+            }
             return records.ToArray();
         }
     }
