@@ -168,7 +168,7 @@ namespace Library.IO
             int ix = 0;
             foreach (string mStr in fields)
             {
-                string s = mStr;
+                string s = mStr ?? "";
                 if (mEscape)
                 {
                     // A field is quoted when it contains a quote, a comma or a newline; quotes
@@ -179,9 +179,9 @@ namespace Library.IO
                         s = s.Replace("\"", "\"\"");
                         noSlice = true;
                     }
-                    // The check looks for a comma even when Delimiter is something else, so a
-                    // field containing a custom delimiter is not quoted.
-                    if (s.IndexOf(',') > -1)
+                    // The check looks for a comma and also for the current Delimiter, so a
+                    // field containing a custom delimiter is quoted as well.
+                    if (s.IndexOf(',') > -1 || (mDelimiter.Length > 0 && s.IndexOf(mDelimiter, StringComparison.Ordinal) > -1))
                     {
                         noSlice = true;
                     }
