@@ -616,6 +616,10 @@ namespace BelvoRo.Pdf.Module
                 {
                     DestroyLibrary();
                 }
+                if (mPinnedArray.IsAllocated)
+                {
+                    mPinnedArray.Free();
+                }
                 throw new Exception("PDFファイルのオープン(PDFium)に失敗しました。", ex);
             }
         }
@@ -837,9 +841,9 @@ namespace BelvoRo.Pdf.Module
 
                     try
                     {
-                        // The compression value is passed to the TIFF encoder through
-                        // EncoderParameters, in both the normal save and the fallback save.
-                        bool useRleCompression = true;
+                        // When RLE is enabled, the compression value is passed to the TIFF encoder
+                        // through EncoderParameters, in both the normal save and the fallback save.
+                        bool useRleCompression = false;
                         EncoderValue rleEncoderValue = EncoderValue.CompressionRle;
 
                         // BitmapオブジェクトにビットマップのバッファをBitmapオブジェクトに割り当てます
@@ -1058,8 +1062,8 @@ namespace BelvoRo.Pdf.Module
                         return false;
                     }
 
-                    // These are read from the first frame and then used for every page produced
-                    // from this file.
+                    // These are read from the first frame. The page size is then used for every
+                    // page produced from this file, and the pixel size is read again per frame.
                     int widthPx = 0;
                     int heightPx = 0;
                     double hResolution = 0;
@@ -1230,6 +1234,8 @@ namespace BelvoRo.Pdf.Module
 
                                 // フレームを選択
                                 bitmap.SelectActiveFrame(dimension, frameIndex);
+                                widthPx = bitmap.Width;
+                                heightPx = bitmap.Height;
 
                                 int stride = 0;
                                 // These stay at "unset" values until a conversion branch fills
@@ -1259,6 +1265,7 @@ namespace BelvoRo.Pdf.Module
                                     // therefore come out equal, and the weights sum to about 1, so
                                     // white stays white. For example, pure red (255, 0, 0) becomes
                                     // about 76.
+                                    using (att)
                                     using (Bitmap rgb888 = new Bitmap(bitmap.Width, bitmap.Height, PixelFormat.Format24bppRgb))
                                     {
                                         using (Graphics g = Graphics.FromImage(rgb888))
@@ -1267,8 +1274,8 @@ namespace BelvoRo.Pdf.Module
                                                 0, 0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel, att);
                                         }
 
-                                        // The rectangle uses widthPx and heightPx taken from the
-                                        // first frame of the file.
+                                        // The rectangle uses widthPx and heightPx of the current
+                                        // frame.
                                         var bitmapData = rgb888.LockBits(new Rectangle(0, 0, widthPx, heightPx),
                                             ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
                                         byte[] colorData = null;
@@ -2319,7 +2326,7 @@ namespace BelvoRo.Pdf.Module
 
                         // Only the first UTF-16 unit is converted, so each step of i handles one
                         // code unit.
-                        string text = char.ConvertFromUtf32(charBuffer[0]); // 左ワークに入っている
+                        string text = ((char)charBuffer[0]).ToString(); // 左ワークに入っている
                         // A run never starts on whitespace. Leading blanks are skipped one at a
                         // time.
                         if (string.IsNullOrWhiteSpace(text))
@@ -2358,7 +2365,7 @@ namespace BelvoRo.Pdf.Module
                                 baseWidth = baseTop - baseBottom;
                                 baseHeight = baseRight - baseLeft;
                                 baseToX = pageWidth - baseBottom - baseWidth;
-                                baseToY = pageHeight - baseLeft;
+                                baseToY = pageHeight - baseLeft - baseHeight;
                                 break;
                             default: // 0度回転
                                 baseWidth = baseRight - baseLeft;
@@ -2391,7 +2398,7 @@ namespace BelvoRo.Pdf.Module
                                 break;
                             }
 
-                            string nextChar = char.ConvertFromUtf32(charBuffer[0]); // 左ワークに入っている
+                            string nextChar = ((char)charBuffer[0]).ToString(); // 左ワークに入っている
                             // ASCII and other whitespace ends a run, but the full-width space is
                             // kept as part of it.
                             if (string.IsNullOrWhiteSpace(nextChar) && (nextChar != "　"))
@@ -2425,7 +2432,7 @@ namespace BelvoRo.Pdf.Module
                                     nextWidth = nextTop - nextBottom;
                                     nextHeight = nextRight - nextLeft;
                                     nextToX = pageWidth - nextBottom - nextWidth;
-                                    nextToY = pageHeight - nextLeft;
+                                    nextToY = pageHeight - nextLeft - nextHeight;
                                     break;
                                 default: // 0度回転
                                     nextWidth = nextRight - nextLeft;
