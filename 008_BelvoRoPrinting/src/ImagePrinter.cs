@@ -98,6 +98,7 @@ namespace BelvoRo.Printing
             private static readonly object _jobLock = new object();
             private DateTime _printStartTime;
             private DateTime _pageStartTime;
+            private string _timeoutError;
             /// <summary>
             /// This is written per page in the non-PrintableArea branch of PrintPage and read only
             /// there. It is reset to false at the start of each such page.
@@ -187,6 +188,7 @@ namespace BelvoRo.Printing
                         _printStartTime = DateTime.Now;
 
                         printDocument.Print();
+                        bool cancelledDuringPrint = _cancellationTokenSource.Token.IsCancellationRequested;
 
                         // タイムアウト監視終了
                         if (timeoutMonitor != null)
@@ -196,11 +198,16 @@ namespace BelvoRo.Printing
                             _cancellationTokenSource.Cancel();
                             timeoutMonitor.Wait(1000);
                         }
+                        if (_timeoutError != null)
+                        {
+                            _errors.Add(_timeoutError);
+                        }
 
-                        // Success needs both an uncancelled token and an empty _errors list.
+                        // Success needs a token that was uncancelled when Print() returned and an
+                        // empty _errors list.
                         // DebugMode writes its [DEBUG] lines into _errors, so any debug output
                         // also makes Success false.
-                        result.Success = !_cancellationTokenSource.Token.IsCancellationRequested && _errors.Count == 0;
+                        result.Success = !cancelledDuringPrint && _errors.Count == 0;
                         // With ContinueOnError, pages that failed still advance _currentIndex, so
                         // they are counted here as printed.
                         result.PrintedPages = _currentIndex;
@@ -279,7 +286,7 @@ namespace BelvoRo.Printing
                             {
                                 // The message uses the 1-based page number, so index 0 is reported
                                 // as page 1.
-                                _errors.Add($"ページ {_currentIndex + 1} の印刷がタイムアウトしました（{_options.PageTimeoutSeconds}秒）");
+                                _timeoutError = $"ページ {_currentIndex + 1} の印刷がタイムアウトしました（{_options.PageTimeoutSeconds}秒）";
                                 _cancellationTokenSource.Cancel();
 
                                 try
@@ -670,8 +677,8 @@ namespace BelvoRo.Printing
                                     }
                                     
                                     // 用紙サイズを超えないように制限
-                                    int paperWidthPixels = (int)(paperWidthInch * 96f);
-                                    int paperHeightPixels = (int)(paperHeightInch * 96f);
+                                    int paperWidthPixels = (int)(paperWidthInch * 100f);
+                                    int paperHeightPixels = (int)(paperHeightInch * 100f);
                                     areaWidth = Math.Min(areaWidth, paperWidthPixels);
                                     areaHeight = Math.Min(areaHeight, paperHeightPixels);
                                     
@@ -703,8 +710,8 @@ namespace BelvoRo.Printing
                             
                             if (_options.DebugMode)
                             {
-                                // 印刷領域をmm単位で表示（96DPI換算）
-                                const int SOFTWARE_DPI = 96;
+                                // 印刷領域をmm単位で表示（1/100インチ単位から換算）
+                                const int SOFTWARE_DPI = 100;
                                 float printableMmWidth = printableWidth * 25.4f / SOFTWARE_DPI;
                                 float printableMmHeight = printableHeight * 25.4f / SOFTWARE_DPI;
                                 float hardMarginXmm = hardMarginX * 25.4f / SOFTWARE_DPI;
@@ -735,11 +742,11 @@ namespace BelvoRo.Printing
                                     expectedHeightInch = temp;
                                 }
                                 
-                                // ソフトウェア方式では常に96DPIを使用
-                                const int SOFTWARE_DPI = 96;
-                                // For example, a 210 mm (827) wide sheet gives 793 px. The page
+                                // PageBoundsと同じ1/100インチ単位で比較
+                                const int SOFTWARE_DPI = 100;
+                                // For example, a 210 mm (827) wide sheet gives 827 units. The page
                                 // counts as oversized only when PageBounds exceeds that by more
-                                // than 10 px, that is, at 804 px or more.
+                                // than 10 units, that is, at 838 or more.
                                 int expectedWidthPixels = (int)(expectedWidthInch * SOFTWARE_DPI);
                                 int expectedHeightPixels = (int)(expectedHeightInch * SOFTWARE_DPI);
                                 
@@ -803,8 +810,8 @@ namespace BelvoRo.Printing
                         // デバッグ情報
                         if (_options.DebugMode)
                         {
-                            // ピクセルからmm変換 - ソフトウェア方式では常に96DPIを使用
-                            const int SOFTWARE_DPI = 96;
+                            // 1/100インチ単位からmm変換
+                            const int SOFTWARE_DPI = 100;
                             float pageWidthMm = e.PageBounds.Width * 25.4f / SOFTWARE_DPI;
                             float pageHeightMm = e.PageBounds.Height * 25.4f / SOFTWARE_DPI;
                             float marginWidthMm = e.MarginBounds.Width * 25.4f / SOFTWARE_DPI;
@@ -909,18 +916,18 @@ namespace BelvoRo.Printing
                                     // ハードマージンが基準値より小さい場合は右にシフトして補正
                                     if (!_options.EnsureMinimumMargins && _options.UsePrintableArea)
                                     {
-                                        // The hard margin is converted with the same 96-per-inch
-                                        // factor as the other pixel values in this method.
-                                        float hardMarginMm = e.PageSettings.HardMarginX * 25.4f / 96f;
+                                        // The hard margin is converted from hundredths of an inch,
+                                        // the unit of the drawing coordinates.
+                                        float hardMarginMm = e.PageSettings.HardMarginX * 25.4f / 100f;
                                         float referenceMarginMm = 5.3f;
                                         float marginDiffMm = referenceMarginMm - hardMarginMm;
                                         
                                         // A shift is made only when the hard margin is more than 1
                                         // mm below 5.3 mm. For example, a hard margin of 0 shifts
-                                        // by 5.3 * 96 / 25.4 ≈ 20 px.
+                                        // by 5.3 * 100 / 25.4 ≈ 20 units.
                                         if (marginDiffMm > 1.0f)
                                         {
-                                            int shiftX = (int)(marginDiffMm * 96f / 25.4);
+                                            int shiftX = (int)(marginDiffMm * 100f / 25.4);
                                             drawX += shiftX;
                                             
                                             if (_options.DebugMode)
@@ -943,9 +950,9 @@ namespace BelvoRo.Printing
                                     {
                                         // Manual offsets are applied last, after centring and the
                                         // hard-margin shift, and are truncated toward zero. For
-                                        // example, 2 mm gives 2 * 96 / 25.4 ≈ 7.56, so 7 px.
-                                        int manualOffsetX = (int)(_options.ManualOffsetXMm * 96 / 25.4);
-                                        int manualOffsetY = (int)(_options.ManualOffsetYMm * 96 / 25.4);
+                                        // example, 2 mm gives 2 * 100 / 25.4 ≈ 7.87, so 7 units.
+                                        int manualOffsetX = (int)(_options.ManualOffsetXMm * 100 / 25.4);
+                                        int manualOffsetY = (int)(_options.ManualOffsetYMm * 100 / 25.4);
                                         drawX += manualOffsetX;
                                         drawY += manualOffsetY;
                                         
