@@ -152,6 +152,30 @@ namespace BelvoRo.Tests
             Assert.Equal("2", found.Last().CapturedTexts[0][0][1]);
             var onPage = annotations.Search(new DocuWorks.AnnotationSearchCondition(XDW_ATN.Text, "", DocuWorks.ANNOTATION_SEARCH_CONDITION_COMPARISON_OPERATOR.NotEqual, level: DocuWorks.ANNOTATION_SEARCH_CONDITION_LEVEL.Page));
             Assert.Equal(new[] { "請求書 No.1" }, onPage.Select(a => a.Attributes.Text.Value));
+            var first = new DocuWorks.AnnotationSearchCondition(XDW_ATN.Text, "請求書 No.1", logicalOperator: DocuWorks.ANNOTATION_SEARCH_CONDITION_LOGICAL_OPERATOR.And);
+            Assert.Single(annotations.Search(first));
+            Assert.Equal(DocuWorks.ANNOTATION_SEARCH_CONDITION_LOGICAL_OPERATOR.And, first.LogicalOperator.Value);
+        }
+
+        [Fact]
+        public void SearchByStampDateSkipsAnnotationsWithoutADate()
+        {
+            Annotations.AddStamp(0, 0, 2500).Attributes.StampDate.Value = new DateTime(2020, 5, 6);
+            Annotations.AddText(0, 0).Attributes.Text.Value = "t";
+            var annotations = SaveAndReopen();
+            foreach (var comparison in new[] { DocuWorks.ANNOTATION_SEARCH_CONDITION_COMPARISON_OPERATOR.LessThan, DocuWorks.ANNOTATION_SEARCH_CONDITION_COMPARISON_OPERATOR.NotEqual })
+            {
+                var found = annotations.Search(new DocuWorks.AnnotationSearchCondition(XDW_ATN.StampDate, "2021/01/01", comparison));
+                Assert.Equal(new[] { XDW_AID.STAMP }, found.Select(a => a.Info.AnnotationType.Value).ToArray());
+            }
+        }
+
+        [Fact]
+        public void StraightLineVectorIsWritten()
+        {
+            Annotations.AddStraightLine(0, 0, -3000, 1000);
+            SaveAndReopen()[1].Attributes.HorVec.Value = 2000;
+            Assert.Equal(2000, SaveAndReopen()[1].Attributes.HorVec.Value);
         }
 
         [Fact]

@@ -195,6 +195,16 @@ namespace BelvoRo.Tests
         }
 
         [Fact]
+        public void AttachmentNamedWithoutItsExtension()
+        {
+            var document = mDocuWorks.Documents.Open(DocumentFile());
+            var data = PathOf("data.bin");
+            File.WriteAllBytes(data, new byte[] { 1, 2, 3 });
+            document.OriginalData.Add(data, "data");
+            Assert.Equal("data", Reopen(document).OriginalData[1].Info.Name.Value);
+        }
+
+        [Fact]
         public void CreationFromAppFileReportsItsStepsAndMakesOnePage()
         {
             File.WriteAllText(PathOf("app.txt"), "text");
