@@ -90,6 +90,14 @@ namespace BelvoRo.Tests
         }
 
         [Fact]
+        public void AnEmptyValueRowKeepsItsPlace()
+        {
+            Ok(mExcel.Open("b", Book, "Create"));
+            Ok(mExcel.SetCellValues("b", "Sheet1", "A1", Grid(new[] { "a" }, new string[0], new[] { "c" })));
+            Assert.Equal("{\"1\":{\"1\":\"a\"},\"2\":{\"1\":\"\"},\"3\":{\"1\":\"c\"}}", Json(Ok(mExcel.GetCellValues("b", "Sheet1", "A1-A3")), "cellValues"));
+        }
+
+        [Fact]
         public void FormatsAlignmentsAndFormulasReadBack()
         {
             Ok(mExcel.Open("b", Book, "Create"));

@@ -54,5 +54,30 @@ namespace BelvoRo.Tests
             Assert.Equal(2, count);
             Assert.False(Standard.Retry(() => false, 300, 50));
         }
+
+        [Fact]
+        public void SimpleArgumentsRoundTripKeepsBareValuesAndTrailingBlanks()
+        {
+            var param = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> { [""] = new System.Collections.Generic.List<string> { "a", "b" }, ["k"] = new System.Collections.Generic.List<string> { "v " } };
+            var back = Standard.ConvertSimpleArgumetsFormatToParameter(Standard.ConvertParameterToSimpleArgumetsFormat(param));
+            Assert.Equal(new[] { "a", "b" }, back[""]);
+            Assert.Equal(new[] { "v " }, back["k"]);
+        }
+
+        [Fact]
+        public void LockOnAFolderPathThrowsInsteadOfWaitingForever()
+        {
+            var dir = Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                var task = System.Threading.Tasks.Task.Run(() => new Standard.Lock(dir));
+                Assert.True(((IAsyncResult)task).AsyncWaitHandle.WaitOne(10000), "Lock never returned");
+                Assert.IsType<UnauthorizedAccessException>(task.Exception.InnerException);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
