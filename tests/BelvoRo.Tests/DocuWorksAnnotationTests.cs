@@ -171,11 +171,14 @@ namespace BelvoRo.Tests
         }
 
         [Fact]
-        public void StraightLineVectorIsWritten()
+        public void PointsAreWritten()
         {
             Annotations.AddStraightLine(0, 0, -3000, 1000);
             SaveAndReopen()[1].Attributes.HorVec.Value = 2000;
             Assert.Equal(2000, SaveAndReopen()[1].Attributes.HorVec.Value);
+            var polygon = Annotations.AddPolygon(0, 0, new[] { new XDW_POINT(0, 0), new XDW_POINT(2000, 3000) });
+            Assert.Equal(0, XDW_SetAnnotationAttributeW(mDocument.Handle, polygon.Info.Handle, XDW_ATN.Points, " 0 0 4000 1000 "));
+            Assert.Equal(0, XDW_SetAnnotationAttribute(mDocument.Handle, polygon.Info.Handle, XDW_ATN.Points, " 0 0 4000 1000 "));
         }
 
         [Fact]

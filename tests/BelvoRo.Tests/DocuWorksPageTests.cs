@@ -232,6 +232,9 @@ namespace BelvoRo.Tests
             Assert.Equal(0, DocuWorksAPI.XDW_GetProtectionInformationW(PathOf("protected.xdw"), ref protection));
             Assert.Equal(DocuWorksAPI.XDW_PROTECT.PSWD256, protection.ProtectType.Value);
             Assert.Equal(DocuWorksAPI.XDW_PERM.PRINT, protection.Permission.Value);
+            var pki = new DocuWorksAPI.XDW_SECURITY_OPTION_PKI();
+            pki.Certs = new[] { new DocuWorksAPI.XDW_DER_CERTIFICATE { Cert = new byte[] { 0x30, 0x03, 0x02, 0x01, 0x01 } }, new DocuWorksAPI.XDW_DER_CERTIFICATE { Cert = new byte[] { 0x30, 0x00 } } };
+            Assert.Equal(0, DocuWorksAPI.XDW_ProtectDocumentW(first, PathOf("pki.xdw"), DocuWorksAPI.XDW_PROTECT.PKI256, pki, new DocuWorksAPI.XDW_PROTECT_OPTION()));
             Assert.Equal(0, DocuWorksAPI.XDW_CreateSfxDocumentW(PathOf("protected.xdw"), PathOf("packed.exe")));
             Assert.Equal(0, DocuWorksAPI.XDW_ExtractFromSfxDocumentW(PathOf("packed.exe"), PathOf("unpacked.xdw")));
             Assert.Equal(0, DocuWorksAPI.XDW_OptimizeDocumentW(PathOf("unpacked.xdw"), PathOf("optimized.xdw")));

@@ -117,5 +117,17 @@ namespace BelvoRo.Tests
             document = SaveAndReopen(document);
             Assert.False(document.UserAttributes.ContainsKey("メモ"));
         }
+
+        [Fact]
+        public void PropertiesCheckJapaneseEnumsDatesAndDpi()
+        {
+            Assert.True(new DocuWorksAPI.PropertyPaperOrientation().IsDefined(DocuWorksAPI.XDW_PAPER_ORIENTATION_JA.横));
+            Assert.False(new DocuWorksAPI.PropertyPaperOrientation().IsDefined((DocuWorksAPI.XDW_PAPER_ORIENTATION_JA)7));
+            var date = new DocuWorksAPI.PropertyDateTime(new DateTime(2020, 5, 6, 7, 8, 9));
+            Assert.Throws<DocuWorksException>(() => date.Ja = "not a date");
+            Assert.Equal(new DateTime(2020, 5, 6, 7, 8, 9), date.Value);
+            Assert.Equal(150, new DocuWorksAPI.PropertyDpi(150.0m).Value);
+            Assert.Throws<DocuWorksException>(() => new DocuWorksAPI.PropertyDpi(150.5m));
+        }
     }
 }
