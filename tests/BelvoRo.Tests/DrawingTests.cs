@@ -109,5 +109,17 @@ namespace BelvoRo.Tests
                 Assert.InRange(Pixels(result).Length, 2, 8);
             }
         }
+
+        [Fact]
+        public void WuSplitsOnTheAxisWithTheBestScore()
+        {
+            using (var bmp = new Bitmap(21, 1, PixelFormat.Format24bppRgb))
+            {
+                for (int x = 0; x < 21; x++)
+                    bmp.SetPixel(x, 0, x < 10 ? Color.Black : x < 20 ? Color.FromArgb(0, 255, 0) : Color.FromArgb(40, 255, 0));
+                using (var result = new WuQuantizer().GenerateQuantizedImage(bmp, 2))
+                    Assert.Equal(Color.Black.ToArgb(), result.GetPixel(0, 0).ToArgb());
+            }
+        }
     }
 }

@@ -37,7 +37,7 @@ namespace BelvoRo.Tests
         public void PrintsEachImageOnAPageOfTheChosenPaperAndOrientation()
         {
             var before = Pdfs();
-            var options = new PrintOptions { DocumentName = "PrintingTests", DefaultPaperSize = "A5", DefaultLandscape = true };
+            var options = new PrintOptions { DocumentName = "PrintingTests", DefaultPaperSize = "A5", DefaultLandscape = true, PageTimeoutSeconds = 30 };
             var result = ImagePrinter.Print(new List<string> { Image(300, 200), Image(200, 400) }, "PDF", options);
             Assert.True(result.Success, string.Join("\n", result.Errors));
             Assert.Equal(2, result.PrintedPages);

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
 using BelvoRo.EDocQR;
 using BelvoRo.EDocQR.Compat;
 using Xunit;
@@ -88,6 +89,42 @@ namespace BelvoRo.Tests
             bits.appendBits('O', 8);
             bits.appendBits('K', 8);
             bits.appendBits(0, 8);
+            using (var bmp = Symbol(bits))
+            {
+                var qr = new EDocQRUty();
+                Assert.Equal(1, qr.DecodeBitmap(bmp));
+                Assert.Equal("OK", qr.GetDecodeDataString(0));
+                Assert.Equal(3, qr.GetConcatenationInfo(0, out int seq, out byte parity));
+                Assert.Equal(1, seq);
+                Assert.Equal(0x5A, parity);
+            }
+        }
+
+        [Fact]
+        public void MixedNumericAndByteSegmentsKeepAllBytes()
+        {
+            // 数字 "123" とバイト "AB" の 2 セグメントからなる version 1-L シンボル
+            var bits = new BitArray();
+            bits.appendBits(1, 4);
+            bits.appendBits(3, 10);
+            bits.appendBits(123, 10);
+            bits.appendBits(4, 4);
+            bits.appendBits(2, 8);
+            bits.appendBits('A', 8);
+            bits.appendBits('B', 8);
+            bits.appendBits(0, 4);
+            using (var bmp = Symbol(bits))
+            {
+                var qr = new EDocQRUty();
+                Assert.Equal(1, qr.DecodeBitmap(bmp));
+                Assert.Equal("123AB", qr.GetDecodeDataString(0));
+                Assert.Equal(Encoding.ASCII.GetBytes("123AB"), qr.GetDecodeDataByteArray(0));
+            }
+        }
+
+        /// <summary>Pads the data bits of a version 1-L symbol, adds its error correction and draws it with 4 px modules (mask 5).</summary>
+        private static Bitmap Symbol(BitArray bits)
+        {
             for (int i = 0; bits.SizeInBytes < 19; i++) bits.appendBits(i % 2 == 0 ? 0xEC : 0x11, 8);
             var data = new byte[19];
             bits.toBytes(0, data, 0, 19);
@@ -96,23 +133,15 @@ namespace BelvoRo.Tests
             for (int i = 19; i < 26; i++) bits.appendBits(cw[i], 8);
             var m = new ByteMatrix(21, 21);
             MatrixUtil.buildMatrix(bits, ErrorCorrectionLevel.L, ZXing.QrCode.Internal.Version.getVersionForNumber(1), 5, m);
-
-            using (var bmp = new Bitmap(116, 116))
+            var bmp = new Bitmap(116, 116);
+            using (var g = Graphics.FromImage(bmp))
             {
-                using (var g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.White);
-                    for (int y = 0; y < 21; y++)
-                        for (int x = 0; x < 21; x++)
-                            if (m[x, y] == 1) g.FillRectangle(Brushes.Black, (x + 4) * 4, (y + 4) * 4, 4, 4);
-                }
-                var qr = new EDocQRUty();
-                Assert.Equal(1, qr.DecodeBitmap(bmp));
-                Assert.Equal("OK", qr.GetDecodeDataString(0));
-                Assert.Equal(3, qr.GetConcatenationInfo(0, out int seq, out byte parity));
-                Assert.Equal(1, seq);
-                Assert.Equal(0x5A, parity);
+                g.Clear(Color.White);
+                for (int y = 0; y < 21; y++)
+                    for (int x = 0; x < 21; x++)
+                        if (m[x, y] == 1) g.FillRectangle(Brushes.Black, (x + 4) * 4, (y + 4) * 4, 4, 4);
             }
+            return bmp;
         }
     }
 }
