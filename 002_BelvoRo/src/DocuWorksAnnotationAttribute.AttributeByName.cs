@@ -16,10 +16,10 @@ namespace BelvoRo
             // This is true only for XDW_ATYPE.INT. It then selects the numeric Value path for both
             // the write and the read. Every other type, STRING included, goes through the Ja/En
             // text properties.
-            var allow_get_value = (attributeType == XDW_ATYPE.INT);
+            var isInt = (attributeType == XDW_ATYPE.INT);
             // Only null means read-only. An empty string still counts as a write, and on the
             // numeric path int.Parse("") throws FormatException before anything is set.
-            var allow_set_value = (value != null);
+            var isSet = (value != null);
 
 
             // Every case ends in a return, so no case falls through to the next. C# also rejects
@@ -31,7 +31,7 @@ namespace BelvoRo
                     // Text has no numeric form here. attributeType is not consulted, so an INT
                     // request still writes and reads the Ja/En text, and int.Parse is never
                     // reached.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         // Ja is always tried first. A rejected Ja write is retried in En, never
                         // the reverse, and there is no third attempt.
@@ -52,7 +52,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.FontName:
                     // FontName is text only. An INT request is treated the same as STRING.
-                    if(allow_set_value)
+                    if(isSet)
                     {
                         try { this.FontName.Ja = value; }
                         catch (DocuWorksException ex)
@@ -66,13 +66,13 @@ namespace BelvoRo
                 // FontStyle's numeric form is cast to XDW_FS. Its text form goes through Ja, then
                 // En on ErrorNo -1.
                 case XDW_ATN.FontStyle:
-                    if (allow_get_value)
+                    if (isInt)
                     {
                         // int.Parse runs before the setter. Non-numeric text, an empty string, or
                         // a number outside Int32 such as "2147483648" throws FormatException or
                         // OverflowException, and the attribute is left untouched. The enum cast
                         // accepts any Int32, whether or not it names an XDW_FS member.
-                        if (allow_set_value) { this.FontStyle.Value = (XDW_FS)int.Parse(value); }
+                        if (isSet) { this.FontStyle.Value = (XDW_FS)int.Parse(value); }
                         // The read follows the write, so the result is the value after the change,
                         // formatted as a plain integer. An XDW_FS value of 3 comes back as "3".
                         return ((int)this.FontStyle.Value).ToString();
@@ -81,7 +81,7 @@ namespace BelvoRo
                     {
                         // On the text path the value is passed through unparsed. Both "3" and a
                         // style name go to Ja exactly as given.
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontStyle.Ja = value; }
                             catch (DocuWorksException ex)
@@ -98,14 +98,14 @@ namespace BelvoRo
                 // The numeric form is cast to XDW_TOGGLE. For example, "1" is written as
                 // (XDW_TOGGLE)1 before the read-back.
                 case XDW_ATN.FontStyleItalic:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontStyleItalic.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.FontStyleItalic.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.FontStyleItalic.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontStyleItalic.Ja = value; }
                             catch (DocuWorksException ex)
@@ -119,14 +119,14 @@ namespace BelvoRo
 
                 // Bold uses the same XDW_TOGGLE cast as italic, so "0" becomes (XDW_TOGGLE)0.
                 case XDW_ATN.FontStyleBold:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontStyleBold.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.FontStyleBold.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.FontStyleBold.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontStyleBold.Ja = value; }
                             catch (DocuWorksException ex)
@@ -141,14 +141,14 @@ namespace BelvoRo
                 // Underline's numeric form is cast to XDW_TOGGLE, with no check that the number
                 // names a member.
                 case XDW_ATN.FontStyleUnderline:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontStyleUnderline.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.FontStyleUnderline.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.FontStyleUnderline.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontStyleUnderline.Ja = value; }
                             catch (DocuWorksException ex)
@@ -163,14 +163,14 @@ namespace BelvoRo
                 // Strike-out's numeric form is cast to XDW_TOGGLE. A non-numeric value throws
                 // before the setter runs.
                 case XDW_ATN.FontStyleStrikeOut:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontStyleStrikeOut.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.FontStyleStrikeOut.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.FontStyleStrikeOut.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value) 
+                        if (isSet) 
                         {
                             try { this.FontStyleStrikeOut.Ja = value; }
                             catch (DocuWorksException ex)
@@ -185,14 +185,14 @@ namespace BelvoRo
                 // FontSize is a plain int with no enum cast. "12" is passed to Value as 12 and
                 // read back through ToString.
                 case XDW_ATN.FontSize:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontSize.Value = int.Parse(value); }
+                        if (isSet) { this.FontSize.Value = int.Parse(value); }
                         return this.FontSize.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontSize.Ja = value; }
                             catch (DocuWorksException ex)
@@ -208,14 +208,14 @@ namespace BelvoRo
                 // ForeColor's numeric form is cast to XDW_COLOR. BorderColor and FillColor below
                 // use the same enum.
                 case XDW_ATN.ForeColor:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.ForeColor.Value = (XDW_COLOR)int.Parse(value); }
+                        if (isSet) { this.ForeColor.Value = (XDW_COLOR)int.Parse(value); }
                         return ((int)this.ForeColor.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.ForeColor.Ja = value; }
                             catch (DocuWorksException ex)
@@ -229,14 +229,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_FPAF. Its text form is handed to Ja unchanged.
                 case XDW_ATN.FontPitchAndFamily:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontPitchAndFamily.Value = (XDW_FPAF)int.Parse(value); }
+                        if (isSet) { this.FontPitchAndFamily.Value = (XDW_FPAF)int.Parse(value); }
                         return ((int)this.FontPitchAndFamily.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontPitchAndFamily.Ja = value; }
                             catch (DocuWorksException ex)
@@ -250,14 +250,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_FONT_PITCH.
                 case XDW_ATN.FontPitch:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontPitch.Value = (XDW_FONT_PITCH)int.Parse(value); }
+                        if (isSet) { this.FontPitch.Value = (XDW_FONT_PITCH)int.Parse(value); }
                         return ((int)this.FontPitch.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontPitch.Ja = value; }
                             catch (DocuWorksException ex)
@@ -271,14 +271,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_FONT_FAMILY.
                 case XDW_ATN.FontFamily:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontFamily.Value = (XDW_FONT_FAMILY)int.Parse(value); }
+                        if (isSet) { this.FontFamily.Value = (XDW_FONT_FAMILY)int.Parse(value); }
                         return ((int)this.FontFamily.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontFamily.Ja = value; }
                             catch (DocuWorksException ex)
@@ -292,14 +292,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_FCS.
                 case XDW_ATN.FontCharSet:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FontCharSet.Value = (XDW_FCS)int.Parse(value); }
+                        if (isSet) { this.FontCharSet.Value = (XDW_FCS)int.Parse(value); }
                         return ((int)this.FontCharSet.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FontCharSet.Ja = value; }
                             catch (DocuWorksException ex)
@@ -314,14 +314,14 @@ namespace BelvoRo
                 // BackColor uses XDW_BACK_COLOR, not the XDW_COLOR used for ForeColor. Numbers
                 // that work for one therefore go through a different enum here.
                 case XDW_ATN.BackColor:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BackColor.Value = (XDW_BACK_COLOR)int.Parse(value); }
+                        if (isSet) { this.BackColor.Value = (XDW_BACK_COLOR)int.Parse(value); }
                         return ((int)this.BackColor.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BackColor.Ja = value; }
                             catch (DocuWorksException ex)
@@ -335,14 +335,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_WW.
                 case XDW_ATN.WordWrap:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.WordWrap.Value = (XDW_WW)int.Parse(value); }
+                        if (isSet) { this.WordWrap.Value = (XDW_WW)int.Parse(value); }
                         return ((int)this.WordWrap.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.WordWrap.Ja = value; }
                             catch (DocuWorksException ex)
@@ -356,14 +356,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TD.
                 case XDW_ATN.TextDirection:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextDirection.Value = (XDW_TD)int.Parse(value); }
+                        if (isSet) { this.TextDirection.Value = (XDW_TD)int.Parse(value); }
                         return ((int)this.TextDirection.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextDirection.Ja = value; }
                             catch (DocuWorksException ex)
@@ -378,14 +378,14 @@ namespace BelvoRo
                 // TextOrientation is a plain int, so a negative value such as "-90" parses to -90
                 // and is passed on without a cast.
                 case XDW_ATN.TextOrientation:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextOrientation.Value = int.Parse(value); }
+                        if (isSet) { this.TextOrientation.Value = int.Parse(value); }
                         return this.TextOrientation.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextOrientation.Ja = value; }
                             catch (DocuWorksException ex)
@@ -400,14 +400,14 @@ namespace BelvoRo
 
                 // LineSpace is a plain int, parsed with int.Parse and passed to Value as is.
                 case XDW_ATN.LineSpace:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.LineSpace.Value = int.Parse(value); }
+                        if (isSet) { this.LineSpace.Value = int.Parse(value); }
                         return this.LineSpace.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.LineSpace.Ja = value; }
                             catch (DocuWorksException ex)
@@ -423,14 +423,14 @@ namespace BelvoRo
                 // TextSpacing is a plain int. " 5 " parses to 5 because int.Parse allows
                 // surrounding white space.
                 case XDW_ATN.TextSpacing:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextSpacing.Value = int.Parse(value); }
+                        if (isSet) { this.TextSpacing.Value = int.Parse(value); }
                         return this.TextSpacing.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextSpacing.Ja = value; }
                             catch (DocuWorksException ex)
@@ -446,14 +446,14 @@ namespace BelvoRo
                 // The four margins that follow are plain ints. "12.5" throws FormatException
                 // because int.Parse takes no decimal point.
                 case XDW_ATN.TextTopMargin:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextTopMargin.Value = int.Parse(value); }
+                        if (isSet) { this.TextTopMargin.Value = int.Parse(value); }
                         return this.TextTopMargin.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextTopMargin.Ja = value; }
                             catch (DocuWorksException ex)
@@ -468,14 +468,14 @@ namespace BelvoRo
 
                 // This is a plain int, same parsing rules as the top margin.
                 case XDW_ATN.TextLeftMargin:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextLeftMargin.Value = int.Parse(value); }
+                        if (isSet) { this.TextLeftMargin.Value = int.Parse(value); }
                         return this.TextLeftMargin.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextLeftMargin.Ja = value; }
                             catch (DocuWorksException ex)
@@ -490,14 +490,14 @@ namespace BelvoRo
 
                 // This is a plain int, same parsing rules as the top margin.
                 case XDW_ATN.TextBottomMargin:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextBottomMargin.Value = int.Parse(value); }
+                        if (isSet) { this.TextBottomMargin.Value = int.Parse(value); }
                         return this.TextBottomMargin.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextBottomMargin.Ja = value; }
                             catch (DocuWorksException ex)
@@ -512,15 +512,15 @@ namespace BelvoRo
 
                 // This is a plain int, same parsing rules as the top margin.
                 case XDW_ATN.TextRightMargin:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextRightMargin.Value = int.Parse(value); }
+                        if (isSet) { this.TextRightMargin.Value = int.Parse(value); }
                         return this.TextRightMargin.Value.ToString();
                     }
                     else
                     {
 
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextRightMargin.Ja = value; }
                             catch (DocuWorksException ex)
@@ -535,14 +535,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.TextAutoResizeHeight:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.TextAutoResizeHeight.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.TextAutoResizeHeight.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.TextAutoResizeHeight.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.TextAutoResizeHeight.Ja = value; }
                             catch (DocuWorksException ex)
@@ -557,7 +557,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.Caption:
                     // Caption is text only. attributeType is ignored, so INT does not parse value.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.Caption.Ja = value; }
                         catch (DocuWorksException ex)
@@ -570,14 +570,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.ShowIcon:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.ShowIcon.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.ShowIcon.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.ShowIcon.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value) 
+                        if (isSet) 
                         {
                             try { this.ShowIcon.Ja = value; }
                             catch (DocuWorksException ex)
@@ -591,14 +591,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.Invisible:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Invisible.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.Invisible.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.Invisible.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value) 
+                        if (isSet) 
                         {
                             try { this.Invisible.Ja = value; }
                             catch (DocuWorksException ex)
@@ -612,14 +612,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.AutoResize:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.AutoResize.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.AutoResize.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.AutoResize.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value) 
+                        if (isSet) 
                         {
                             try { this.AutoResize.Ja = value; }
                             catch (DocuWorksException ex)
@@ -634,14 +634,14 @@ namespace BelvoRo
                 // Tooltip here is the XDW_TOGGLE switch. Its text lives in Tooltip_String, which
                 // is a separate case.
                 case XDW_ATN.Tooltip:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Tooltip.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.Tooltip.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.Tooltip.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Tooltip.Ja = value; }
                             catch (DocuWorksException ex)
@@ -657,7 +657,7 @@ namespace BelvoRo
                 case XDW_ATN.Tooltip_String:
                     // This is text only. Writing it does not touch the Tooltip toggle, which has
                     // its own case.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.Tooltip_String.Ja = value; }
                         catch (DocuWorksException ex)
@@ -670,14 +670,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_LT_LINK_TO.
                 case XDW_ATN.LinkType:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.LinkType.Value = (XDW_LT_LINK_TO)int.Parse(value); }
+                        if (isSet) { this.LinkType.Value = (XDW_LT_LINK_TO)int.Parse(value); }
                         return ((int)this.LinkType.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.LinkType.Ja = value; }
                             catch (DocuWorksException ex)
@@ -692,7 +692,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.Url:
                     // Url is text only. An INT request still writes and returns the Ja text.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.Url.Ja = value; }
                         catch (DocuWorksException ex)
@@ -707,7 +707,7 @@ namespace BelvoRo
                 case XDW_ATN.XdwPath:
                     // XdwPath is text only. Whether it is relative is held in XdwPath_Relative, a
                     // separate case.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.XdwPath.Ja = value; }
                         catch (DocuWorksException ex)
@@ -720,14 +720,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_PR. OtherFilePath_Relative uses the same enum.
                 case XDW_ATN.XdwPath_Relative:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.XdwPath_Relative.Value = (XDW_PR)int.Parse(value); }
+                        if (isSet) { this.XdwPath_Relative.Value = (XDW_PR)int.Parse(value); }
                         return ((int)this.XdwPath_Relative.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.XdwPath_Relative.Ja = value; }
                             catch (DocuWorksException ex)
@@ -741,14 +741,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_XL.
                 case XDW_ATN.XdwLink:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.XdwLink.Value = (XDW_XL)int.Parse(value); }
+                        if (isSet) { this.XdwLink.Value = (XDW_XL)int.Parse(value); }
                         return ((int)this.XdwLink.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.XdwLink.Ja = value; }
                             catch (DocuWorksException ex)
@@ -762,14 +762,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_PF.
                 case XDW_ATN.PageFrom:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.PageFrom.Value = (XDW_PF)int.Parse(value); }
+                        if (isSet) { this.PageFrom.Value = (XDW_PF)int.Parse(value); }
                         return ((int)this.PageFrom.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.PageFrom.Ja = value; }
                             catch (DocuWorksException ex)
@@ -784,7 +784,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.XdwNameInXbd:
                     // This is text only, and is passed to Ja unparsed.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.XdwNameInXbd.Ja = value; }
                         catch (DocuWorksException ex)
@@ -797,14 +797,14 @@ namespace BelvoRo
 
                 // XdwPage is a plain int, so "3" is passed as 3 without a cast.
                 case XDW_ATN.XdwPage:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.XdwPage.Value = int.Parse(value); }
+                        if (isSet) { this.XdwPage.Value = int.Parse(value); }
                         return this.XdwPage.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.XdwPage.Ja = value; }
                             catch (DocuWorksException ex)
@@ -820,7 +820,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.LinkAtn_Title:
                     // This is text only, with the same Ja-then-En write rule as Text.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.LinkAtn_Title.Ja = value; }
                         catch (DocuWorksException ex)
@@ -834,7 +834,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.OtherFilePath:
                     // OtherFilePath is text only. Its relative flag is OtherFilePath_Relative.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.OtherFilePath.Ja = value; }
                         catch (DocuWorksException ex)
@@ -847,14 +847,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_PR, the same enum as XdwPath_Relative.
                 case XDW_ATN.OtherFilePath_Relative:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.OtherFilePath_Relative.Value = (XDW_PR)int.Parse(value); }
+                        if (isSet) { this.OtherFilePath_Relative.Value = (XDW_PR)int.Parse(value); }
                         return ((int)this.OtherFilePath_Relative.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.OtherFilePath_Relative.Ja = value; }
                             catch (DocuWorksException ex)
@@ -870,7 +870,7 @@ namespace BelvoRo
                 case XDW_ATN.MailAddress:
                     // This is text only. An empty string is still written, since only null skips
                     // the write.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.MailAddress.Ja = value; }
                         catch (DocuWorksException ex)
@@ -884,14 +884,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_FUSEN_COLOR, not XDW_COLOR.
                 case XDW_ATN.FillColorFusen:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FillColorFusen.Value = (XDW_FUSEN_COLOR)int.Parse(value); }
+                        if (isSet) { this.FillColorFusen.Value = (XDW_FUSEN_COLOR)int.Parse(value); }
                         return ((int)this.FillColorFusen.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FillColorFusen.Ja = value; }
                             catch (DocuWorksException ex)
@@ -905,14 +905,14 @@ namespace BelvoRo
 
                 // BorderWidth is a plain int, passed to Value after int.Parse with no cast.
                 case XDW_ATN.BorderWidth:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BorderWidth.Value = int.Parse(value); }
+                        if (isSet) { this.BorderWidth.Value = int.Parse(value); }
                         return this.BorderWidth.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BorderWidth.Ja = value; }
                             catch (DocuWorksException ex)
@@ -926,14 +926,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_COLOR.
                 case XDW_ATN.BorderColor:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BorderColor.Value = (XDW_COLOR)int.Parse(value); }
+                        if (isSet) { this.BorderColor.Value = (XDW_COLOR)int.Parse(value); }
                         return ((int)this.BorderColor.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BorderColor.Ja = value; }
                             catch (DocuWorksException ex)
@@ -947,14 +947,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.BorderTransparent:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BorderTransparent.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.BorderTransparent.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.BorderTransparent.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BorderTransparent.Ja = value; }
                             catch (DocuWorksException ex)
@@ -968,14 +968,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_LINE_AH_TYPE.
                 case XDW_ATN.ArrowheadType:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.ArrowheadType.Value = (XDW_LINE_AH_TYPE)int.Parse(value); }
+                        if (isSet) { this.ArrowheadType.Value = (XDW_LINE_AH_TYPE)int.Parse(value); }
                         return ((int)this.ArrowheadType.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.ArrowheadType.Ja = value; }
                             catch (DocuWorksException ex)
@@ -989,14 +989,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_LINE_AH_STYLE.
                 case XDW_ATN.ArrowheadStyle:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.ArrowheadStyle.Value = (XDW_LINE_AH_STYLE)int.Parse(value); }
+                        if (isSet) { this.ArrowheadStyle.Value = (XDW_LINE_AH_STYLE)int.Parse(value); }
                         return ((int)this.ArrowheadStyle.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.ArrowheadStyle.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1012,7 +1012,7 @@ namespace BelvoRo
                 case XDW_ATN.Points:
                     // Points is text only. The string is handed to Ja as a whole, and nothing here
                     // splits or parses it.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.Points.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1025,14 +1025,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_BORDER_TYPE.
                 case XDW_ATN.BorderType:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BorderType.Value = (XDW_BORDER_TYPE)int.Parse(value); }
+                        if (isSet) { this.BorderType.Value = (XDW_BORDER_TYPE)int.Parse(value); }
                         return ((int)this.BorderType.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BorderType.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1046,14 +1046,14 @@ namespace BelvoRo
 
                 // BorderStyle's numeric form is cast to XDW_TOGGLE, not to a border enum.
                 case XDW_ATN.BorderStyle:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BorderStyle.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.BorderStyle.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.BorderStyle.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BorderStyle.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1067,14 +1067,14 @@ namespace BelvoRo
 
                 // FillStyle's numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.FillStyle:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FillStyle.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.FillStyle.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.FillStyle.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FillStyle.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1088,14 +1088,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_COLOR.
                 case XDW_ATN.FillColor:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FillColor.Value = (XDW_COLOR)int.Parse(value); }
+                        if (isSet) { this.FillColor.Value = (XDW_COLOR)int.Parse(value); }
                         return ((int)this.FillColor.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FillColor.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1109,14 +1109,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.FillTransparent:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.FillTransparent.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.FillTransparent.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.FillTransparent.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.FillTransparent.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1132,7 +1132,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.TopField:
                     // This is text only, with an INT request treated as STRING.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.TopField.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1146,7 +1146,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.BottomField:
                     // This is text only, with an INT request treated as STRING.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.BottomField.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1159,14 +1159,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_STAMP_DATE_STYLE.
                 case XDW_ATN.DateStyle:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.DateStyle.Value = (XDW_STAMP_DATE_STYLE)int.Parse(value); }
+                        if (isSet) { this.DateStyle.Value = (XDW_STAMP_DATE_STYLE)int.Parse(value); }
                         return ((int)this.DateStyle.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.DateStyle.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1181,14 +1181,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_TOGGLE.
                 case XDW_ATN.BasisYearStyle:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BasisYearStyle.Value = (XDW_TOGGLE)int.Parse(value); }
+                        if (isSet) { this.BasisYearStyle.Value = (XDW_TOGGLE)int.Parse(value); }
                         return ((int)this.BasisYearStyle.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BasisYearStyle.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1204,14 +1204,14 @@ namespace BelvoRo
                 // BasisYear is a plain int. A four-digit "2000" parses to 2000 and is passed
                 // without a cast.
                 case XDW_ATN.BasisYear:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.BasisYear.Value = int.Parse(value); }
+                        if (isSet) { this.BasisYear.Value = int.Parse(value); }
                         return this.BasisYear.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.BasisYear.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1227,7 +1227,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.DateField_FirstChar:
                     // This is text only, passed to Ja unparsed.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.DateField_FirstChar.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1242,7 +1242,7 @@ namespace BelvoRo
                 case XDW_ATN.YearField:
                     // This is text only. YearField, MonthField and DayField share the same
                     // Ja-then-En rule.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.YearField.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1256,7 +1256,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.MonthField:
                     // This is text only.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.MonthField.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1270,7 +1270,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.DayField:
                     // This is text only.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.DayField.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1284,7 +1284,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.DateFormat:
                     // DateFormat is text only. The string is not parsed here.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.DateFormat.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1297,14 +1297,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_STAMP_DATE_ORDER.
                 case XDW_ATN.DateOrder:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.DateOrder.Value = (XDW_STAMP_DATE_ORDER)int.Parse(value); }
+                        if (isSet) { this.DateOrder.Value = (XDW_STAMP_DATE_ORDER)int.Parse(value); }
                         return ((int)this.DateOrder.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.DateOrder.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1320,7 +1320,7 @@ namespace BelvoRo
                 case XDW_ATN.StampDate:
                     // StampDate is text only. No date parsing happens here, so any string reaches
                     // Ja as given.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.StampDate.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1334,14 +1334,14 @@ namespace BelvoRo
 
                 // The numeric form is cast to XDW_POLYGON_CLOSE.
                 case XDW_ATN.Close:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Close.Value = (XDW_POLYGON_CLOSE)int.Parse(value); }
+                        if (isSet) { this.Close.Value = (XDW_POLYGON_CLOSE)int.Parse(value); }
                         return ((int)this.Close.Value).ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Close.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1356,14 +1356,14 @@ namespace BelvoRo
                 // The position and size cases that follow are all plain ints. Negative numbers
                 // parse and are passed on without a cast.
                 case XDW_ATN.HorPos:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPos.Value = int.Parse(value); }
+                        if (isSet) { this.HorPos.Value = int.Parse(value); }
                         return this.HorPos.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPos.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1377,14 +1377,14 @@ namespace BelvoRo
 
                 // This is a plain int, parsed with int.Parse.
                 case XDW_ATN.VerPos:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPos.Value = int.Parse(value); }
+                        if (isSet) { this.VerPos.Value = int.Parse(value); }
                         return this.VerPos.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPos.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1398,14 +1398,14 @@ namespace BelvoRo
 
                 // This is a plain int. "0" is passed as 0.
                 case XDW_ATN.Width:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Width.Value = int.Parse(value); }
+                        if (isSet) { this.Width.Value = int.Parse(value); }
                         return this.Width.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Width.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1419,14 +1419,14 @@ namespace BelvoRo
 
                 // This is a plain int, same parsing rules as Width.
                 case XDW_ATN.Height:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Height.Value = int.Parse(value); }
+                        if (isSet) { this.Height.Value = int.Parse(value); }
                         return this.Height.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Height.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1440,14 +1440,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.HorPosRight:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPosRight.Value = int.Parse(value); }
+                        if (isSet) { this.HorPosRight.Value = int.Parse(value); }
                         return this.HorPosRight.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPosRight.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1461,14 +1461,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.VerPosBottom:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPosBottom.Value = int.Parse(value); }
+                        if (isSet) { this.VerPosBottom.Value = int.Parse(value); }
                         return this.VerPosBottom.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPosBottom.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1482,14 +1482,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.HorPosOrigin:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPosOrigin.Value = int.Parse(value); }
+                        if (isSet) { this.HorPosOrigin.Value = int.Parse(value); }
                         return this.HorPosOrigin.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPosOrigin.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1503,14 +1503,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.VerPosOrigin:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPosOrigin.Value = int.Parse(value); }
+                        if (isSet) { this.VerPosOrigin.Value = int.Parse(value); }
                         return this.VerPosOrigin.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPosOrigin.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1524,14 +1524,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.HorPosPageBased:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPosPageBased.Value = int.Parse(value); }
+                        if (isSet) { this.HorPosPageBased.Value = int.Parse(value); }
                         return this.HorPosPageBased.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPosPageBased.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1545,14 +1545,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.VerPosPageBased:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPosPageBased.Value = int.Parse(value); }
+                        if (isSet) { this.VerPosPageBased.Value = int.Parse(value); }
                         return this.VerPosPageBased.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPosPageBased.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1566,14 +1566,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.HorPosOriginPageBased:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPosOriginPageBased.Value = int.Parse(value); }
+                        if (isSet) { this.HorPosOriginPageBased.Value = int.Parse(value); }
                         return this.HorPosOriginPageBased.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPosOriginPageBased.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1587,14 +1587,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.VerPosOriginPageBased:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPosOriginPageBased.Value = int.Parse(value); }
+                        if (isSet) { this.VerPosOriginPageBased.Value = int.Parse(value); }
                         return this.VerPosOriginPageBased.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPosOriginPageBased.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1609,14 +1609,14 @@ namespace BelvoRo
                 // This is a plain int. Left, Top, Right and Bottom are each set independently, so
                 // no ordering between them is checked here.
                 case XDW_ATN.Left:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Left.Value = int.Parse(value); }
+                        if (isSet) { this.Left.Value = int.Parse(value); }
                         return this.Left.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Left.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1630,14 +1630,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.Top:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Top.Value = int.Parse(value); }
+                        if (isSet) { this.Top.Value = int.Parse(value); }
                         return this.Top.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value) 
+                        if (isSet) 
                         {
                             try { this.Top.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1651,14 +1651,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.Right:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Right.Value = int.Parse(value); }
+                        if (isSet) { this.Right.Value = int.Parse(value); }
                         return this.Right.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Right.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1672,14 +1672,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.Bottom:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.Bottom.Value = int.Parse(value); }
+                        if (isSet) { this.Bottom.Value = int.Parse(value); }
                         return this.Bottom.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.Bottom.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1693,14 +1693,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.HorPosSpecified:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPosSpecified.Value = int.Parse(value); }
+                        if (isSet) { this.HorPosSpecified.Value = int.Parse(value); }
                         return this.HorPosSpecified.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPosSpecified.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1714,14 +1714,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.VerPosSpecified:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPosSpecified.Value = int.Parse(value); }
+                        if (isSet) { this.VerPosSpecified.Value = int.Parse(value); }
                         return this.VerPosSpecified.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPosSpecified.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1735,14 +1735,14 @@ namespace BelvoRo
 
                 // HorVec is a plain int, and negative values pass through unchanged.
                 case XDW_ATN.HorVec:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorVec.Value = int.Parse(value); }
+                        if (isSet) { this.HorVec.Value = int.Parse(value); }
                         return this.HorVec.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorVec.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1756,14 +1756,14 @@ namespace BelvoRo
 
                 // VerVec is a plain int, and negative values pass through unchanged.
                 case XDW_ATN.VerVec:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerVec.Value = int.Parse(value); }
+                        if (isSet) { this.VerVec.Value = int.Parse(value); }
                         return this.VerVec.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerVec.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1777,14 +1777,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.HorPosStart:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.HorPosStart.Value = int.Parse(value); }
+                        if (isSet) { this.HorPosStart.Value = int.Parse(value); }
                         return this.HorPosStart.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.HorPosStart.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1798,14 +1798,14 @@ namespace BelvoRo
 
                 // This is a plain int.
                 case XDW_ATN.VerPosStart:
-                    if (allow_get_value)
+                    if (isInt)
                     {
-                        if (allow_set_value) { this.VerPosStart.Value = int.Parse(value); }
+                        if (isSet) { this.VerPosStart.Value = int.Parse(value); }
                         return this.VerPosStart.Value.ToString();
                     }
                     else
                     {
-                        if (allow_set_value)
+                        if (isSet)
                         {
                             try { this.VerPosStart.Ja = value; }
                             catch (DocuWorksException ex)
@@ -1820,7 +1820,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.Key:
                     // Key is text only.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.Key.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1834,7 +1834,7 @@ namespace BelvoRo
                 /* 文字列 */
                 case XDW_ATN.TextOnFusen:
                     // This is text only.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.TextOnFusen.Ja = value; }
                         catch (DocuWorksException ex)
@@ -1849,7 +1849,7 @@ namespace BelvoRo
                 case XDW_ATN.TextRecursiveOnFusen:
                     // This is text only. It is the last handled kind, and anything else falls to
                     // the default branch.
-                    if (allow_set_value)
+                    if (isSet)
                     {
                         try { this.TextRecursiveOnFusen.Ja = value; }
                         catch (DocuWorksException ex)

@@ -37,8 +37,8 @@ namespace BelvoRo
 
 				if (mParentAnnotation == null) return;
 				// A null mAttributeValue marks "not read yet", so the first Value access fetches
-				// the value from the document. An annotation that is not yet added starts from the
-				// type's default value instead.
+				// the value from the document. An annotation that this wrapper has just added
+				// (IsAdded) starts from the type's default value instead.
 				mAttributeValue = mParentAnnotation.IsAdded
 						? DocuWorksAPI.getAnnotationAttributeDefaultValue(mParentAnnotation.Info.AnnotationType.Value, attributeName)
 						: null;

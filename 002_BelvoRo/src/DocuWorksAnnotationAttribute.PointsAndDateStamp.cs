@@ -57,13 +57,13 @@ namespace BelvoRo
 			public PropertyAttributePoints()
 			{
 				mValue = new DocuWorksAPI.XDW_POINT[0];
-				mEnableSetAccessor = true;
+				mReadOnly = true;
 			}
 
 			public PropertyAttributePoints(DocuWorksAPI.XDW_POINT[] value)
 			{
 				mValue = value;
-				mEnableSetAccessor = true;
+				mReadOnly = true;
 			}
 
 			/// <summary>
@@ -72,14 +72,14 @@ namespace BelvoRo
 			/// </summary>
 			public PropertyAttributePoints(string value)
 			{
-				mEnableSetAccessor = false;
+				mReadOnly = false;
 				try
 				{
 					Any = value;
 				}
 				finally
 				{
-					mEnableSetAccessor = true;
+					mReadOnly = true;
 				}
 			}
 
@@ -89,14 +89,14 @@ namespace BelvoRo
 			/// </summary>
 			public PropertyAttributePoints(object value)
 			{
-				mEnableSetAccessor = false;
+				mReadOnly = false;
 				try
 				{
 					Any = value;
 				}
 				finally
 				{
-					mEnableSetAccessor = true;
+					mReadOnly = true;
 				}
 			}
 
@@ -107,7 +107,7 @@ namespace BelvoRo
 
 			#endregion Create
 
-			private bool mEnableSetAccessor;
+			private bool mReadOnly;
 
 			private DocuWorksAPI.XDW_POINT[] mValue;
 
@@ -131,17 +131,17 @@ namespace BelvoRo
 				{
 					if (Value.Length == value.Length)
 					{
-						bool isDifference = true;
+						bool isSame = true;
 						for (int i = 0; i < value.Length; ++i)
 						{
 							if (Value[i].X != value[i].X ||
 								Value[i].Y != value[i].Y)
 							{
-								isDifference = false;
+								isSame = false;
 								break;
 							}
 						}
-						if (isDifference)
+						if (isSame)
 						{
 							return;
 						}
@@ -168,7 +168,7 @@ namespace BelvoRo
 					}
 
 					// Only a straight line is written, as only the first two points are kept.
-					if (mEnableSetAccessor || (mParentAnnotation != null && _AnnotationInfo.AnnotationType.Value != DocuWorksAPI.XDW_AID.STRAIGHTLINE))
+					if (mReadOnly || (mParentAnnotation != null && _AnnotationInfo.AnnotationType.Value != DocuWorksAPI.XDW_AID.STRAIGHTLINE))
 					{
 						throw new DocuWorksException(_AttributeNameAndParticle(AttributeNameParticleType.は) + "取得専用です。設定できません。");
 					}
