@@ -210,7 +210,7 @@ namespace BelvoRo
             _XDW_ANNOTATION_HANDLE annotationHandle2 = conv(annotationHandle);
             // The enum is turned into the native attribute name, and its type comes from the same
             // enum, so both always agree for a given attribute.
-            string atttributeName2 = convATN(attributeName);
+            string attributeNameText = convATN(attributeName);
             XDW_ATYPE attributeType = getAttributeType(attributeName);
             int ret = 0;
             // For types not handled below, data stays empty and its pointer goes to the native
@@ -255,7 +255,7 @@ namespace BelvoRo
                 }
                 // The 0 argument after the pointer is passed unchanged on every call, whatever the
                 // attribute type.
-                ret = _XDW_SetAnnotationAttribute(documentHandle2, annotationHandle2, atttributeName2, (int)attributeType, data.Pointer, 0, IntPtr.Zero);
+                ret = _XDW_SetAnnotationAttribute(documentHandle2, annotationHandle2, attributeNameText, (int)attributeType, data.Pointer, 0, IntPtr.Zero);
             }
             return ret;
         }
@@ -273,7 +273,7 @@ namespace BelvoRo
         {
             _XDW_DOCUMENT_HANDLE documentHandle2 = conv(documentHandle);
             _XDW_ANNOTATION_HANDLE annotationHandle2 = conv(annotationHandle);
-            string atttributeName2 = convATN(attributeName);
+            string attributeNameText = convATN(attributeName);
             XDW_ATYPE attributeType = getAttributeType(attributeName);
             int ret = 0;
             using (ConvAlloc data = new ConvAlloc())
@@ -313,7 +313,7 @@ namespace BelvoRo
                 }
                 // Enum values are cast to the native integer types, so codePage goes through as an
                 // unsigned value.
-                ret = _XDW_SetAnnotationAttributeW(documentHandle2, annotationHandle2, atttributeName2, (int)attributeType, data.Pointer, (int)textType, (uint)codePage, 0, IntPtr.Zero);
+                ret = _XDW_SetAnnotationAttributeW(documentHandle2, annotationHandle2, attributeNameText, (int)attributeType, data.Pointer, (int)textType, (uint)codePage, 0, IntPtr.Zero);
             }
             return ret;
         }

@@ -50,8 +50,8 @@ namespace BelvoRo
             stBitmapinfo.biClrUsed = (uint)bmp.Palette.Entries.Length;
             stBitmapinfo.biClrImportant = BI_RGB;
 
-            System.Drawing.Imaging.PixelFormat bmPixelFotmat = bmp.PixelFormat;
-            switch (bmPixelFotmat)
+            System.Drawing.Imaging.PixelFormat bmpPixelFormat = bmp.PixelFormat;
+            switch (bmpPixelFormat)
             {
                 case System.Drawing.Imaging.PixelFormat.Format1bppIndexed:
                     stBitmapinfo.biBitCount = 1;
@@ -178,34 +178,34 @@ namespace BelvoRo
                 int biSizePerline = (((dibHeader.biWidth * dibHeader.biPlanes * dibHeader.biBitCount) + 31) / 32 * 4); ;
 
                 //イメージフォーマット
-                System.Drawing.Imaging.PixelFormat pixormat = System.Drawing.Imaging.PixelFormat.Undefined;
+                System.Drawing.Imaging.PixelFormat pixelFormat = System.Drawing.Imaging.PixelFormat.Undefined;
                 // A depth with no case leaves the format as Undefined, and the Bitmap constructor
                 // below will not accept that.
                 switch (dibHeader.biBitCount)
                 {
                     case 1:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format1bppIndexed;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format1bppIndexed;
                         break;
                     case 4:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format4bppIndexed;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format4bppIndexed;
                         break;
                     case 8:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format8bppIndexed;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format8bppIndexed;
                         break;
                     case 16:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb555;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb555;
                         break;
                     case 24:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
                         break;
                     case 32:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format32bppRgb;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format32bppRgb;
                         break;
                     case 48:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format48bppRgb;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format48bppRgb;
                         break;
                     case 64:
-                        pixormat = System.Drawing.Imaging.PixelFormat.Format64bppArgb;
+                        pixelFormat = System.Drawing.Imaging.PixelFormat.Format64bppArgb;
                         break;
                     default:
                         break;
@@ -221,7 +221,7 @@ namespace BelvoRo
                 int dibHeaderSize = Marshal.SizeOf(typeof(BITMAPINFOHEADER));
 
                 // The pixel pointer skips the header, the colour masks and the colour table.
-                Bitmap dibBitmap = new Bitmap(dibHeader.biWidth, Math.Abs(dibHeader.biHeight), biSizePerline, pixormat, (IntPtr)(pDib.ToInt64() + dibHeaderSize + rgbQuadHeaderSize));
+                Bitmap dibBitmap = new Bitmap(dibHeader.biWidth, Math.Abs(dibHeader.biHeight), biSizePerline, pixelFormat, (IntPtr)(pDib.ToInt64() + dibHeaderSize + rgbQuadHeaderSize));
 
                 //解像度取得
                 float dibds = dibHeader.biXPelsPerMeter * DPM_TO_DPI;

@@ -241,9 +241,9 @@ namespace BelvoRo.Pdf
                 stdoutLines.Add(dataReceive.Data);
                 if (dataReceive.Data == string.Empty)
                 {
-                    // ReceiveLines2ToObject swallows decode and parse errors, so a malformed
+                    // LoadPdfModuleResult swallows decode and parse errors, so a malformed
                     // message still produces a response: an empty DataClass.
-                    mPdfModuleResponses.Enqueue(ReceiveLines2ToObject(string.Join(string.Empty, stdoutLines)));
+                    mPdfModuleResponses.Enqueue(LoadPdfModuleResult(string.Join(string.Empty, stdoutLines)));
                     stdoutLines.Clear();
                 }
             };
@@ -256,7 +256,7 @@ namespace BelvoRo.Pdf
                 stderrLines.Add(dataReceive.Data);
                 if (dataReceive.Data == string.Empty)
                 {
-                    mPdfModuleResponses.Enqueue(ReceiveLines2ToObject(string.Join(string.Empty, stderrLines)));
+                    mPdfModuleResponses.Enqueue(LoadPdfModuleResult(string.Join(string.Empty, stderrLines)));
                     stderrLines.Clear();
                 }
             };
@@ -636,7 +636,7 @@ namespace BelvoRo.Pdf
         /// </summary>
         /// <param name="resultBase64"></param>
         /// <returns></returns>
-        private DataClass ReceiveLines2ToObject(string resultBase64)
+        private DataClass LoadPdfModuleResult(string resultBase64)
         {
             var data = new DataClass();
             try

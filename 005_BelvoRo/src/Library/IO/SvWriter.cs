@@ -173,23 +173,23 @@ namespace Library.IO
                 {
                     // A field is quoted when it contains a quote, a comma or a newline; quotes
                     // inside it are doubled, so a"b becomes "a""b".
-                    var noSlice = false;
+                    var needsQuotes = false;
                     if (s.IndexOf('"') > -1)
                     {
                         s = s.Replace("\"", "\"\"");
-                        noSlice = true;
+                        needsQuotes = true;
                     }
                     // The check looks for a comma and also for the current Delimiter, so a
                     // field containing a custom delimiter is quoted as well.
                     if (s.IndexOf(',') > -1 || (mDelimiter.Length > 0 && s.IndexOf(mDelimiter, StringComparison.Ordinal) > -1))
                     {
-                        noSlice = true;
+                        needsQuotes = true;
                     }
                     if (s.IndexOf("\n") > -1)
                     {
-                        noSlice = true;
+                        needsQuotes = true;
                     }
-                    if (noSlice)
+                    if (needsQuotes)
                     {
                         mRecord.Append("\"");
                         mRecord.Append(s);

@@ -111,10 +111,10 @@ namespace BelvoRo.Excel.Module {
 		/// for English text afterwards. The longest month run is replaced first, because MMM is
 		/// also a part of MMMM.
 		/// </summary>
-		const char cJpFormatEra = '\x01'; // エスケープの先頭文字
-		const char cJpFormatDD = '\x02'; // MMMMM
-		const char cJpFormatDDD = '\x03'; // MMMM
-		const char cJpFormatDDDD = '\x04'; // MMM
+		const char cEscape = '\x01'; // エスケープの先頭文字
+		const char cMonthInitial = '\x02'; // MMMMM
+		const char cMonthLong = '\x03'; // MMMM
+		const char cMonthShort = '\x04'; // MMM
 
 		/// <summary>
 		/// 日付/時刻フォーマットの変換を行う。
@@ -134,10 +134,10 @@ namespace BelvoRo.Excel.Module {
 
 			// ここまで .ToString() で出されてしまう文字はエスケープしておく
 			formatDateTime = formatDateTime
-				.Replace("AM/PM", $"{cJpFormatEra}{cJpFormatEra}")
-				.Replace("MMMMM", $"{cJpFormatEra}{cJpFormatDD}")
-				.Replace("MMMM", $"{cJpFormatEra}{cJpFormatDDD}")
-				.Replace("MMM", $"{cJpFormatEra}{cJpFormatDDDD}");
+				.Replace("AM/PM", $"{cEscape}{cEscape}")
+				.Replace("MMMMM", $"{cEscape}{cMonthInitial}")
+				.Replace("MMMM", $"{cEscape}{cMonthLong}")
+				.Replace("MMM", $"{cEscape}{cMonthShort}");
 
 			if (0 <= formatDateTime.IndexOf("a")) {
 				// アルファベットだと曜日の英語が出てしまうので、日本語に置き換える
@@ -189,10 +189,10 @@ namespace BelvoRo.Excel.Module {
 			try {
 				string monthEnUsLong = mMonthEnUsLong[dt.Month];
 				return dt.ToString(formatDateTime)
-					.Replace($"{cJpFormatEra}{cJpFormatDDDD}", monthEnUsLong.Substring(0, 3))
-					.Replace($"{cJpFormatEra}{cJpFormatDDD}", monthEnUsLong)
-					.Replace($"{cJpFormatEra}{cJpFormatDD}", monthEnUsLong.Substring(0, 1))
-					.Replace($"{cJpFormatEra}{cJpFormatEra}", dt.Hour < 12 ? "AM" : "PM");
+					.Replace($"{cEscape}{cMonthShort}", monthEnUsLong.Substring(0, 3))
+					.Replace($"{cEscape}{cMonthLong}", monthEnUsLong)
+					.Replace($"{cEscape}{cMonthInitial}", monthEnUsLong.Substring(0, 1))
+					.Replace($"{cEscape}{cEscape}", dt.Hour < 12 ? "AM" : "PM");
 			}
 			catch {
 				// 書式エラーのときは変換後の書式文字列をそのまま返す

@@ -969,7 +969,7 @@ namespace BelvoRo.Excel.Module
         private class CellPoint
         {
             public int RowIndex { get; set; }
-            public int ColmunIndex { get; set; }
+            public int ColumnIndex { get; set; }
         }
         internal static int ColumnLetterToIndex(string letters)
         {
@@ -997,7 +997,7 @@ namespace BelvoRo.Excel.Module
             return new CellPoint()
             {
                 RowIndex = rowIndex,
-                ColmunIndex = columnIndex
+                ColumnIndex = columnIndex
             };
         }
         /// <summary>
@@ -1041,8 +1041,8 @@ namespace BelvoRo.Excel.Module
             }).ToList();
             var minRow = pointList.Min((cellPoint) => cellPoint.RowIndex);
             var maxRow = pointList.Max((cellPoint) => cellPoint.RowIndex);
-            var minCol = pointList.Min((cellPoint) => cellPoint.ColmunIndex);
-            var maxCol = pointList.Max((cellPoint) => cellPoint.ColmunIndex);
+            var minCol = pointList.Min((cellPoint) => cellPoint.ColumnIndex);
+            var maxCol = pointList.Max((cellPoint) => cellPoint.ColumnIndex);
             var leftTop = GetCellRefFromRowCol(minCol, minRow);
             var rightBottom = GetCellRefFromRowCol(maxCol, maxRow);
             string stringValue = leftTop + ":" + rightBottom;

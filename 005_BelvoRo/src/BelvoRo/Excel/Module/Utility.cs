@@ -259,10 +259,10 @@ namespace BelvoRo.Excel.Module
         private List<CellRangeInfo> mCellRangeInfos = new List<CellRangeInfo>();
 
         public CellRangeColumnDirectionInfoList() { }
-        public CellRangeColumnDirectionInfoList(string cellRangInfoeString)
+        public CellRangeColumnDirectionInfoList(string cellRangeInfoString)
         {
-            if (cellRangInfoeString.ToLower() == @"[all]") cellRangInfoeString = "-";
-            var cellRangeInfos = cellRangInfoeString.Split('&').Select(a => a.Trim());
+            if (cellRangeInfoString.ToLower() == @"[all]") cellRangeInfoString = "-";
+            var cellRangeInfos = cellRangeInfoString.Split('&').Select(a => a.Trim());
             foreach (var item in cellRangeInfos)
             {
                 mCellRangeInfos.Add(new CellRangeInfo(item));
@@ -402,7 +402,7 @@ namespace BelvoRo.Excel.Module
                 }
             }
 
-            var cellInfoss = new List<List<CellInfo>>();
+            var cellInfoRows = new List<List<CellInfo>>();
             while (true)
             {
                 var cellInfos = new List<CellInfo>();
@@ -418,13 +418,13 @@ namespace BelvoRo.Excel.Module
                     }
                 }
                 if (cellInfos.Count == 0) break;
-                cellInfoss.Add(cellInfos);
+                cellInfoRows.Add(cellInfos);
                 foreach (var i in Library.Standard.Range(rowIndices.Count))
                 {
                     rowIndices[i]++;
                 }
             }
-            return cellInfoss;
+            return cellInfoRows;
         }
         /// <summary>
         /// Maps rows of values onto the ranges: row i takes the cells of row From+i of each range,
@@ -433,7 +433,7 @@ namespace BelvoRo.Excel.Module
         /// </summary>
         public IEnumerable<IEnumerable<CellInfo>> ActualCellInfos(IEnumerable<IEnumerable<string>> cellValues)
         {
-            var cellInfoss = new List<List<CellInfo>>();
+            var cellInfoRows = new List<List<CellInfo>>();
             foreach (var (i, values) in Library.Standard.Enumerate(cellValues))
             {
                 var maxCount = values.Count();
@@ -441,7 +441,7 @@ namespace BelvoRo.Excel.Module
                 {
                     // An empty value row still takes its row position while any range has rows left.
                     if (!mCellRangeInfos.Any(r => r.From.RowIndex + i <= r.To.RowIndex)) break;
-                    cellInfoss.Add(new List<CellInfo>());
+                    cellInfoRows.Add(new List<CellInfo>());
                     continue;
                 }
                 var cellInfos = new List<CellInfo>();
@@ -472,9 +472,9 @@ namespace BelvoRo.Excel.Module
                 // Stops once every cell in a row would be a placeholder, meaning all ranges are
                 // exhausted.
                 if (cellInfos.Count == outCount) break;
-                cellInfoss.Add(cellInfos);
+                cellInfoRows.Add(cellInfos);
             }
-            return cellInfoss;
+            return cellInfoRows;
         }
         /// <summary>
         /// Same expansion with no values; the per-row cap is the summed column count of all ranges.
@@ -499,7 +499,7 @@ namespace BelvoRo.Excel.Module
                     rowCounts[r] += info.ColumnCount;
                 }
             }
-            var cellInfoss = new List<List<CellInfo>>();
+            var cellInfoRows = new List<List<CellInfo>>();
             foreach (var (rowIndex, rowCount) in Library.Standard.Enumerate(rowCounts))
             {
                 var cellInfos = new List<CellInfo>();
@@ -526,9 +526,9 @@ namespace BelvoRo.Excel.Module
                 }
                 if (cellInfos.Count == 0) break;
                 if (cellInfos.Count == outCount) break;
-                cellInfoss.Add(cellInfos);
+                cellInfoRows.Add(cellInfos);
             }
-            return cellInfoss;
+            return cellInfoRows;
         }
     }
     /// <summary>
@@ -538,10 +538,10 @@ namespace BelvoRo.Excel.Module
     {
         private List<CellRangeColumnDirectionInfoList> mCellRangeInfos = new List<CellRangeColumnDirectionInfoList>();
         public CellRangeRowDirectionInfoList() { }
-        public CellRangeRowDirectionInfoList(string cellRangInfoeString)
+        public CellRangeRowDirectionInfoList(string cellRangeInfoString)
         {
-            if (cellRangInfoeString.ToLower() == @"[all]") cellRangInfoeString = "-";
-            var cellRangeInfos = cellRangInfoeString.Split('|').Select(a => a.Trim());
+            if (cellRangeInfoString.ToLower() == @"[all]") cellRangeInfoString = "-";
+            var cellRangeInfos = cellRangeInfoString.Split('|').Select(a => a.Trim());
             foreach (var item in cellRangeInfos)
             {
                 mCellRangeInfos.Add(new CellRangeColumnDirectionInfoList(item));

@@ -1241,7 +1241,7 @@ namespace BelvoRo.Pdf.Module
                                 // These stay at "unset" values until a conversion branch fills
                                 // them in, so the check after the switch can detect a pixel format
                                 // that was not handled.
-                                FPDFBitmap pdfiumFromat = FPDFBitmap.Unknown;
+                                FPDFBitmap pdfiumFormat = FPDFBitmap.Unknown;
                                 byte[] pixelData = null;
 
                                 var pixelFormat = bitmap.PixelFormat;
@@ -1295,7 +1295,7 @@ namespace BelvoRo.Pdf.Module
                                         }
 
                                         stride = widthPx;
-                                        pdfiumFromat = FPDFBitmap.Gray;
+                                        pdfiumFormat = FPDFBitmap.Gray;
                                         pixelData = new byte[widthPx * heightPx];
 
                                         for (int y = 0; y < heightPx; y++)
@@ -1340,7 +1340,7 @@ namespace BelvoRo.Pdf.Module
                                                 }
 
                                                 stride = widthPx;
-                                                pdfiumFromat = FPDFBitmap.Gray;
+                                                pdfiumFormat = FPDFBitmap.Gray;
                                                 pixelData = new byte[widthPx * heightPx];
 
                                                 for (int y = 0; y < heightPx; y++)
@@ -1386,7 +1386,7 @@ namespace BelvoRo.Pdf.Module
                                                 // layout PDFium's BGR format expects. The stride is
                                                 // widthPx * 3, with no padding.
                                                 stride = widthPx * 3;
-                                                pdfiumFromat = FPDFBitmap.BGR;
+                                                pdfiumFormat = FPDFBitmap.BGR;
 
                                                 // Bitmap.Palette returns a new copy on each access,
                                                 // so it is read once outside the pixel loop instead
@@ -1434,7 +1434,7 @@ namespace BelvoRo.Pdf.Module
                                                 }
 
                                                 stride = widthPx;
-                                                pdfiumFromat = FPDFBitmap.Gray;
+                                                pdfiumFormat = FPDFBitmap.Gray;
                                                 pixelData = new byte[stride * heightPx];
 
                                                 for (int y = 0; y < heightPx; y++)
@@ -1488,7 +1488,7 @@ namespace BelvoRo.Pdf.Module
                                                 Color currentColor = new Color { };
 
                                                 stride = widthPx * 3;
-                                                pdfiumFromat = FPDFBitmap.BGR;
+                                                pdfiumFormat = FPDFBitmap.BGR;
                                                 pixelData = new byte[stride * heightPx];
 
                                                 for (int y = 0; y < heightPx; y++)
@@ -1531,7 +1531,7 @@ namespace BelvoRo.Pdf.Module
                                                 }
 
                                                 stride = widthPx * 3;
-                                                pdfiumFromat = FPDFBitmap.BGR;
+                                                pdfiumFormat = FPDFBitmap.BGR;
                                                 pixelData = new byte[stride * heightPx];
 
                                                 // BGR24 -> BGR
@@ -1575,7 +1575,7 @@ namespace BelvoRo.Pdf.Module
                                                 // 32-bit rows need no padding, so the source stride
                                                 // can serve as the destination stride as well.
                                                 stride = bitmapData.Stride;
-                                                pdfiumFromat = FPDFBitmap.BGRA;
+                                                pdfiumFormat = FPDFBitmap.BGRA;
                                                 pixelData = new byte[stride * heightPx];
 
                                                 // BGRA32 -> BGRA
@@ -1602,7 +1602,7 @@ namespace BelvoRo.Pdf.Module
 
                                 // Every case in the switch sets all three values. A pixel format
                                 // not listed leaves them unset and ends up here.
-                                if ((stride == 0) || (pdfiumFromat == FPDFBitmap.Unknown) || (pixelData == null))
+                                if ((stride == 0) || (pdfiumFormat == FPDFBitmap.Unknown) || (pixelData == null))
                                 {
                                     throw new Exception("対応していないフォーマットのイメージファイルです。");
                                 }
@@ -1616,7 +1616,7 @@ namespace BelvoRo.Pdf.Module
                                     // using block unpins pixelData, so the buffer is never
                                     // unpinned while a bitmap still points at it.
                                     IntPtr bitmapHandle = FPDFBitmap_CreateEx(
-                                        widthPx, heightPx, (int)pdfiumFromat,
+                                        widthPx, heightPx, (int)pdfiumFormat,
                                         spo_pixelData.AddrOfPinnedObject, stride);
                                     if (bitmapHandle == IntPtr.Zero)
                                     {
