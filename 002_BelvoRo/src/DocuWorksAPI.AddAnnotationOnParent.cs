@@ -39,9 +39,9 @@ namespace BelvoRo
                 // takes pageNo where the parent variant takes a parent handle.
                 var _result = _XDW_AddAnnotation(_documentHandle, (int)aid,  pageNo, horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                // A result of 0 means success; only then does the native handle hold a new
+                // A result of XDW_OK means success; only then does the native handle hold a new
                 // annotation worth converting back.
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -70,7 +70,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotation(_documentHandle, (int)aid,  pageNo, horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -97,7 +97,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotation(_documentHandle, (int)aid,  pageNo, horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -185,7 +185,7 @@ namespace BelvoRo
                 // The parent handle takes the place of the page number used by XDW_AddAnnotation.
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -214,7 +214,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -242,7 +242,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -270,7 +270,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -298,7 +298,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -326,7 +326,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -354,7 +354,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -382,7 +382,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -410,7 +410,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -438,7 +438,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -469,7 +469,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -497,7 +497,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }
@@ -526,7 +526,7 @@ namespace BelvoRo
             {
                 var _result = _XDW_AddAnnotationOnParentAnnotation(_documentHandle, _annotationHandleParent, (int)aid,  horPos, verPos, gen_initialData_alloc.Pointer, ref _annotationHandle, IntPtr.Zero);
 
-                if (_result == 0)
+                if (_result == XDW_OK)
                 {
                     annotationHandle = conv(_annotationHandle);
                 }

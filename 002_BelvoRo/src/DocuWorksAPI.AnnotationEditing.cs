@@ -49,7 +49,7 @@ namespace BelvoRo
                 // The last argument is always IntPtr.Zero, so no reserved parameter is ever passed
                 // to the native function.
                 int ret = _XDW_AddAnnotationOnParentAnnotation(documentHandle2, annotationHandleParent2, (int)annType, HorPos, VerPos, data.Pointer, ref annotationHandle2, IntPtr.Zero);
-                if (ret == 0) //if success renturn 0
+                if (ret == XDW_OK) //if success renturn 0
                 {
                     // On failure the caller's handle is left as it was passed in, so a nonzero
                     // return must be checked before the handle is used.
@@ -89,7 +89,7 @@ namespace BelvoRo
             {
                 // A zero return means success, and only then is the new handle copied back.
                 int ret = _XDW_AddAnnotationOnParentAnnotation(documentHandle2, annotationHandleParent2, (int)annType, HorPos, VerPos, data.Pointer, ref annotationHandle2, IntPtr.Zero);
-                if (ret == 0) //if success renturn 0
+                if (ret == XDW_OK) //if success renturn 0
                 {
                     annotationHandle = conv(annotationHandle2);
                 }
@@ -121,7 +121,7 @@ namespace BelvoRo
             // ranges are checked only by the native side.
             int ret = _XDW_AddAnnotationFromAnnFile(documentHandle2, annotationToolInputFileName, index, pageNo, annotationHandleParent2, horPos, verPos, ref annotationHandle2, IntPtr.Zero);
 
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 // The output handle is written only on success, so a failed call leaves the
                 // caller's value as it was.
@@ -153,7 +153,7 @@ namespace BelvoRo
             // This is the same as XDW_AddAnnotationFromAnnFile apart from the native entry point.
             int ret = _XDW_AddAnnotationFromAnnFileW(documentHandle2, annotationToolInputFileName, index, pageNo, annotationHandleParent2, horPos, verPos, ref annotationHandle2, IntPtr.Zero);
 
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 annotationHandle = conv(annotationHandle2);
             }
@@ -380,7 +380,7 @@ namespace BelvoRo
             // The count comes from the array itself, so a null array throws here before the native
             // call.
             int ret = _XDW_GroupAnnotations(documentHandle2, pageNo, annotationHandleParent2, anntationIndexes, anntationIndexes.Length, ref annotationHandle2, IntPtr.Zero);
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 annotationHandle = conv(annotationHandle2);
             }

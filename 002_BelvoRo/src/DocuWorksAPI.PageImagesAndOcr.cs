@@ -452,7 +452,7 @@ namespace BelvoRo
                 // The DIB handle is allocated by the native side and returned through dib. It is
                 // wrapped only when the result is 0.
                 int retvalue = _XDW_ConvertPageToImageHandle(handle, pageNo, ref dib, alloc.Pointer);
-                if (retvalue == 0)
+                if (retvalue == XDW_OK)
                 {
                     // The global-memory wrapper is disposed once the Bitmap has been built, so the
                     // returned Bitmap must not depend on the DIB memory after this block ends.
@@ -478,7 +478,7 @@ namespace BelvoRo
             using (ConvAlloc alloc = new ConvAlloc(imageOption))
             {
                 int retvalue = _XDW_ConvertPageToImageHandle(handle, pageNo, ref immediateDib, alloc.Pointer);
-                if (retvalue == 0)
+                if (retvalue == XDW_OK)
                 {
                     // The wrapper takes the raw native handle as soon as the call succeeds, so the
                     // handle is never returned without an owner.
@@ -502,7 +502,7 @@ namespace BelvoRo
             bmp = null;
             IntPtr dib = IntPtr.Zero;
             int retvalue = _XDW_GetThumbnailImageHandle(handle, pageNo, ref dib, IntPtr.Zero);
-            if (retvalue == 0)
+            if (retvalue == XDW_OK)
             {
                 using (DocuWorksLib.SafeGlobalAlloc globalAlloc = new DocuWorksLib.SafeGlobalAlloc(dib))
                 {
@@ -525,7 +525,7 @@ namespace BelvoRo
             dib = null;
             IntPtr immediateDib = IntPtr.Zero;
             int retvalue = _XDW_GetThumbnailImageHandle(handle, pageNo, ref immediateDib, IntPtr.Zero);
-            if (retvalue == 0)
+            if (retvalue == XDW_OK)
             {
                 dib = new DocuWorksLib.SafeGlobalAlloc(immediateDib);
             }
@@ -958,7 +958,7 @@ namespace BelvoRo
             int retvalue = _XDW_FindTextInPage(handle, pageNo, findText, ref option_, ref foundHandle_, IntPtr.Zero);
             // The caller's option and found handle are updated only when the search returns 0. On
             // any other result they keep their input values.
-            if (retvalue == 0)
+            if (retvalue == XDW_OK)
             {
                 option = conv(option_);
                 foundHandle = conv(foundHandle_);
@@ -980,7 +980,7 @@ namespace BelvoRo
             // The found handle is passed by ref so the native side can move it to the next match.
             // It is copied back only when the result is 0.
             int retvalue = _XDW_FindNext(ref foundHandle_, IntPtr.Zero);
-            if (retvalue == 0)
+            if (retvalue == XDW_OK)
             {
                 foundHandle = conv(foundHandle_);
             }

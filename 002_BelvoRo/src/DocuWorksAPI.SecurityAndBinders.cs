@@ -991,7 +991,7 @@ namespace BelvoRo
                                                        creationOptionPtr.Pointer);
                 // The new handle is copied back only on success. On failure `creationHandle` keeps
                 // its prior value.
-                if (ret == 0)
+                if (ret == XDW_OK)
                 {
                     creationHandle = conv(_creationHandle);
                 }
@@ -1044,7 +1044,7 @@ namespace BelvoRo
                                                   ref _creationHandle,
                                                   creationOptionPtr.Pointer);
                 // As in the ANSI variant, the handle is returned only when the call succeeds.
-                if (ret == 0)
+                if (ret == XDW_OK)
                 {
                     creationHandle = conv(_creationHandle);
                 }
@@ -1095,7 +1095,7 @@ namespace BelvoRo
 
             int ret = _XDW_GetStatusCreationFromAppFile(_creationHandle, ref _creationStatus);
             // On failure `creationStatus` is left exactly as the caller supplied it.
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 creationStatus = conv(_creationStatus);
             }
@@ -1151,7 +1151,7 @@ namespace BelvoRo
                                               ref _originalDataInfo, IntPtr.Zero);
 
             // The information is copied back only when the native call succeeds.
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 originalDataInfo = conv(_originalDataInfo);
             }
@@ -1198,7 +1198,7 @@ namespace BelvoRo
 
             // On success the wide struct is converted back into the shared managed type used by
             // both variants.
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 originalDataInfo = conv(_originalDataInfoW);
             }
@@ -1749,7 +1749,7 @@ namespace BelvoRo
 
             // The information is copied back only on success. On failure the caller's object is
             // unchanged.
-            if (ret == 0)
+            if (ret == XDW_OK)
             {
                 documentInfo = conv(_documentInfo);
             }
