@@ -122,7 +122,7 @@ namespace BelvoRo
 					{
 						// After this call result stays BLACK, so it is assumed that
 						// ThrowExceptionCanNotUse throws; otherwise BLACK would be written.
-						ThrowExceptionCanNotUse((object)value);
+						ThrowExceptionCanNotUse(value);
 					}
 					// Only reached when the conversion succeeded, or with BLACK if the rejection
 					// call returns.
@@ -130,11 +130,11 @@ namespace BelvoRo
 				}
 			}
 
-			/// <summary> 技術文書支援システム 注釈属性が取りえる値を確認なしで取得・設定します。
+			/// <summary> DocuWorks 注釈属性が取りえる値を確認なしで取得・設定します。
 			/// DocuWorksに存在しない値を設定しても、エラーになりませんのでご注意ください。
 			/// このプロパティでは既存の値を上書きしますが、AddFlag や RemoveFlag の使用もできます。</summary>
 			/// <remarks> 注釈テキスト背景色 </remarks>
-			/// <remarks> 技術文書支援システム でセットできるかどうかの事前確認ができません。
+			/// <remarks> DocuWorks でセットできるかどうかの事前確認ができません。
 			/// ですので、設定できない色を設定するとエラーになります。
 			/// </remarks>
 			/// <seealso cref="DocuWorksAPI.XDW_BACK_COLOR">背景色 を参照してください</seealso>
@@ -506,7 +506,7 @@ namespace BelvoRo
 					}
 					catch
 					{
-						ThrowExceptionCanNotUse((object)value);
+						ThrowExceptionCanNotUse(value);
 					}
 					Value = result;
 				}
@@ -515,7 +515,7 @@ namespace BelvoRo
 			/// <summary> 色を任意の型で取得・設定します。
 			/// 各色はビットフラグですが ビット演算はできないので Any プロパティを使って下さい。 </summary>
 			/// <remarks> ビットフラグのプロパティの場合は XDW_＊＊＊ 列挙型データ に対応しています。
-			/// 技術文書支援システム でセットできるかどうかは確認していませんので設定できない色を設定すると エラーになります。
+			/// DocuWorks でセットできるかどうかは確認していませんので設定できない色を設定すると エラーになります。
 			/// </remarks>
 			public object Any
 			{

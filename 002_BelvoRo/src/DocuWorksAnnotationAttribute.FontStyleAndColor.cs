@@ -986,7 +986,7 @@ namespace BelvoRo
                     try { tmp = (XDW_COLOR)ConvertColorCode_Color_to_RGB(value); }
                     catch
                     {
-                        ThrowExceptionCanNotUse((object)value);
+                        ThrowExceptionCanNotUse(value);
                     }
 
                     Value = tmp;
