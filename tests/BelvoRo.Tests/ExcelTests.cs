@@ -86,6 +86,9 @@ namespace BelvoRo.Tests
             Assert.Equal("{\"二枚目\":{\"1\":{\"1\":\"x\",\"2\":\"\"}},\"Sheet1\":{\"1\":{\"1\":\"a\",\"2\":\"1\"}}}",
                 Json(Ok(mExcel.GetCellValues("b", "[SheetNo(2/1)]", "A1-B1")), "cellValues"));
             Assert.Equal("二枚目", Ok(mExcel.SetActiveSheet("b", "二枚目")).DataValue("activeSheet"));
+            // a new .xlsm is an Open XML book too
+            Ok(mExcel.Open("m", Path.Combine(mDir, "book.xlsm"), "Create"));
+            Ok(mExcel.SetCellValue("m", "Sheet1", "A1", "x"));
             Ok(mExcel.CloseAll());
         }
 
@@ -143,9 +146,9 @@ namespace BelvoRo.Tests
             Ok(mExcel.SetCellValues("b", "Sheet1", "A1", Grid(new[] { "1" }, new[] { "2" }, new[] { "3" })));
             Ok(Send("InsertRows", "command", "b", "key", "Sheet1", "sheetName", "2", "insertionRowNo", "2", "insertionRowCount"));
             Ok(Send("DeleteRows", "command", "b", "key", "Sheet1", "sheetName", "1", "deletionRowNo", "1", "deletionRowCount"));
-            // rows come in after the given row
-            Assert.Equal("{\"1\":{\"1\":\"2\"},\"2\":{\"1\":\"\"},\"3\":{\"1\":\"\"},\"4\":{\"1\":\"3\"}}", Json(Ok(mExcel.GetCellValues("b", "Sheet1", "A1-A4")), "cellValues"));
-            Assert.Equal("2", Ok(mExcel.FindFirstEmptyRow("b", "Sheet1", "A")).DataValue("emptyRowNo"));
+            // rows come in at the given row, as rows go out from it
+            Assert.Equal("{\"1\":{\"1\":\"\"},\"2\":{\"1\":\"\"},\"3\":{\"1\":\"2\"},\"4\":{\"1\":\"3\"}}", Json(Ok(mExcel.GetCellValues("b", "Sheet1", "A1-A4")), "cellValues"));
+            Assert.Equal("1", Ok(mExcel.FindFirstEmptyRow("b", "Sheet1", "A")).DataValue("emptyRowNo"));
             Assert.Equal("5", Ok(mExcel.FindFirstEmptyRow("b", "Sheet1", "A", 4)).DataValue("emptyRowNo"));
         }
 

@@ -134,6 +134,8 @@ namespace BelvoRo.Excel.Module {
         /// </summary>
         /// <param name="disposing"></param>
         protected virtual void Dispose(bool disposing) {
+            // Only the finalizer swallows a failure. From Dispose() it reaches the caller (Close,
+            // CloseAll), so a failed write-back is not reported as saved.
             try {
                 Close();
                 // Runs after Close so both engines have reported. Without AutoSave or a reported
@@ -145,7 +147,7 @@ namespace BelvoRo.Excel.Module {
 
                 Library.IO.File.Delete(mTemporaryFileName);
                 return;
-            } catch {
+            } catch when (!disposing) {
                 return;
             }
         }

@@ -1072,11 +1072,15 @@ namespace BelvoRo.Excel.Module
 
 					if (!excelFileExists)
 					{
-						// Only .xlsx gets an XSSF workbook. Both .xls and .xlsm get an HSSF
-						// (binary) workbook here.
+						// .xlsx and .xlsm get an XSSF workbook (.xlsm of the macro-enabled type);
+						// .xls gets an HSSF (binary) workbook.
 						if (Path.GetExtension(excelFileName).ToLower() == ".xlsx")
 						{
 							workbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
+						}
+						else if (Path.GetExtension(excelFileName).ToLower() == ".xlsm")
+						{
+							workbook = new NPOI.XSSF.UserModel.XSSFWorkbook(NPOI.XSSF.UserModel.XSSFWorkbookType.XLSM);
 						}
 						else
 						{
@@ -5334,10 +5338,10 @@ namespace BelvoRo.Excel.Module
 
 					var thisSheetUpdated	= false;
 
-					// Row numbers are 1-based. Rows from insertionRowNo + 1 onward are moved.
-					// Example: insertionRowNo 3 and count 2 move rows 4, 5 and so on down to 6, 7
+					// Row numbers are 1-based. Rows from insertionRowNo onward are moved.
+					// Example: insertionRowNo 3 and count 2 move rows 3, 4 and so on down to 5, 6
 					// and so on. The list is copied with ToArray before the rows are changed.
-					foreach (var row in sheetData.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>().Where(r => insertionRowNo + 1 <= r.RowIndex).ToArray())
+					foreach (var row in sheetData.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>().Where(r => insertionRowNo <= r.RowIndex).ToArray())
 					{
 						foreach (var cell in row.Cast<DocumentFormat.OpenXml.Spreadsheet.Cell>())
 						{
