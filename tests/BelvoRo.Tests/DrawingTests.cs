@@ -72,6 +72,13 @@ namespace BelvoRo.Tests
                     Assert.All(Pixels(result), c => Assert.All(new[] { c.R, c.G, c.B }, v => Assert.Equal(0, v % 51)));
                     Assert.Equal(Color.Yellow.ToArgb(), result.GetPixel(5, 20).ToArgb());
                 }
+                // a 32bpp source gives the same picture
+                using (var argb = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb))
+                {
+                    for (var i = 0; i < source.Width * source.Height; i++) argb.SetPixel(i % source.Width, i / source.Width, source.GetPixel(i % source.Width, i / source.Width));
+                    using (var result = Dither(name, argb, 16))
+                        Assert.Equal(Color.Yellow.ToArgb(), result.GetPixel(15, 25).ToArgb());
+                }
                 Assert.Equal(Color.FromArgb(0, 128, 255).ToArgb(), source.GetPixel(25, 5).ToArgb());
             }
         }

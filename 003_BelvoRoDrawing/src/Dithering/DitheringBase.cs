@@ -81,9 +81,9 @@ namespace BelvoRo.Drawing.Dithering
 						//get pixel data as byte array
 						pixels = new byte[newImageData.Stride * newImageData.Height];
 
-						// Bytes per source pixel; the loop reads 3 channels per pixel, so the
-						// source needs at least 3 bytes per pixel.
-						int pixelSize = Image.GetPixelFormatSize(bmp.PixelFormat) / 8;
+						// Bytes per source pixel: the source is read as 24 bpp, 3 channels per
+						// pixel, whatever its own format.
+						int pixelSize = Image.GetPixelFormatSize(PixelFormat.Format24bppRgb) / 8;
 						int stride = 0;
 						byte[] pixels2 = null;
 						{
@@ -91,7 +91,7 @@ namespace BelvoRo.Drawing.Dithering
 							try
 							{
 								//lock bitmap pixel data
-								bmpData2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, bmp.PixelFormat);
+								bmpData2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
 								// The source stride is used for the float buffer and for the 24
 								// bpp output, so their row layouts must match.
 								stride = bmpData2.Stride;
