@@ -20,51 +20,64 @@ namespace BelvoRo
             {
                 if (mInstanceExists)
                 {
+                    // The refused object holds no instance, so its finalizer must not clear the flag.
+                    GC.SuppressFinalize(this);
                     throw new DocuWorksException("DocuWorksCreationFromAppFile のインスタンスが既に存在します。");
                 }
                 mInstanceExists = true;
             }
 
-            mCreationHandle = null;
-            mCreationStatus = null;
-            mApplicationInputFileName = applicationInputFileName;
-            mDocumentOutputFileName = documentOutputFileName;
-
-            // The extension check ignores case, so "Report.XDW" passes, while "Report.pdf" throws
-            // before any file is touched.
-            if (!mDocumentOutputFileName.ToLower().EndsWith(".xdw") && !mDocumentOutputFileName.ToLower().EndsWith(".xbd"))
+            try
             {
-                throw new DocuWorksException("拡張子が xdw か xbd では無いファイル名です。指定された値 [" + documentOutputFileName + "]");
-            }
-
-            ValidateFileForRead( mApplicationInputFileName, "アプリケーション" );
-            ValidateFileForWrite( mDocumentOutputFileName, "ドキュメント" );
-
-            mCreationHandle = new DocuWorksAPI.XDW_CREATE_HANDLE();
-            mCreationStatus = new DocuWorksAPI.XDW_CREATE_STATUS();
-
-            int resultApi = 0;
-            Retry( () =>
-                {
-                    resultApi = DocuWorks.CheckVersion(8, 0, 0)
-                        ? DocuWorksAPI.XDW_BeginCreationFromAppFileW( mApplicationInputFileName, mDocumentOutputFileName, withOriginal, ref mCreationHandle, createOption )
-                        : DocuWorksAPI.XDW_BeginCreationFromAppFile( mApplicationInputFileName, mDocumentOutputFileName, withOriginal, ref mCreationHandle, createOption );
-                    // Returning false on a sharing violation asks Retry for another attempt. Any
-                    // other result, success or error, ends the retries and is checked below.
-                    if (resultApi == unchecked((int)0x80070020)) //ERROR_SHARING_VIOLATION: The process cannot access the file because it is being used by another process.
-                    {
-                        return false;
-                    }
-                    return true;
-                }
-            );
-            if (resultApi != DocuWorksAPI.XDW_OK)
-            {
-                // Clearing the handle turns End and Cancel into no-ops and makes Status return
-                // null.
                 mCreationHandle = null;
                 mCreationStatus = null;
-                throw new DocuWorksException(resultApi, "指定されたドキュメントのアプリケーションファイル変換に失敗しました。指定された値 [" + mApplicationInputFileName + "] → [" + mDocumentOutputFileName + "]");
+                mApplicationInputFileName = applicationInputFileName;
+                mDocumentOutputFileName = documentOutputFileName;
+
+                // The extension check ignores case, so "Report.XDW" passes, while "Report.pdf" throws
+                // before any file is touched.
+                if (!mDocumentOutputFileName.ToLower().EndsWith(".xdw") && !mDocumentOutputFileName.ToLower().EndsWith(".xbd"))
+                {
+                    throw new DocuWorksException("拡張子が xdw か xbd では無いファイル名です。指定された値 [" + documentOutputFileName + "]");
+                }
+
+                ValidateFileForRead( mApplicationInputFileName, "アプリケーション" );
+                ValidateFileForWrite( mDocumentOutputFileName, "ドキュメント" );
+
+                mCreationHandle = new DocuWorksAPI.XDW_CREATE_HANDLE();
+                mCreationStatus = new DocuWorksAPI.XDW_CREATE_STATUS();
+
+                int resultApi = 0;
+                Retry( () =>
+                    {
+                        resultApi = DocuWorks.CheckVersion(8, 0, 0)
+                            ? DocuWorksAPI.XDW_BeginCreationFromAppFileW( mApplicationInputFileName, mDocumentOutputFileName, withOriginal, ref mCreationHandle, createOption )
+                            : DocuWorksAPI.XDW_BeginCreationFromAppFile( mApplicationInputFileName, mDocumentOutputFileName, withOriginal, ref mCreationHandle, createOption );
+                        // Returning false on a sharing violation asks Retry for another attempt. Any
+                        // other result, success or error, ends the retries and is checked below.
+                        if (resultApi == unchecked((int)0x80070020)) //ERROR_SHARING_VIOLATION: The process cannot access the file because it is being used by another process.
+                        {
+                            return false;
+                        }
+                        return true;
+                    }
+                );
+                if (resultApi != DocuWorksAPI.XDW_OK)
+                {
+                    // Clearing the handle turns End and Cancel into no-ops and makes Status return
+                    // null.
+                    mCreationHandle = null;
+                    mCreationStatus = null;
+                    throw new DocuWorksException(resultApi, "指定されたドキュメントのアプリケーションファイル変換に失敗しました。指定された値 [" + mApplicationInputFileName + "] → [" + mDocumentOutputFileName + "]");
+                }
+            }
+            catch
+            {
+                // A failed construction holds no instance: the flag is released and nothing is
+                // left for the finalizer.
+                mInstanceExists = false;
+                GC.SuppressFinalize(this);
+                throw;
             }
         }
 

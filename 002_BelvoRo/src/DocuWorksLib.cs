@@ -461,11 +461,15 @@ namespace BelvoRo
             }
 
             //ダイジェストの計算
-            var uniqueIdCharsRandamSource = new Random();
+            // One shared source: a new time-seeded Random per call repeats its draw within a clock tick.
+            var uniqueIdCharsRandamSource = UNIQUE_ID_RANDOM_SOURCE;
             var unique = new StringBuilder(charLength);
-            for (int i = 0; i < charLength; i++)
+            lock (uniqueIdCharsRandamSource)
             {
-                unique.Append(uniqueIdChars[uniqueIdCharsRandamSource.Next(uniqueIdChars.Length)]);
+                for (int i = 0; i < charLength; i++)
+                {
+                    unique.Append(uniqueIdChars[uniqueIdCharsRandamSource.Next(uniqueIdChars.Length)]);
+                }
             }
 
             //返値確定
@@ -476,6 +480,11 @@ namespace BelvoRo
         /// ダイジェスト用アルゴリズム
         /// </summary>
         private readonly static string DIGEST_ALGORITHM = "sha256";
+
+        /// <summary>
+        /// 一意なid用の乱数 (呼び出し間で共有)
+        /// </summary>
+        private readonly static Random UNIQUE_ID_RANDOM_SOURCE = new Random();
 
         /// <summary>
         /// ダイジェストバイトデータを性的可能な文字列にする変換形式

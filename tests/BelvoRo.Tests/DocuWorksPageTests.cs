@@ -218,6 +218,14 @@ namespace BelvoRo.Tests
             Assert.Equal(1, document.Pages.Count);
             Assert.Equal("app.txt", document.OriginalData[1].Info.Name.Value);
             Assert.Throws<DocuWorksException>(() => new DocuWorksCreationFromAppFile(PathOf("app.txt"), PathOf("app.pdf")));
+            // a refused construction holds no instance: the next one starts, and a second beside it stays refused after a collection
+            using (new DocuWorksCreationFromAppFile(PathOf("app.txt"), PathOf("app2.xdw")))
+            {
+                Assert.Throws<DocuWorksException>(() => new DocuWorksCreationFromAppFile(PathOf("app.txt"), PathOf("app3.xdw")));
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.Throws<DocuWorksException>(() => new DocuWorksCreationFromAppFile(PathOf("app.txt"), PathOf("app3.xdw")));
+            }
         }
 
         [Fact]
